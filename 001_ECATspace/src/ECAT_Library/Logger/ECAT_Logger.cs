@@ -87,10 +87,9 @@ namespace ECAT_Library.Logger
         }
         public void LogPcapngData(IEnumerable<byte> data)
         {
-            DateTime now = DateTime.Now;
-            // Second field is whole seconds from Ticks; the microsecond field is Ticks/10 mod
-            // 1,000,000, e.g. ticks ending 1234567 give 123456.
-            logMesList.Add(new PcapPacket((uint)(now.Ticks / 10000000), (uint)(now.Ticks / 10 % 1000000), data.ToArray(), 1));
+            // Seconds since 1970 (UTC); the microsecond field is Ticks/10 mod 1,000,000.
+            long ticks = DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).Ticks;
+            logMesList.Add(new PcapPacket((uint)(ticks / 10000000), (uint)(ticks / 10 % 1000000), data.ToArray(), 1));
 
         }
     }
