@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace WindowsEthernet
+{
+    /// <summary>
+    /// A network adapter as the connection dialog lists it: its name and its IPv4 and DNS addresses.
+    /// </summary>
+    public class NetworkInterface_Simple
+    {
+        public string Name { get; set; }
+        public List<string> IP { get; } = new List<string>();
+        public List<string> DNS { get; } = new List<string>();
+    }
+}
