@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Data;
 using NationalInstruments.UI;
 using NationalInstruments.UI.WindowsForms;
-using SerialReadWriteLib;
-using OfflineFileOperation;
 using System.Net.Sockets;
 using VFD_Soft.Connector;
 using VFD_Soft.MNTR;
@@ -23,11 +21,6 @@ namespace VFD_Soft
         #region Scope_Monitor
 
         #region DoMonitor_COM
-        /// <summary>
-        /// Count of network frames staged in ScopeData_tmp since the last flush to ChannelData. It
-        /// is kept between 0 and 3 by the flush at every fourth frame.
-        /// </summary>
-        static int DoMonitor_Network_Count = 0;
         public void DoMonitor_COM()
         {
             #region Variable
@@ -381,12 +374,6 @@ namespace VFD_Soft
         }
 
         #endregion DoMonitor_COM
-        /// <summary>
-        /// Count of serial frames staged in ScopeData_Modbus_tmp since the last flush. It follows
-        /// the same four-frame rule as the network counter.
-        /// </summary>
-        static int DoMonitor_Modbus_Count = 0;
-        static int DoMonitor_receive_error_count = 0;
         public void DoMonitor_Network(System.Collections.Generic.List<byte> scope_Buf)
         {
 

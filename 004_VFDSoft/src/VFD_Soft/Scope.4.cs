@@ -6,13 +6,6 @@ namespace VFD_Soft
 {
     public partial class Scope
     {
-        #region Property
-
-        private static int DoMonitor_Network_Count;
-        private static int DoMonitor_Modbus_Count;
-
-        #endregion
-
         #region Method
 
         /// <summary>

@@ -8,41 +8,8 @@ namespace VFD_Soft
     /// <summary>
     /// The scope form. This part writes the captured waveform to a CSV or text file.
     /// </summary>
-    public class Scope : System.Windows.Forms.Form
+    public partial class Scope : System.Windows.Forms.Form
     {
-        /// <summary>
-        /// Scales the time column, so while it is 0 every written time is 0.
-        /// </summary>
-        byte times_mutiple = 0;
-        /// <summary>
-        /// The count of captured blocks. Once the buffer has wrapped, it is the index of the oldest
-        /// block.
-        /// </summary>
-        private uint scope_count = 0;
-        /// <summary>
-        /// One row per block of 100 samples, 8 bytes per sample: four big-endian 16-bit channel
-        /// words.
-        /// </summary>
-        byte[][] ChannelData;
-        byte[][] VfdStatus_ChannelData;
-        /// <summary>
-        /// Channel type codes. Codes 5, 6 and 7 on channel 0 or 2 make that channel one 32-bit
-        /// value across itself and the next channel. When the combo text matches no monitored
-        /// parameter, the code is also the type used for signed conversion.
-        /// </summary>
-        byte[] ch_data_type;
-        /// <summary>
-        /// A value of 2000 or more marks the capture buffer as wrapped, as tested before the sample
-        /// loops.
-        /// </summary>
-        double save_range =0;
-
-        public ComboBox Address_cbo3;
-        public ComboBox Address_cbo2;
-        public ComboBox Address_cbo1;
-        public ComboBox Address_cbo0;
-
-      
         /// <summary>
         /// Writes four address lines, the type header, the connection line, then 100 sample lines
         /// per captured block. Nothing is written if the dialog is cancelled.

@@ -8,11 +8,6 @@ namespace VFD_Soft
 {
     public partial class Scope : Form
     {
-        /// <summary>
-        /// The error count is static, so it survives closing and reopening the form.
-        /// </summary>
-        private static int DoMonitor_receive_error_count;
-
         private void scope_frm_load_file_btn_Click(object sender, EventArgs e)
         {
             int index=0;

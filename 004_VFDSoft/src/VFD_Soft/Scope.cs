@@ -19,6 +19,9 @@ namespace VFD_Soft
         private Color Plot4_LineColor;
         public float Form_height;
         public float Form_width;
+        /// <summary>
+        /// Scales the time column, so while it is 0 every written time is 0.
+        /// </summary>
         private byte times_mutiple;
         private byte[] scope_data_buffer;
         private Panel panel6;
@@ -257,19 +260,33 @@ namespace VFD_Soft
         private double[,] tmp_vfdstatus_WaveData = new double[4, 100];
         private double[] tmp_History_Data = new double[200000];
         private byte monitor_step = 0;
+        /// <summary>
+        /// The count of captured blocks. Once the buffer has wrapped, it is the index of the oldest
+        /// block.
+        /// </summary>
         private uint scope_count = 0;
         private double time_Cursor1 = 0;
         private double time_Cursor2 = 0;
         /// <summary>
-        /// Sized for 2000 frames; the inner arrays are created in the constructor.
+        /// One row per block of 100 samples, 8 bytes per sample: four big-endian 16-bit channel
+        /// words. Sized for 2000 frames; the inner arrays are created in the constructor.
         /// </summary>
         private byte[][] ChannelData = new byte[2000][];
         private byte[][] tmp_data_type = new byte[2000][];
         private byte[][] VfdStatus_ChannelData = new byte[2000][];
         private byte[][] ScopeData_tmp = new byte[4][];
         private byte[][] ScopeData_Modbus_tmp = new byte[4][];
+        /// <summary>
+        /// Channel type codes. Codes 5, 6 and 7 on channel 0 or 2 make that channel one 32-bit
+        /// value across itself and the next channel. When the combo text matches no monitored
+        /// parameter, the code is also the type used for signed conversion.
+        /// </summary>
         private byte[] ch_data_type = new byte[4];
         private object DoMonitor_WDTLocker = new object();
+        /// <summary>
+        /// A value of 2000 or more marks the capture buffer as wrapped, as tested before the sample
+        /// loops.
+        /// </summary>
         private double save_range = 0;
         private bool cursor_on_focus = false;
         private bool ch1_wr_error = false;
