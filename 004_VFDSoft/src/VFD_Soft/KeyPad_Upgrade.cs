@@ -300,7 +300,6 @@ namespace VFD_Soft {
                   }
                }
                if ( !com_Fault ) {
-                  sp.Close () ;
                   SerialPort port1 = new SerialPort ( kpu_com_cbo.Text , 38400 , Parity.None , 8 , StopBits.One ) ;
                   XMODEM_FullDotNET Modem2 = new XMODEM_FullDotNET ( sp , XMODEM_FullDotNET.Variants.XModem1K , kpu_progressbar , kpu_listbox , 26 , 4 ) ;
                   byte[] ByteArray = File.ReadAllBytes ( file_path ) ;
@@ -334,7 +333,7 @@ namespace VFD_Soft {
                }
             }
             catch ( Exception ex ) {
-               Global.ComPort.Close () ;
+               sp.Close () ;
                Global.fun.COM_Fault_Message ( sp , 1 , ex ) ;
                kpu_up_btn.Enabled = true ;
                kpu_exit_bt.Enabled = true ;
