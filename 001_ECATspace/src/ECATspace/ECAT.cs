@@ -543,7 +543,9 @@ namespace ECATspace
             Fail,
             Out_of_Range,
             CheckSumError,
-            AddressError
+            AddressError,
+            STA_BEGIN,
+            Update_Ok = PASS
         }
 
         enum UpdateSM
@@ -1329,7 +1331,7 @@ namespace ECATspace
         /// One download: request, wait for SM1 to fill, read the response. Success needs
         /// ExpDownResp.
         /// </summary>
-        public bool SDO_Down(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type,int delay=0)
+        public bool SDO_Down(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type = SDOHeader.TranType.NormalTran,int delay=0)
         {
             bool Success = SDO_DownloadReq(SDO_Setting.SM0_Pos, ind, subIndex, data, type);
             if (!Success)
@@ -1347,7 +1349,7 @@ namespace ECATspace
         /// Works like SDO_Down, but also returns the abort code when the device answered with an
         /// abort. Every other failure gives code 0.
         /// </summary>
-        public (bool,uint) SDO_DownWtthCode(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type, int delay = 0)
+        public (bool,uint) SDO_DownWtthCode(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type = SDOHeader.TranType.NormalTran, int delay = 0)
         {
             bool Success = SDO_DownloadReq(SDO_Setting.SM0_Pos, ind, subIndex, data, type);
             if (!Success)

@@ -13,8 +13,8 @@ namespace ECATspace
         (bool, byte[]) GetObj(ushort objInd, byte subObjInd, int DataStartIndex, int DataEndIndex);
         (bool, byte[]) GetObj(ushort objInd, byte subObjInd);
         bool SetObj(ushort ObjIndex, byte ObjSubIndex, int data);
-        bool SDO_Down(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type, int delay = 0);
-        (bool, uint) SDO_DownWtthCode(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type, int delay = 0);
+        bool SDO_Down(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type = SDOHeader.TranType.NormalTran, int delay = 0);
+        (bool, uint) SDO_DownWtthCode(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type = SDOHeader.TranType.NormalTran, int delay = 0);
 
         ECAT.UpdateSta FindAbortCode(uint abortCode);
         ECAT.UpdateSta Update(byte[] fwData);

@@ -47,7 +47,7 @@ namespace FW_Update_Tool
         {
             APP_Mode = 0x01,
             Boot_Mode = 0x00,
-            None = 0x01
+            None = 0x02
         }
 
         private ECATspace.IECAT ecat;
