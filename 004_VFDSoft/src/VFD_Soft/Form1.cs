@@ -2363,7 +2363,9 @@ namespace VFD_Soft
 
         private void ncup1_bt_Click(object sender, EventArgs e)
         {
-            Process.Start("http://192.168.1.3/");
+            // The card's web page, at the card address that the connection dialog keeps.
+            Properties.Settings sets = Properties.Settings.Default;
+            Process.Start("http://" + string.Join(".", sets.EIPIP_text1, sets.EIPIP_text2, sets.EIPIP_text3, sets.EIPIP_text4) + "/");
         }
 
         private void gS4LegacyCommCardFWToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2576,7 +2578,7 @@ namespace VFD_Soft
 
         private void ethercat_bt_Click(object sender, EventArgs e)
         {
-            Process.Start(@"./ECAT Tool Files\ECAT Firmware Updater.exe");
+            Process.Start(Path.Combine(".", "ECAT Tool Files", "ECAT Firmware Updater.exe"));
         }
 
         private delegate void SetForm1BtnCallback();

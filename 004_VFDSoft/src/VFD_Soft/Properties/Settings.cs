@@ -15,6 +15,19 @@ namespace VFD_Soft.Properties {
             }
         }
         
+        /// <summary>
+        /// Mono writes a user setting that this run has not changed as empty, so each one is set
+        /// again to its value before it is saved.
+        /// </summary>
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
+                if (property.Attributes[typeof(global::System.Configuration.UserScopedSettingAttribute)] != null) {
+                    this[property.Name] = this[property.Name];
+                }
+            }
+            base.Save();
+        }
+        
         /// <summary>The program's version, part of the user folder's name.</summary>
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("3.0.1")]
