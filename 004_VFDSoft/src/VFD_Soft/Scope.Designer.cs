@@ -652,7 +652,7 @@ namespace VFD_Soft
             // 
             // Third_Color
             // 
-            this.Third_Color.BackColor = System.Drawing.Color.DeepSkyBlue;
+            this.Third_Color.BackColor = System.Drawing.Color.Cyan;
             this.Third_Color.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Third_Color.Cursor = System.Windows.Forms.Cursors.Hand;
             this.Third_Color.Location = new System.Drawing.Point(6, 61);
