@@ -1,0 +1,67 @@
+// Plain stand-in for the variable-frequency drive (a device) that VFD_Soft connects to over a
+// serial line. Usage (normally through start.sh, which makes the socat pty pair and preloads
+// stubs/native/ptyshim.so):
+//   mono DriveStandIn.exe --port <the stand-in's end of the pty pair> [--baud 9600] [--ascii]
+//        [--address 1] [--ip 10.77.1.5] [--delay 2] [-v]
+// --baud is the drive's line speed (P9.01 x 100) until the high-speed command; --ascii makes it
+// answer only Modbus ASCII frames until then; --address is its station address P9.00 (it also
+// answers unit 0xFF); --ip fills its address parameters P9.48-P9.53; --delay waits that many ms
+// before each reply; -v logs the polled reads too.
+// Commands on standard input: "fault <code>" trips the drive, "warning <code>", "reset", "state".
+using System;
+using System.Threading;
+
+namespace DriveStandIn
+{
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            string port = null, ip = "10.77.1.5";
+            int baud = 9600, address = 1, delay = 2;
+            bool ascii = false, verbose = false;
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--port": port = args[++i]; break;
+                    case "--baud": baud = int.Parse(args[++i]); break;
+                    case "--address": address = int.Parse(args[++i]); break;
+                    case "--ip": ip = args[++i]; break;
+                    case "--delay": delay = int.Parse(args[++i]); break;
+                    case "--ascii": ascii = true; break;
+                    case "-v": verbose = true; break;
+                    default: Console.Error.WriteLine("unknown argument " + args[i]); return 2;
+                }
+            }
+            if (port == null)
+            {
+                Console.Error.WriteLine("usage: DriveStandIn --port <serial line> [--baud 9600] [--ascii] [--address 1] [--ip 10.77.1.5] [--delay 2] [-v]");
+                return 2;
+            }
+            var drive = new Drive(ip);
+            drive.Groups[9][0].Value = (ushort)address;
+            drive.Groups[9][1].Value = (ushort)(baud / 100);
+            drive.Start();
+            new Thread(() => Commands(drive)) { IsBackground = true }.Start();
+            new SerialLine(drive, port, ascii, delay, verbose).Run();
+            return 0;
+        }
+
+        static void Commands(Drive drive)
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                string[] words = line.Trim().Split(' ');
+                lock (drive.Sync)
+                {
+                    if (words[0] == "fault" && words.Length > 1) drive.Trip(int.Parse(words[1]));
+                    else if (words[0] == "warning" && words.Length > 1) drive.Warning = int.Parse(words[1]);
+                    else if (words[0] == "reset") { drive.Fault = 0; drive.Warning = 0; }
+                    Console.WriteLine(drive);
+                }
+            }
+        }
+    }
+}
