@@ -56,10 +56,12 @@ namespace DriveStandIn
         readonly Stopwatch clock = Stopwatch.StartNew();
 
         // Line state.
-        public bool HighSpeed;
+        public bool HighSpeed, Silent;
         bool streaming;
-        double streamFrom;
+        public bool Streaming => streaming;
+        double streamFrom, holdFramesUntil, lastRequest;
         Action<byte[]> frameSink;
+        readonly Queue<byte[]> readyFrames = new Queue<byte[]>();
         readonly byte[] channelPage = new byte[4];
         readonly ushort[] channelAddress = { 0x0100, 0x0102, 0x0104, 0x0106 };
         readonly List<byte> frame = new List<byte>(800);
@@ -191,16 +193,18 @@ namespace DriveStandIn
 
         /// <summary>
         /// Answers one request PDU [unit, fc, aHi, aLo, vHi, vLo, ...] and returns the reply PDU, or
-        /// null when the drive keeps silent (another unit). frameSink receives the scope frames
+        /// null when the drive keeps silent (another unit, or told to). frameSink receives the scope frames
         /// (800 sample bytes each) after a 0x71.
         /// </summary>
         public byte[] Handle(byte[] pdu, Action<byte[]> sink)
         {
-            if (pdu.Length < 6) return null;
+            if (pdu.Length < 6 || Silent) return null;
             byte unit = pdu[0], fc = pdu[1];
             if (unit != 0xFF && unit != Get(9, 0)) return null;
             ushort address = (ushort)(pdu[2] << 8 | pdu[3]), value = (ushort)(pdu[4] << 8 | pdu[5]);
             Advance();
+            lastRequest = now;
+            holdFramesUntil = now + 0.005;   // the reply reaches the PC alone (Scope.3.cs:85-104 reads it apart from frames)
             switch (fc)
             {
                 case 0x08: return pdu;                                     // diagnostic echo
@@ -215,12 +219,14 @@ namespace DriveStandIn
                         streaming = true;
                         frameSink = sink;
                         frame.Clear();
+                        readyFrames.Clear();
                         streamFrom = now + 0.05;   // the ack goes alone (Form1.cs:946-964 takes it apart from frames)
                     }
                     return pdu;
                 case 0x72:                                                  // stop the stream; value 1 also leaves high-speed mode
                     streaming = false;
                     frameSink = null;
+                    readyFrames.Clear();
                     if (value == 1) HighSpeed = false;
                     return pdu;
                 case 0x74: return MonitorRow(unit, value);
@@ -473,7 +479,12 @@ namespace DriveStandIn
 
         const double SamplePeriod = 0.0002;   // 200 us (Scope.6.cs:214)
 
-        /// <summary>Brings the drive up to the present in 200 us steps; a running stream takes one sample each step.</summary>
+        /// <summary>
+        /// Brings the drive up to the present in 200 us steps; a running stream takes one sample each
+        /// step. In high-speed mode the drive goes back to normal after 3 s without a request (10 s
+        /// while streaming, when the PC asks only now and then): a PC that went away without the
+        /// 0x72 (the menu's Disconnect, Form1.cs:1431-1434) finds the drive as at power-on.
+        /// </summary>
         public void Advance()
         {
             double target = clock.Elapsed.TotalSeconds;
@@ -483,6 +494,12 @@ namespace DriveStandIn
                 now += SamplePeriod;
                 if (streaming && now >= streamFrom) Sample();
             }
+            if (HighSpeed && now - lastRequest > (streaming ? 10 : 3))
+            {
+                HighSpeed = streaming = false;
+                frameSink = null;
+            }
+            while (frameSink != null && readyFrames.Count > 0 && now >= holdFramesUntil) frameSink(readyFrames.Dequeue());
         }
 
         void Sample()
@@ -494,9 +511,8 @@ namespace DriveStandIn
                 frame.Add((byte)w);
             }
             if (frame.Count < 800) return;
-            var data = frame.ToArray();
+            readyFrames.Enqueue(frame.ToArray());
             frame.Clear();
-            frameSink?.Invoke(data);
         }
 
         void Step(double dt)

@@ -7,7 +7,8 @@
 // answer only Modbus ASCII frames until then; --address is its station address P9.00 (it also
 // answers unit 0xFF); --ip fills its address parameters P9.48-P9.53; --delay waits that many ms
 // before each reply; -v logs the polled reads too.
-// Commands on standard input: "fault <code>" trips the drive, "warning <code>", "reset", "state".
+// Commands on standard input: "fault <code>" trips the drive, "warning <code>", "reset", "state",
+// "silent" (it stops answering, as a drive whose cable is pulled) and "answer".
 using System;
 using System.Threading;
 
@@ -59,6 +60,7 @@ namespace DriveStandIn
                     if (words[0] == "fault" && words.Length > 1) drive.Trip(int.Parse(words[1]));
                     else if (words[0] == "warning" && words.Length > 1) drive.Warning = int.Parse(words[1]);
                     else if (words[0] == "reset") { drive.Fault = 0; drive.Warning = 0; }
+                    else if (words[0] == "silent" || words[0] == "answer") drive.Silent = words[0] == "silent";
                     Console.WriteLine(drive);
                 }
             }

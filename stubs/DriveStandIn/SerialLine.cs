@@ -60,6 +60,7 @@ namespace DriveStandIn
                     // A silent gap ends a frame: what is left is a broken one.
                     if (pending.Count > 0) Log("dropped " + Hex(pending));
                     pending.Clear();
+                    lock (drive.Sync) SetLineSpeed();
                     continue;
                 }
                 pending.AddRange(chunk.Take(n));
@@ -107,7 +108,9 @@ namespace DriveStandIn
                 Log((asciiFramed ? "ASCII" : "RTU") + " request ignored: " + Hex(request));
                 return;
             }
-            Thread.Sleep(delayMs);
+            // The wait keeps the reply behind Form1.wait_for_ready's reset of receive_complete
+            // (Form1.cs:308, 346); while streaming the scope wants its reply at once (Scope.3.cs:85-89).
+            if (!drive.Streaming) Thread.Sleep(delayMs);
             lock (drive.Sync)
             {
                 bool wasHighSpeed = drive.HighSpeed;
@@ -128,12 +131,15 @@ namespace DriveStandIn
                         bytes = reply.Concat(Crc(reply)).ToArray();
                     port.Write(bytes, 0, bytes.Length);
                 }
-                if (port.BaudRate != LineBaud)
-                {
-                    port.BaudRate = LineBaud;
-                    Log("line speed " + port.BaudRate);
-                }
+                SetLineSpeed();
             }
+        }
+
+        void SetLineSpeed()
+        {
+            if (port.BaudRate == LineBaud) return;
+            port.BaudRate = LineBaud;
+            Log("line speed " + port.BaudRate);
         }
 
         /// <summary>One scope frame: 800 sample bytes and their CRC, no count byte (Scope.3.cs:200-230).</summary>
