@@ -173,7 +173,7 @@ namespace DriveStandIn
             g[9][5] = P("Response Delay", "ms", 20, 0, 2000, D1);
             for (int i = 6; i < 26; i++) g[9][i] = P("Block Xfer " + (i - 5), "", 0, 0, 0xFFFF, RS);
             g[9][33] = P("Rated Current", "A", 175, 0, 6000, D1 | RO);
-            g[9][39] = P("Firmware Version", "", 144, 0, 65535, D2 | RO);
+            g[9][39] = P("Firmware Version", "", 100, 0, 65535, D2 | RO);
             g[9][42] = P("Drive Model", "", 3, 0, 35, RO);
             g[9][44] = P("Keypad Version", "", 110, 0, 65535, D2 | RO);
             g[9][45] = P("Comm Card Ver", "", 100, 0, 65535, D2 | RO);
