@@ -57,7 +57,7 @@ namespace VFD_Soft {
    }
 
    public class KeyPad_Upgrade : Form {
-      private SerialPort sp ;
+      private SerialPortExtension sp ;
       public ProgressBar kpu_progressbar ;
       public Button kpu_open_bt ;
 
@@ -207,7 +207,7 @@ namespace VFD_Soft {
             // opened.
             Global.fun.Change_CP2103_Setting ( 1 , 1 ) ;
             Thread.Sleep ( 1000 ) ;
-            sp = new SerialPort ( kpu_com_cbo.Text ) ;
+            sp = new SerialPortExtension { PortName = kpu_com_cbo.Text } ;
             try {
                sp.StopBits = StopBits.One ;
                sp.DataBits = 8 ;
