@@ -224,7 +224,7 @@ namespace VFD_Soft
             // WaveformGraph
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 15F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.hScroll);
             this.Controls.Add(this.graph);
             this.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
