@@ -2,6 +2,7 @@
 // It holds only the members its callers use, and hands the real work on to SharpPcap over libpcap.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using SharpPcap;
 using SharpPcap.LibPcap;
 
@@ -32,6 +33,8 @@ namespace MessageBuilder
         public event ReceivePacket OnReceivePacket;
 
         private LibPcapLiveDevice live;
+        private BlockingCollection<byte[]> received;
+        private int timeout;
 
         public static ArrayList FindAllDevs()
         {
@@ -48,7 +51,10 @@ namespace MessageBuilder
             return list;
         }
 
-        /// <summary>Opens the named adapter; each read waits at most readTimeout ms.</summary>
+        /// <summary>
+        /// Opens the named adapter and captures its EtherCAT frames in the background; each read
+        /// waits at most readTimeout ms for the next one.
+        /// </summary>
         public bool Open(string name, int readTimeout)
         {
             Close();
@@ -58,6 +64,10 @@ namespace MessageBuilder
                 {
                     dev.Open(new DeviceConfiguration { Mode = DeviceModes.Promiscuous, ReadTimeout = readTimeout, Immediate = true });
                     dev.Filter = "ether proto 0x88a4";
+                    var queue = received = new BlockingCollection<byte[]>();
+                    dev.OnPacketArrival += (sender, e) => queue.Add(e.Data.ToArray());
+                    dev.StartCapture();
+                    timeout = readTimeout;
                     live = dev;
                     return true;
                 }
@@ -86,20 +96,11 @@ namespace MessageBuilder
         {
             if (live == null)
                 return PCAP_NEXT_EX_STATE.PCAP_NEXT_EX_ERROR;
-            GetPacketStatus status = live.GetNextPacket(out PacketCapture capture);
-            switch (status)
-            {
-                case GetPacketStatus.PacketRead:
-                    header = new PacketHeader();
-                    data = capture.Data.ToArray();
-                    return PCAP_NEXT_EX_STATE.PCAP_NEXT_EX_OK;
-                case GetPacketStatus.ReadTimeout:
-                    return PCAP_NEXT_EX_STATE.PCAP_NEXT_EX_NONEW;
-                case GetPacketStatus.NoRemainingPackets:
-                    return PCAP_NEXT_EX_STATE.PCAP_NEXT_EX_EOF;
-                default:
-                    return PCAP_NEXT_EX_STATE.PCAP_NEXT_EX_ERROR;
-            }
+            if (!received.TryTake(out byte[] frame, timeout))
+                return PCAP_NEXT_EX_STATE.PCAP_NEXT_EX_NONEW;
+            header = new PacketHeader();
+            data = frame;
+            return PCAP_NEXT_EX_STATE.PCAP_NEXT_EX_OK;
         }
     }
 }

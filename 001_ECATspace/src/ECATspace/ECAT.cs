@@ -888,7 +888,6 @@ namespace ECATspace
                     new byte[][] { new byte[] { 0x00 }, new byte[]{ 0x00 } });
                 SendEthPacket(PktSend.All_Data);
                 this.PKT_Capture();
-                this.CommRtnConfirm(PktSend, Sta.ToString());
                 if (RecvFlag)
                 {
                     ATRetry = 0;
@@ -980,7 +979,6 @@ namespace ECATspace
                     new byte[][] { new byte[] { 0x00 }, new byte[]{ 0x00 } });
                 SendEthPacket(PktSend.All_Data);
                 this.PKT_Capture();
-                this.CommRtnConfirm(PktSend, Sta.ToString());
 
                 if (RecvFlag)
                 {
