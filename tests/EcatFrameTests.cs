@@ -113,7 +113,7 @@ public class EcatFrameTests
     }
 
     /// <summary>Enhanced packet blocks of a pcapng file: (seconds, data).</summary>
-    static System.Collections.Generic.List<Tuple<long, byte[]>> PcapngPackets(byte[] file)
+    internal static System.Collections.Generic.List<Tuple<long, byte[]>> PcapngPackets(byte[] file)
     {
         var list = new System.Collections.Generic.List<Tuple<long, byte[]>>();
         Assert.Equal(0x0A0D0D0Au, BitConverter.ToUInt32(file, 0));

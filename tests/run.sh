@@ -6,6 +6,17 @@ export MONO_IOMAP=all
 dotnet build VFDSoft.sln -c Release -v q -nologo || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 xml=$(mktemp --suffix=.xml)
+# The EtherCAT drive stand-in answers on the far end of a veth pair inside a network namespace
+# that this run makes (names unique to the run); the tests open the near end, named by ECAT_IF.
+net=ecat$$
+drivelog=$(mktemp)
+ip netns add $net-ns && ip link add $net-v0 type veth peer name $net-v1 netns $net-ns \
+    && ip link set $net-v0 up && ip -n $net-ns link set $net-v1 up
+ip netns exec $net-ns mono stubs/EcatDrive/bin/Release/EcatDrive.exe $net-v1 >"$drivelog" 2>&1 &
+drive=$!
+trap 'kill $drive 2>/dev/null; ip netns del $net-ns 2>/dev/null; ip link del $net-v0 2>/dev/null; rm -f "$drivelog"' EXIT
+for i in $(seq 50); do grep -q answering "$drivelog" && break; sleep 0.2; done
+export ECAT_IF=$net-v0
 xvfb-run -a mono "$runner" tests/bin/Release/Tests.dll -noshadow -parallel none -xml "$xml"
 rc=$?
 passed=$(grep -o 'passed="[0-9]*"' "$xml" | head -1 | tr -dc 0-9)
