@@ -154,8 +154,9 @@ namespace NationalInstruments.UI
         }
 
         /// <summary>Fixed keeps the range; ScopeChart (x axis) pages ahead by the range's width when the newest
-        /// point passes its end; AutoScaleLoose fits the data with rounded ends.</summary>
-        public AxisMode Mode { get => mode; set { mode = value; Graph?.AdjustAxes(); Redraw(); } }
+        /// point passes its end; AutoScaleLoose fits the data with rounded ends. The graph applies the mode
+        /// when it next paints.</summary>
+        public AxisMode Mode { get => mode; set { mode = value; Graph?.DataChanged(); } }
         public bool Visible { get => visible; set { visible = value; Redraw(); } }
         /// <summary>True: the label spacing is chosen from the range; false: MajorDivisions.Interval.</summary>
         public bool AutoSpacing { get; set; } = true;
@@ -237,7 +238,7 @@ namespace NationalInstruments.UI
 
         public int HistoryCount => count;
 
-        public bool Visible { get => visible; set { visible = value; Graph?.AdjustAxes(); Redraw(); } }
+        public bool Visible { get => visible; set { visible = value; Graph?.DataChanged(); } }
 
         /// <summary>The i-th point held, oldest first.</summary>
         internal double this[int i] => history[(start + i) % history.Length];

@@ -1,6 +1,6 @@
 // Stand-in for the National Instruments Measurement Studio WaveformGraph control, with only the members that
 // VFD_Soft calls, written from its callers and drawn with System.Drawing. It plots the plots' histories
-// against their axes, pages ScopeChart axes and fits AutoScaleLoose axes as data comes, zooms to a rectangle
+// against their axes, pages ScopeChart axes and fits AutoScaleLoose axes as it paints, zooms to a rectangle
 // dragged with the left button while InteractionModeDefault is ZoomXY, and lets the user drag its cursors
 // (the mouse pointer turns SizeWE over a cursor line). Call it on the UI thread only.
 using System;
@@ -21,7 +21,7 @@ namespace NationalInstruments.UI.WindowsForms
         private XYCursor dragged;
         private Point? zoomStart;
         private Point zoomEnd;
-        private bool pressedInPlotArea;
+        private bool pressedInPlotArea, axesToAdjust;
 
         public WaveformGraph()
         {
@@ -86,9 +86,11 @@ namespace NationalInstruments.UI.WindowsForms
             DataChanged();
         }
 
+        /// <summary>The axes follow the data when the graph next paints, so that a handler that appends and
+        /// then changes an axis mode, as one step, sees the mode it leaves.</summary>
         internal void DataChanged()
         {
-            AdjustAxes();
+            axesToAdjust = true;
             Invalidate();
         }
 
@@ -97,8 +99,9 @@ namespace NationalInstruments.UI.WindowsForms
         private YAxis YAxisOf(WaveformPlot plot) => plot?.YAxis ?? (YAxes.Count > 0 ? YAxes[0] : null);
 
         /// <summary>Pages ScopeChart x axes ahead of the newest point; fits AutoScaleLoose axes to the data.</summary>
-        internal void AdjustAxes()
+        private void AdjustAxes()
         {
+            axesToAdjust = false;
             foreach (var axis in XAxes)
             {
                 if (axis.Mode == AxisMode.Fixed)
@@ -150,7 +153,7 @@ namespace NationalInstruments.UI.WindowsForms
             var y = YAxes.Count > 0 ? YAxes[0] : null;
             int left = y != null && y.Visible && y.MajorDivisions.LabelVisible ? 64 : 8;
             int bottom = x != null && x.Visible && x.MajorDivisions.LabelVisible ? 24 : 8;
-            var bounds = new Rectangle(left, 8, Math.Max(1, Width - left - 16), Math.Max(1, Height - 8 - bottom));
+            var bounds = new Rectangle(left, 8, Math.Max(1, Width - left - 28), Math.Max(1, Height - 8 - bottom));
             if (bounds == plotAreaBounds)
                 return;
             plotAreaBounds = bounds;
@@ -178,6 +181,8 @@ namespace NationalInstruments.UI.WindowsForms
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            if (axesToAdjust)
+                AdjustAxes();
             UpdatePlotAreaBounds();
             var g = e.Graphics;
             var area = plotAreaBounds;
