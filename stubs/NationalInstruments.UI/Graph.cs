@@ -338,6 +338,8 @@ namespace NationalInstruments.UI
 
         internal void MoveTo(double x)
         {
+            if (x == xPosition)
+                return;
             XPosition = x;
             AfterMove?.Invoke(this, new AfterMoveXYCursorEventArgs(x));
         }
