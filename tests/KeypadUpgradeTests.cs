@@ -1,0 +1,65 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using VFD_Soft;
+using Xunit;
+
+public class KeypadUpgradeTests
+{
+    [Fact]
+    public void UpgradeSendsTheFileToTheKeypadStandInByXModem1K()
+    {
+        const string port = "/dev/ttyUSB96", peer = "/tmp/KeypadStandIn.96";
+        string file = Path.GetTempFileName(), received = file + ".keypad";
+        byte[] image = new byte[5000];
+        new Random(7).NextBytes(image);
+        File.WriteAllBytes(file, image);
+        Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + peer), keypad = null;
+        KeyPad_Upgrade form = null;
+        var dismiss = new System.Windows.Forms.Timer { Interval = 100 };
+        try
+        {
+            for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
+                Thread.Sleep(100);
+            keypad = Process.Start("mono", Path.Combine(SerialDrive.Root, "stubs", "KeypadStandIn", "bin", "Release", "KeypadStandIn.exe") + " " + peer + " " + received);
+            Thread.Sleep(1000);
+
+            // As a user would: the file picked by Open File, the keypad's port chosen, then Upgrade.
+            form = new KeyPad_Upgrade(null);
+            typeof(KeyPad_Upgrade).GetField("file_path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, file);
+            var ports = (ComboBox)typeof(KeyPad_Upgrade).GetField("kpu_com_cbo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ports.SelectedItem = port;
+            form.Show();
+            // The success box is modal: close it once it shows.
+            dismiss.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList()) box.Close(); };
+            dismiss.Start();
+            form.kpu_up_btn.PerformClick();
+
+            var log = (ListBox)typeof(KeyPad_Upgrade).GetField("kpu_listbox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            string[] lines = log.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+            Assert.Contains("Erasing the application area ... done", lines);
+            Assert.Contains(lines, l => l.StartsWith("Keypad Firmware Upgrade has been successfully completed"));
+            Assert.Equal(form.kpu_progressbar.Maximum, form.kpu_progressbar.Value);
+            // The keypad holds the file, its last 1024-byte block padded with 0x1A.
+            for (int i = 0; i < 50 && !File.Exists(received); i++)
+                Thread.Sleep(100);
+            byte[] kept = File.ReadAllBytes(received);
+            Assert.Equal(5120, kept.Length);
+            Assert.Equal(image, kept.Take(image.Length).ToArray());
+            Assert.All(kept.Skip(image.Length), b => Assert.Equal(0x1A, b));
+        }
+        finally
+        {
+            dismiss.Dispose();
+            form?.Dispose();
+            if (keypad != null && !keypad.HasExited) keypad.Kill();
+            socat.Kill();
+            File.Delete(file);
+            File.Delete(received);
+        }
+    }
+}
