@@ -57,7 +57,9 @@ public class KeypadUpgradeTests
             dismiss.Dispose();
             form?.Dispose();
             if (keypad != null && !keypad.HasExited) keypad.Kill();
-            socat.Kill();
+            // TERM lets socat remove its links, so no dead port stays listed.
+            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
+            socat.WaitForExit(5000);
             File.Delete(file);
             File.Delete(received);
         }
