@@ -14,9 +14,14 @@ ip netns add $net-ns && ip link add $net-v0 type veth peer name $net-v1 netns $n
     && ip link set $net-v0 up && ip -n $net-ns link set $net-v1 up
 ip netns exec $net-ns mono stubs/EcatDrive/bin/Release/EcatDrive.exe $net-v1 >"$drivelog" 2>&1 &
 drive=$!
-trap 'kill $drive 2>/dev/null; ip netns del $net-ns 2>/dev/null; ip link del $net-v0 2>/dev/null; rm -f "$drivelog"' EXIT
-for i in $(seq 50); do grep -q answering "$drivelog" && break; sleep 0.2; done
+# A second drive stand-in, whose 0x3FFF:5 plaintext is wrong, on a second pair; the tests open ECAT_IF_WRONG.
+ip link add $net-w0 type veth peer name $net-w1 netns $net-ns && ip link set $net-w0 up && ip -n $net-ns link set $net-w1 up
+ip netns exec $net-ns mono stubs/EcatDrive/bin/Release/EcatDrive.exe $net-w1 --wrong-plaintext >>"$drivelog" 2>&1 &
+wrongdrive=$!
+trap 'kill $drive $wrongdrive 2>/dev/null; ip netns del $net-ns 2>/dev/null; ip link del $net-v0 2>/dev/null; rm -f "$drivelog"' EXIT
+for i in $(seq 50); do [ $(grep -c answering "$drivelog") -ge 2 ] && break; sleep 0.2; done
 export ECAT_IF=$net-v0
+export ECAT_IF_WRONG=$net-w0
 xvfb-run -a mono "$runner" tests/bin/Release/Tests.dll -noshadow -parallel none -xml "$xml"
 rc=$?
 passed=$(grep -o 'passed="[0-9]*"' "$xml" | head -1 | tr -dc 0-9)

@@ -17,6 +17,7 @@ namespace EcatDrive
         readonly byte[] eeprom = new byte[2048];
         readonly Dictionary<int, byte[]> objects = new Dictionary<int, byte[]>();
         bool boot;
+        public bool WrongPlaintext; // --wrong-plaintext: 0x3FFF:5 answers a plaintext that is one bit off
         bool? restartToBoot;   // restart once the pending answer has been read
         int handshake;         // 0x2200 steps seen in order: EE, BB, DD
         byte[] image;          // announced at 0x2201
@@ -214,6 +215,7 @@ namespace EcatDrive
                         var key = Enumerable.Range(0, 4).Select(i => BigEndian(data, i * 4)).ToArray();
                         var v = new[] { BigEndian(data, 16), BigEndian(data, 20) };
                         XteaDecrypt(v, key);
+                        v[0] ^= WrongPlaintext ? 1u : 0u;
                         objects[Key(0x3FFF, 5)] = new byte[] { 0x00, 0x08 }.Concat(v.SelectMany(w => new[] { (byte)(w >> 24), (byte)(w >> 16), (byte)(w >> 8), (byte)w })).ToArray();
                         return 0;
                     }

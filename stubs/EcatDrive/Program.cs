@@ -1,6 +1,6 @@
 // Stand-in for the drive as an EtherCAT slave (a device that is not here). It opens the named
 // interface through libpcap (SharpPcap) and answers each EtherCAT frame from the drive state that
-// Drive keeps in memory. Start: mono EcatDrive.exe <interface>
+// Drive keeps in memory. Start: mono EcatDrive.exe <interface> [--wrong-plaintext]
 using System;
 using SharpPcap;
 using SharpPcap.LibPcap;
@@ -11,9 +11,9 @@ namespace EcatDrive
     {
         public static int Main(string[] args)
         {
-            if (args.Length != 1)
+            if (args.Length != 1 && !(args.Length == 2 && args[1] == "--wrong-plaintext"))
             {
-                Console.Error.WriteLine("usage: mono EcatDrive.exe <interface>");
+                Console.Error.WriteLine("usage: mono EcatDrive.exe <interface> [--wrong-plaintext]");
                 return 2;
             }
             LibPcapLiveDevice dev = null;
@@ -27,7 +27,7 @@ namespace EcatDrive
             }
             dev.Open(new DeviceConfiguration { Mode = DeviceModes.Promiscuous, ReadTimeout = 500, Immediate = true });
             dev.Filter = "ether proto 0x88a4";
-            var drive = new Drive();
+            var drive = new Drive { WrongPlaintext = args.Length == 2 };
             Console.WriteLine("EcatDrive answering on " + args[0]);
             while (true)
             {
