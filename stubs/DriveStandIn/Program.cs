@@ -3,12 +3,15 @@
 // stubs/native/ptyshim.so):
 //   mono DriveStandIn.exe --port <the stand-in's end of the pty pair> [--baud 9600] [--ascii]
 //        [--address 1] [--ip 10.77.1.5] [--delay 2] [-v]
+//   mono DriveStandIn.exe --tcp <address> [...]   (also or instead: its Ethernet card, TcpLine.cs)
 // --baud is the drive's line speed (P9.01 x 100) until the high-speed command; --ascii makes it
 // answer only Modbus ASCII frames until then; --address is its station address P9.00 (it also
-// answers unit 0xFF); --ip fills its address parameters P9.48-P9.53; --delay waits that many ms
-// before each reply; -v logs the polled reads too.
+// answers unit 0xFF); --tcp listens for Modbus TCP on <address>:502; --ip (default: the --tcp
+// address) fills its address parameters P9.48-P9.53; --delay waits that many ms before each
+// reply; -v logs the polled reads too.
 // Commands on standard input: "fault <code>" trips the drive, "warning <code>", "reset", "state",
-// "silent" (it stops answering, as a drive whose cable is pulled) and "answer".
+// "silent" (it stops answering, as a drive whose cable is pulled), "answer" and "lowspeed" (it
+// leaves high-speed mode, as after a restart).
 using System;
 using System.Threading;
 
@@ -18,7 +21,7 @@ namespace DriveStandIn
     {
         static int Main(string[] args)
         {
-            string port = null, ip = "10.77.1.5";
+            string port = null, ip = null, tcp = null;
             int baud = 9600, address = 1, delay = 2;
             bool ascii = false, verbose = false;
             for (int i = 0; i < args.Length; i++)
@@ -29,23 +32,26 @@ namespace DriveStandIn
                     case "--baud": baud = int.Parse(args[++i]); break;
                     case "--address": address = int.Parse(args[++i]); break;
                     case "--ip": ip = args[++i]; break;
+                    case "--tcp": tcp = args[++i]; break;
                     case "--delay": delay = int.Parse(args[++i]); break;
                     case "--ascii": ascii = true; break;
                     case "-v": verbose = true; break;
                     default: Console.Error.WriteLine("unknown argument " + args[i]); return 2;
                 }
             }
-            if (port == null)
+            if (port == null && tcp == null)
             {
-                Console.Error.WriteLine("usage: DriveStandIn --port <serial line> [--baud 9600] [--ascii] [--address 1] [--ip 10.77.1.5] [--delay 2] [-v]");
+                Console.Error.WriteLine("usage: DriveStandIn --port <serial line> | --tcp <address> [--baud 9600] [--ascii] [--address 1] [--ip 10.77.1.5] [--delay 2] [-v]");
                 return 2;
             }
-            var drive = new Drive(ip);
+            var drive = new Drive(ip ?? tcp ?? "10.77.1.5");
             drive.Groups[9][0].Value = (ushort)address;
             drive.Groups[9][1].Value = (ushort)(baud / 100);
             drive.Start();
             new Thread(() => Commands(drive)) { IsBackground = true }.Start();
-            new SerialLine(drive, port, ascii, delay, verbose).Run();
+            if (tcp != null) new TcpLine(drive, tcp, delay, verbose).Start();
+            if (port != null) new SerialLine(drive, port, ascii, delay, verbose).Run();
+            else Thread.Sleep(Timeout.Infinite);
             return 0;
         }
 
@@ -61,6 +67,7 @@ namespace DriveStandIn
                     else if (words[0] == "warning" && words.Length > 1) drive.Warning = int.Parse(words[1]);
                     else if (words[0] == "reset") { drive.Fault = 0; drive.Warning = 0; }
                     else if (words[0] == "silent" || words[0] == "answer") drive.Silent = words[0] == "silent";
+                    else if (words[0] == "lowspeed") drive.HighSpeed = false;
                     Console.WriteLine(drive);
                 }
             }
