@@ -43,8 +43,8 @@ namespace DriveStandIn
     class Drive
     {
         // Board code in 0x2110's high byte: 0x01 is model 0 (GS4, Com_Port.cs:1404-1407), which runs
-        // at 921600 after 0x70 (Com_Port.cs:975-978), a speed a pty can carry.
-        public const byte BoardCode = 0x01;
+        // at 921600 after 0x70 (Com_Port.cs:975-978), a speed a pty can carry. --board sets another.
+        public static byte BoardCode = 0x01;
         public const int HighSpeedBaud = 921600;
         public const byte Page = 0;
 
@@ -184,6 +184,16 @@ namespace DriveStandIn
             g[9][52] = P("Gateway 1-2", "", ip[0] << 8 | ip[1], 0, 0xFFFF, 0);
             g[9][53] = P("Gateway 3-4", "", ip[2] << 8 | 1, 0, 0xFFFF, 0);
             for (int i = 54; i <= 60; i++) g[9][i] = P(i < 58 ? "DNS " + (i < 56 ? "1 " : "2 ") + (i % 2 == 0 ? "1-2" : "3-4") : "IP Data " + (i - 57), "", 0, 0, 0xFFFF, 0);
+            // The other families keep the firmware version in P0.06 (DataMapper), the Ethernet access
+            // in P9.74 (1 read-only, Com_Port.cs:1429-1445) and the address block from P9.75
+            // (Form1.cs:806-820).
+            if (BoardCode != 0x01)
+            {
+                g[0].Add(P("Firmware Version", "", 100, 0, 65535, D2 | RO));
+                while (g[9].Count < 74) g[9].Add(P("Reserved", "", 0, 0, 0, RO));
+                g[9].Add(P("Ethernet Access", "", 1, 0, 2, 0));
+                g[9].AddRange(g[9].GetRange(48, 13).Select(p => P(p.Description, p.Unit, p.Value, p.Min, p.Max, p.Attribute)).ToList());
+            }
             return g;
         }
 
@@ -405,7 +415,7 @@ namespace DriveStandIn
                 case 0x2109: return (ushort)(short)(Torque() * 10);
                 case 0x210A: return (ushort)(heatsink * 10);
                 case 0x210B: return (ushort)(PowerFactor() * 1000);
-                case 0x2110: return BoardCode << 8;
+                case 0x2110: return (ushort)(BoardCode << 8);
                 case 0x2111: return Get(9, 39);
                 case 0x2116: return UserDisplay();
                 case 0x2117: return (ushort)(Get(8, 0) == 1 ? 0x8000 : 0x0200);   // decimals in bits 8-9, bit 15 signed

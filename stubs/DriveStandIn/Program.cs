@@ -7,8 +7,9 @@
 // --baud is the drive's line speed (P9.01 x 100) until the high-speed command; --ascii makes it
 // answer only Modbus ASCII frames until then; --address is its station address P9.00 (it also
 // answers unit 0xFF); --tcp listens for Modbus TCP on <address>:502; --ip (default: the --tcp
-// address) fills its address parameters P9.48-P9.53; --delay waits that many ms before each
-// reply; -v logs the polled reads too.
+// address) fills its address parameters P9.48-P9.53; --board 20 (hex board code) makes it a GS20
+// instead of a GS4 (01), with the Ethernet access P9.74 at 1, read-only; --delay waits that many ms
+// before each reply; -v logs the polled reads too.
 // Commands on standard input: "fault <code>" trips the drive, "warning <code>", "reset", "state",
 // "silent" (it stops answering, as a drive whose cable is pulled), "answer" and "lowspeed" (it
 // leaves high-speed mode, as after a restart).
@@ -33,6 +34,7 @@ namespace DriveStandIn
                     case "--address": address = int.Parse(args[++i]); break;
                     case "--ip": ip = args[++i]; break;
                     case "--tcp": tcp = args[++i]; break;
+                    case "--board": Drive.BoardCode = Convert.ToByte(args[++i], 16); break;
                     case "--delay": delay = int.Parse(args[++i]); break;
                     case "--ascii": ascii = true; break;
                     case "-v": verbose = true; break;
