@@ -19,6 +19,14 @@ drive=$!
 trap 'kill $drive 2>/dev/null; ip netns del $net-ns 2>/dev/null; ip link del $net-v0 2>/dev/null; rm -f "$drivelog"' EXIT
 for i in $(seq 50); do grep -q answering "$drivelog" && break; sleep 0.2; done
 export ECAT_IF=$net-v0
+# The drive's Ethernet card (stubs/DriveStandIn --tcp, started by tests/EthernetTests.cs) answers
+# inside a namespace of its own on a veth pair, in a 10.77.x.0/24 that no interface here has yet.
+for o in $(seq 100 199); do ip -4 addr | grep -q " 10\.77\.$o\." || break; done
+export ETH_NS=eth-$$-ns ETH_IF=eth-$$-v0 ETH_PC_IP=10.77.$o.1 ETH_DRIVE_IP=10.77.$o.2
+ip netns add $ETH_NS && ip link add $ETH_IF type veth peer name eth-$$-v1 netns $ETH_NS \
+    && ip addr add $ETH_PC_IP/24 dev $ETH_IF && ip link set $ETH_IF up \
+    && ip -n $ETH_NS addr add $ETH_DRIVE_IP/24 dev eth-$$-v1 && ip -n $ETH_NS link set eth-$$-v1 up
+trap 'kill $drive 2>/dev/null; ip netns del $net-ns 2>/dev/null; ip link del $net-v0 2>/dev/null; rm -f "$drivelog"; ip netns del $ETH_NS 2>/dev/null; ip link del $ETH_IF 2>/dev/null' EXIT
 xvfb-run -a mono "$runner" tests/bin/Release/Tests.dll -noshadow -parallel none -xml "$xml"
 rc=$?
 passed=$(grep -o 'passed="[0-9]*"' "$xml" | head -1 | tr -dc 0-9)
