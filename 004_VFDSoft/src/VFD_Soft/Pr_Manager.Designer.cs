@@ -29,6 +29,8 @@ namespace VFD_Soft
             this.vfd_wr_all_btn = new System.Windows.Forms.Button();
             this.compare_vfd_btn = new System.Windows.Forms.Button();
             this.pr_wizard_btn = new System.Windows.Forms.Button();
+            this.keypad_table_btn = new System.Windows.Forms.Button();
+            this.message_lbl = new System.Windows.Forms.Label();
             this.pr_treeView = new System.Windows.Forms.TreeView();
             this.PrdataGridView = new System.Windows.Forms.DataGridView();
             this.Index = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -56,6 +58,7 @@ namespace VFD_Soft
             // 
             // button_panel
             // 
+            this.button_panel.Controls.Add(this.keypad_table_btn);
             this.button_panel.Controls.Add(this.pr_wizard_btn);
             this.button_panel.Controls.Add(this.compare_vfd_btn);
             this.button_panel.Controls.Add(this.vfd_wr_all_btn);
@@ -114,6 +117,7 @@ namespace VFD_Soft
             this.vfd_rd_btn.TabIndex = 4;
             this.vfd_rd_btn.Text = "Read VFD";
             this.vfd_rd_btn.UseVisualStyleBackColor = true;
+            this.vfd_rd_btn.Click += new System.EventHandler(this.vfd_rd_btn_Click);
             // 
             // vfd_wr_all_btn
             // 
@@ -144,6 +148,17 @@ namespace VFD_Soft
             this.pr_wizard_btn.TabIndex = 7;
             this.pr_wizard_btn.Text = "Wizard";
             this.pr_wizard_btn.UseVisualStyleBackColor = true;
+            this.pr_wizard_btn.Click += new System.EventHandler(this.pr_wizard_btn_Click);
+            // 
+            // keypad_table_btn
+            // 
+            this.keypad_table_btn.Location = new System.Drawing.Point(804, 6);
+            this.keypad_table_btn.Name = "keypad_table_btn";
+            this.keypad_table_btn.Size = new System.Drawing.Size(74, 28);
+            this.keypad_table_btn.TabIndex = 8;
+            this.keypad_table_btn.Text = "Keypad Table";
+            this.keypad_table_btn.UseVisualStyleBackColor = true;
+            this.keypad_table_btn.Click += new System.EventHandler(this.keypad_table_btn_Click);
             // 
             // pr_treeView
             // 
@@ -159,6 +174,7 @@ namespace VFD_Soft
             treeNode2});
             this.pr_treeView.Size = new System.Drawing.Size(180, 340);
             this.pr_treeView.TabIndex = 1;
+            this.pr_treeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.pr_treeView_AfterSelect);
             // 
             // PrdataGridView
             // 
@@ -180,30 +196,32 @@ namespace VFD_Soft
             this.PrdataGridView.RowHeadersVisible = false;
             this.PrdataGridView.Size = new System.Drawing.Size(690, 450);
             this.PrdataGridView.TabIndex = 2;
+            this.PrdataGridView.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.PrdataGridView_CellBeginEdit);
+            this.PrdataGridView.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.PrdataGridView_CellEndEdit);
             // 
             // Index
             // 
             this.Index.HeaderText = "Index";
             this.Index.Name = "Index";
-            this.Index.Width = 62;
+            this.Index.Width = 50;
             // 
             // Address
             // 
             this.Address.HeaderText = "Address";
             this.Address.Name = "Address";
-            this.Address.Width = 60;
+            this.Address.Width = 50;
             // 
             // Pr_Name
             // 
             this.Pr_Name.HeaderText = "Name";
             this.Pr_Name.Name = "Pr_Name";
-            this.Pr_Name.Width = 60;
+            this.Pr_Name.Width = 110;
             // 
             // Unit
             // 
             this.Unit.HeaderText = "Unit";
             this.Unit.Name = "Unit";
-            this.Unit.Width = 60;
+            this.Unit.Width = 50;
             // 
             // Value
             // 
@@ -215,25 +233,25 @@ namespace VFD_Soft
             // 
             this.Default.HeaderText = "Default";
             this.Default.Name = "Default";
-            this.Default.Width = 120;
+            this.Default.Width = 70;
             // 
             // Min
             // 
             this.Min.HeaderText = "Min";
             this.Min.Name = "Min";
-            this.Min.Width = 120;
+            this.Min.Width = 70;
             // 
             // Max
             // 
             this.Max.HeaderText = "Max";
             this.Max.Name = "Max";
-            this.Max.Width = 120;
+            this.Max.Width = 70;
             // 
             // Attribute
             // 
             this.Attribute.HeaderText = "Attribute";
             this.Attribute.Name = "Attribute";
-            this.Attribute.Width = 80;
+            this.Attribute.Width = 70;
             // 
             // listBox1
             // 
@@ -243,6 +261,14 @@ namespace VFD_Soft
             this.listBox1.Name = "listBox1";
             this.listBox1.Size = new System.Drawing.Size(180, 94);
             this.listBox1.TabIndex = 3;
+            this.listBox1.SelectedIndexChanged += new System.EventHandler(this.listBox1_SelectedIndexChanged);
+            // 
+            // message_lbl
+            // 
+            this.message_lbl.Location = new System.Drawing.Point(4, 500);
+            this.message_lbl.Name = "message_lbl";
+            this.message_lbl.Size = new System.Drawing.Size(180, 50);
+            this.message_lbl.TabIndex = 5;
             // 
             // VFD_Info_gb
             // 
@@ -311,10 +337,12 @@ namespace VFD_Soft
             // Pr_timer
             // 
             this.Pr_timer.Interval = 100;
+            this.Pr_timer.Tick += new System.EventHandler(this.Pr_timer_Tick);
             // 
             // Pr_Manager
             // 
             this.ClientSize = new System.Drawing.Size(884, 556);
+            this.Controls.Add(this.message_lbl);
             this.Controls.Add(this.VFD_Info_gb);
             this.Controls.Add(this.listBox1);
             this.Controls.Add(this.PrdataGridView);
@@ -346,6 +374,8 @@ namespace VFD_Soft
         public System.Windows.Forms.Button vfd_wr_all_btn;
         public System.Windows.Forms.Button compare_vfd_btn;
         public System.Windows.Forms.Button pr_wizard_btn;
+        public System.Windows.Forms.Button keypad_table_btn;
+        public System.Windows.Forms.Label message_lbl;
         public System.Windows.Forms.TreeView pr_treeView;
         public System.Windows.Forms.DataGridView PrdataGridView;
         private System.Windows.Forms.DataGridViewTextBoxColumn Index;

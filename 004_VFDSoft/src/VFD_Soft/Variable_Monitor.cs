@@ -1,9 +1,14 @@
+using System;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace VFD_Soft
 {
     /// <summary>
     /// The monitor screen. Form1 creates the one instance and starts timer1 when it shows it.
+    /// It lists the register blocks that DoTransfer polls and Form1 stores (Form1.cs:516-637):
+    /// 0x2102-0x210B, 0x2207-0x220E, 0x2210-0x2219, 0x2226-0x222F and 0x2230.
     /// </summary>
     public partial class Variable_Monitor : Form
     {
@@ -13,6 +18,39 @@ namespace VFD_Soft
         {
             frm1 = callingForm;
             InitializeComponent();
+            UpdateMonitor();
+        }
+
+        /// <summary>
+        /// One row per register, named by its field (A_2102 is register 0x2102), in address order.
+        /// </summary>
+        private void UpdateMonitor()
+        {
+            object[] blocks = { Global.variable_monitor_2102_to_210B, Global.variable_monitor_2207_to_220E,
+                                Global.variable_monitor_2210_to_2219, Global.variable_monitor_2226_to_222F,
+                                Global.variable_monitor_2230 };
+            int row = 0;
+            monitor_lv.BeginUpdate();
+            foreach (object block in blocks)
+            {
+                foreach (FieldInfo field in block.GetType().GetFields().OrderBy(f => f.Name))
+                {
+                    ushort value = (ushort)field.GetValue(block);
+                    if (row == monitor_lv.Items.Count)
+                    {
+                        monitor_lv.Items.Add(new ListViewItem(new[] { field.Name.Substring(2) + "H", "", "" }));
+                    }
+                    monitor_lv.Items[row].SubItems[1].Text = value.ToString();
+                    monitor_lv.Items[row].SubItems[2].Text = value.ToString("X4");
+                    row++;
+                }
+            }
+            monitor_lv.EndUpdate();
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            UpdateMonitor();
         }
 
         private void Variable_Monitor_FormClosing(object sender, FormClosingEventArgs e)
