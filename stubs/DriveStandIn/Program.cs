@@ -9,6 +9,7 @@
 // before each reply; -v logs the polled reads too.
 // Commands on standard input: "fault <code>" trips the drive, "warning <code>", "reset", "state",
 // "silent" (it stops answering, as a drive whose cable is pulled) and "answer".
+// --keypad-table makes it a keypad holding a copy of the drive's parameters instead (KeypadTable.cs).
 using System;
 using System.Threading;
 
@@ -20,7 +21,7 @@ namespace DriveStandIn
         {
             string port = null, ip = "10.77.1.5";
             int baud = 9600, address = 1, delay = 2;
-            bool ascii = false, verbose = false;
+            bool ascii = false, verbose = false, keypad = false;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -32,6 +33,7 @@ namespace DriveStandIn
                     case "--delay": delay = int.Parse(args[++i]); break;
                     case "--ascii": ascii = true; break;
                     case "-v": verbose = true; break;
+                    case "--keypad-table": keypad = true; break;
                     default: Console.Error.WriteLine("unknown argument " + args[i]); return 2;
                 }
             }
@@ -43,6 +45,7 @@ namespace DriveStandIn
             var drive = new Drive(ip);
             drive.Groups[9][0].Value = (ushort)address;
             drive.Groups[9][1].Value = (ushort)(baud / 100);
+            if (keypad) { new KeypadTable(drive, port).Run(); return 0; }
             drive.Start();
             new Thread(() => Commands(drive)) { IsBackground = true }.Start();
             new SerialLine(drive, port, ascii, delay, verbose).Run();
