@@ -25,8 +25,11 @@ public class KeypadUpgradeTests
         {
             for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
                 Thread.Sleep(100);
-            keypad = Process.Start("mono", Path.Combine(SerialDrive.Root, "stubs", "KeypadStandIn", "bin", "Release", "KeypadStandIn.exe") + " " + peer + " " + received);
-            Thread.Sleep(1000);
+            // The form gives the keypad 200 ms to answer its first probe: wait until the stand-in listens.
+            keypad = Process.Start(new ProcessStartInfo("mono", Path.Combine(SerialDrive.Root, "stubs", "KeypadStandIn", "bin", "Release", "KeypadStandIn.exe") + " " + peer + " " + received)
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            keypad.StandardOutput.ReadLine();
+            keypad.BeginOutputReadLine();
 
             // As a user would: the file picked by Open File, the keypad's port chosen, then Upgrade.
             form = new KeyPad_Upgrade(null);
