@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using VFD_Soft;
+using VFD_Soft.Connector;
+using Xunit;
+
+/// <summary>
+/// The serial connection: Form1's Connect through the Com_Port dialog (COM Test, CONNECT) against the
+/// drive stand-in on /dev/ttyUSB80, what rests on it (polling, watchdog, keypad, disconnect, exit),
+/// and the rules of the line with the test playing the drive on /dev/ttyUSB81.
+/// </summary>
+public class SerialConnectTests
+{
+    static void Pump(int ms)
+    {
+        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
+            Application.DoEvents();
+    }
+
+    static bool PumpUntil(Func<bool> condition, int ms = 5000)
+    {
+        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms && !condition(); Thread.Sleep(10))
+            Application.DoEvents();
+        return condition();
+    }
+
+    static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+    /// <summary>
+    /// Answers the program's message boxes (on whatever thread they run) with their first button, OK,
+    /// and keeps their texts; runs an action once on a Com_Port dialog that opens.
+    /// </summary>
+    sealed class Boxes : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        public Action<Com_Port> OnComPort;
+        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        readonly List<Form> seen = new List<Form>();
+
+        public Boxes()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                {
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        seen.Add(form);
+                        lock (Texts) Texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                        form.BeginInvoke((Action)(() => form.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
+                    }
+                    else if (form is Com_Port && OnComPort != null)
+                    {
+                        seen.Add(form);
+                        form.BeginInvoke(OnComPort, form);
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose() => timer.Dispose();
+    }
+
+    /// <summary>
+    /// Connect (button or menu) → in Com_Port: Serial, the stand-in's port, 9600 8N1 RTU, COM Test,
+    /// then CONNECT. Returns what COM Test showed.
+    /// </summary>
+    static string Connect(Form1 form, Boxes boxes, string port, bool menu = false)
+    {
+        string comTest = null;
+        boxes.OnComPort = dialog =>
+        {
+            dialog.protocol_cbo.SelectedItem = "Serial";
+            dialog.cboPorts.SelectedItem = port;
+            dialog.cboBaudRate.SelectedItem = "9600";
+            dialog.cboDataBits.SelectedItem = "8";
+            dialog.cboParity.SelectedItem = "NONE";
+            dialog.cboStopBits.SelectedItem = "1 Stop bits";
+            dialog.ASCII_RTU_cbo.SelectedItem = "RTU";
+            Find<Button>(dialog, "btnComTest").PerformClick();
+            comTest = Find<Label>(dialog, "fault_lbl").Text;
+            Find<Button>(dialog, "btnComplete").PerformClick();
+        };
+        if (menu) form.connectToolStripMenuItem.PerformClick();
+        else form.connect_btn.PerformClick();
+        return comTest;
+    }
+
+    /// <summary>The stand-in's state line after a "state" command.</summary>
+    static string State(SerialDrive drive)
+    {
+        int lines = drive.Output.Split('\n').Length;
+        drive.Command("state");
+        PumpUntil(() => drive.Output.Split('\n').Length > lines, 2000);
+        return drive.Output.Split('\n').Last(l => l.StartsWith("run="));
+    }
+
+    static void WithConnection(Action<Form1, Boxes, SerialDrive> test)
+    {
+        using (var drive = new SerialDrive(80))
+        using (var boxes = new Boxes())
+        {
+            Form1 form = new Form1();
+            try
+            {
+                form.Show();
+                Pump(300);
+                Assert.Equal("OK", Connect(form, boxes, drive.Port));
+                Assert.True(Global.communication_flag);
+                test(form, boxes, drive);
+            }
+            finally
+            {
+                if (Global.communication_flag) form.SetForm1Btn();
+                Global.keypad_frm?.Close();
+                Global.ComPort.Close();
+                Global.comport_exist = false;
+                form.Dispose();
+            }
+        }
+    }
+
+    [Fact]
+    public void ConnectPollsDisconnectsAndConnectsAgain()
+    {
+        WithConnection((form, boxes, drive) =>
+        {
+            // COM Test read the board code 0x01: GS4. The connect ends with the main window online.
+            Assert.Equal(0, Global.VFD_Model_ID);
+            Assert.True(form.led1.Value);
+            Assert.Equal("Serial", form.connect_status_tb.Text);
+            Assert.Equal("Disconnect", form.connect_btn.Text);
+            Assert.True(form.KeyPad_btn.Enabled);
+            Assert.Equal(100, form.prtb[9, 39].DataContent);
+
+            // Polling follows the drive; the watchdog stays quiet while it answers.
+            drive.Command("fault 3");
+            Assert.True(PumpUntil(() => (Global.monitor_address.A_2118 & 0xFF) == 3));
+            drive.Command("reset");
+            Pump(6000);
+            Assert.True(Global.communication_flag);
+            Assert.Empty(boxes.Texts);
+
+            // Disconnect by the button takes the drive out of high-speed mode.
+            form.connect_btn.PerformClick();
+            Assert.True(PumpUntil(() => !Global.communication_flag && State(drive).Contains("highspeed=False")));
+            Assert.False(form.led1.Value);
+            Assert.Equal("Connect", form.connect_btn.Text);
+
+            // Connect again by the menu, then disconnect by the menu.
+            Assert.Equal("OK", Connect(form, boxes, drive.Port, menu: true));
+            Assert.True(Global.communication_flag);
+            Assert.Contains("highspeed=True", State(drive));
+            form.connectToolStripMenuItem.PerformClick();
+            Assert.True(PumpUntil(() => !Global.communication_flag));
+            Assert.False(Global.ComPort.IsOpen);
+            Assert.Empty(boxes.Texts);
+        });
+    }
+
+    [Fact]
+    public void WatchdogDisconnectsWhenTheDriveFallsSilent()
+    {
+        WithConnection((form, boxes, drive) =>
+        {
+            drive.Command("silent");
+            Assert.True(PumpUntil(() => !Global.communication_flag, 10000));
+            Assert.False(form.led1.Value);
+            Assert.Contains("VFD communication fail(Timer). Please check VFD communication", boxes.Texts);
+        });
+    }
+
+    [Fact]
+    public void KeypadFollowsTheDriveAndItsKeysReachIt()
+    {
+        WithConnection((form, boxes, drive) =>
+        {
+            form.KeyPad_btn.PerformClick();
+            KeyPad keypad = Global.keypad_frm;
+            // A window manager activates the window, which starts the keypad's refresh.
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(keypad, new object[] { EventArgs.Empty });
+            TextBox display = Find<TextBox>(keypad, "kp_value_tb1");
+            var leds = new[] { "run_led", "stp_rst_led", "fwd_rev_led" }.Select(n => (NationalInstruments.UI.WindowsForms.Led)keypad.Controls.Find(n, true).Single()).ToArray();
+            Assert.True(PumpUntil(() => display.Text == "0.00"));
+            Assert.True(leds[1].Value && !leds[0].Value);
+
+            // A typed frequency, then RUN: the drive runs up to it and the display follows.
+            display.Text = "12.5";
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(display, new object[] { new KeyEventArgs(Keys.Return) });
+            Find<Button>(keypad, "kp_run_btn").PerformClick();
+            Assert.True(PumpUntil(() => State(drive).StartsWith("run=True jog=False rev=False F=12.50Hz")));
+            Assert.True(PumpUntil(() => display.Text == "12.50" && leds[0].Value && !leds[1].Value));
+
+            // REV, then, once the drive runs in reverse (direction state 3), FWD; STOP; JOG.
+            Find<Button>(keypad, "kp_fwd_rev_btn").PerformClick();
+            Assert.True(PumpUntil(() => State(drive).Contains("rev=True")));
+            Assert.True(PumpUntil(() => (Global.VFD_status & 0x18) == 0x18));
+            Find<Button>(keypad, "kp_fwd_rev_btn").PerformClick();
+            Assert.True(PumpUntil(() => State(drive).Contains("rev=False")));
+            Find<Button>(keypad, "kp_stp_rst_btn").PerformClick();
+            Assert.True(PumpUntil(() => State(drive).StartsWith("run=False")));
+            Find<Button>(keypad, "kp_1_btn").PerformClick();
+            Assert.True(PumpUntil(() => State(drive).StartsWith("run=True jog=True")));
+
+            // A fault shows its code in place of the value.
+            drive.Command("fault 9");
+            Assert.True(PumpUntil(() => display.Text == " oL1"));
+
+            // A parameter write the drive refuses (read-only P9.39) answers with an exception.
+            Global.VFD_write_error = false;
+            Global.keypad_Parameter_Address = 0x0927;
+            Global.keypad_Parameter_Value = 200;
+            Global.keypad_Parameter_WR_flag = true;
+            Assert.True(PumpUntil(() => Global.VFD_write_error));
+            Global.VFD_write_error = false;
+            Assert.Empty(boxes.Texts);
+        });
+    }
+
+    [Fact]
+    public void ExitWhileConnectedClosesTheLine()
+    {
+        WithConnection((form, boxes, drive) =>
+        {
+            Find<Button>(form, "main_frm_exit_btn").PerformClick();
+            Assert.Contains("Are you sure to exit the program", boxes.Texts);
+            Assert.True(form.IsDisposed);
+            Assert.False(Global.ComPort.IsOpen);
+            Assert.False(form.receive_thread.IsAlive || form.transfer_thread.IsAlive);
+        });
+    }
+
+    /// <summary>
+    /// Load_Channel_Parameter against the test as the drive: the monitor rows end at FF 74 00 00 FF,
+    /// the fault and warning tables at an exception reply; a reply whose CRC is wrong is dropped.
+    /// </summary>
+    [Fact]
+    public void TablesEndAtTheirMarkersAndABadCrcIsDropped()
+    {
+        const string port = "/dev/ttyUSB81", peer = "/tmp/SerialConnectTests.81";
+        Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + peer);
+        Form1 form = null;
+        var drive = new SerialPort(peer, 921600) { ReadTimeout = 100 };
+        var requests = new List<string>();
+        bool stop = false;
+        try
+        {
+            for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
+                Thread.Sleep(100);
+            drive.Open();
+            var player = new Thread(() =>
+            {
+                var buffer = new List<byte>();
+                while (!stop)
+                {
+                    try { buffer.Add((byte)drive.ReadByte()); } catch (TimeoutException) { continue; }
+                    if (buffer.Count < 8) continue;
+                    byte[] request = buffer.ToArray();
+                    buffer.Clear();
+                    requests.Add(BitConverter.ToString(request, 1, 3));
+                    int k = request[1] == 0x74 ? request[5] : request[3];
+                    Thread.Sleep(5);
+                    if (request[1] == 0x74)
+                        Reply(drive, k <= 2 ? Row(k) : new byte[] { 0xFF, 0x74, 0, 0, 0xFF }, true);
+                    else if (request[2] == 0x32 && k == 0)
+                    {
+                        Reply(drive, Text("Wrong CRC"), false);
+                        Thread.Sleep(100);
+                        Reply(drive, Text("No fault"), true);
+                    }
+                    else
+                        Reply(drive, k < (request[2] == 0x32 ? 3 : 1) ? Text("Fault " + k) : new byte[] { 0xFF, 0x83, 0x02 }, true);
+                }
+            }) { IsBackground = true };
+            player.Start();
+
+            form = new Form1();
+            ConnSetting.ConnectType = ConnectType.Com;
+            Global.VFD_Model_ID = 0;
+            Global.MntrPrCnt = 0;
+            Global.ComPort.PortName = port;
+            Global.ComPort.Open();
+            form.receiving = true;
+            form.receive_thread = new Thread(form.DoReceive) { IsBackground = true };
+            form.receive_thread.Start();
+
+            form.Load_Channel_Parameter(new ProgressBar { Maximum = 400 });
+
+            Assert.Equal(2, Global.MntrPrCnt);
+            Assert.True(form.RowNumberExceed);
+            Assert.Equal("Speed (Hz)", Global.sMntrPrAtr[1].ParameterDescription.Trim());
+            Assert.Equal(3, form.FaulttbReadCount);
+            Assert.Equal("No fault", Global.faultTb[0].FaultDescription.Trim());
+            Assert.Equal("Fault 2", Global.faultTb[2].FaultDescription.Trim());
+            Assert.Equal(1, form.WarningtbReadCount);
+            Assert.Equal(3, form.Trasmit_Step);
+            // Each table stops at its end marker: rows 1-3, faults 0-3, warnings 0-1.
+            Assert.Equal(3 + 4 + 2, requests.Count);
+        }
+        finally
+        {
+            stop = true;
+            if (form != null)
+            {
+                form.receiving = false;
+                form.receive_thread?.Join(1000);
+                form.Dispose();
+            }
+            Global.ComPort.Close();
+            Global.MntrPrCnt = 0;
+            drive.Close();
+            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
+            socat.WaitForExit(5000);
+        }
+    }
+
+    static byte[] Row(int k)
+    {
+        var row = new List<byte> { 0xFF, 0x74, (byte)k, 0x01, (byte)(2 * k), 0x00 };
+        row.AddRange(Encoding.ASCII.GetBytes((k == 1 ? "Current (A)" : "Speed (Hz)").PadRight(25)));
+        row.Add(3);
+        return row.ToArray();
+    }
+
+    static byte[] Text(string text) => new byte[] { 0xFF, 0x03, 20 }.Concat(Encoding.ASCII.GetBytes(text.PadRight(20))).ToArray();
+
+    /// <summary>A reply as the drive sends it in high-speed mode: count byte, PDU, CRC (spoilt if asked).</summary>
+    static void Reply(SerialPort drive, byte[] pdu, bool goodCrc)
+    {
+        byte[] crc = new byte[2];
+        Global.fun.GetCRC(pdu.Concat(new byte[2]).ToArray(), ref crc);
+        if (!goodCrc) crc[0] ^= 0xFF;
+        byte[] frame = new[] { (byte)(pdu.Length + 2) }.Concat(pdu).Concat(crc).ToArray();
+        drive.Write(frame, 0, frame.Length);
+    }
+}
