@@ -29,7 +29,7 @@ public class KeypadUpgradeTests
             keypad = Process.Start(new ProcessStartInfo("mono", Path.Combine(SerialDrive.Root, "stubs", "KeypadStandIn", "bin", "Release", "KeypadStandIn.exe") + " " + peer + " " + received)
                 { UseShellExecute = false, RedirectStandardOutput = true });
             keypad.StandardOutput.ReadLine();
-            keypad.BeginOutputReadLine();
+            new Thread(() => keypad.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
 
             // As a user would: the file picked by Open File, the keypad's port chosen, then Upgrade.
             form = new KeyPad_Upgrade(null);
