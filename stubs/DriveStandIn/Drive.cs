@@ -499,6 +499,7 @@ namespace DriveStandIn
                 HighSpeed = streaming = false;
                 frameSink = null;
             }
+            if (Silent) readyFrames.Clear();   // a pulled cable carries no scope frames either
             while (frameSink != null && readyFrames.Count > 0 && now >= holdFramesUntil) frameSink(readyFrames.Dequeue());
         }
 

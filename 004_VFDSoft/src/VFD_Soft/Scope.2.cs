@@ -211,8 +211,9 @@ namespace VFD_Soft
 
                 //以下計算可用的參考值及Y軸的delta值
 
-                var xCursorV = (int)waveformGraph1.xyCursor1.XPosition;
-                var xCursorH = (int)waveformGraph1.xyCursor2.XPosition;
+                // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
+                var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
+                var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
                 tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
                 // Cursor 2 past the data and cursor 1 inside: the missing cursor counts as 0, so
                 // each delta is 0 minus the value at cursor 1.
@@ -418,8 +419,9 @@ namespace VFD_Soft
 
                 //以下計算可用的參考值及Y軸的delta值
 
-                var xCursorV = (int)waveformGraph1.xyCursor1.XPosition;
-                var xCursorH = (int)waveformGraph1.xyCursor2.XPosition;
+                // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
+                var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
+                var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
                 tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
                 // Same cases as the cursor 1 handler, but here the readouts follow cursor 2. In
                 // every branch each delta is still the value at cursor 2 minus the value at cursor
@@ -619,9 +621,7 @@ namespace VFD_Soft
                     Global.btnRun_flag = false;
                     frm1.Send_Data(255, 0x06, 0x2000, 0x2);
                 }
-                // ModbusAckLen holds the reply length expected for the request just sent. The jog
-                // and frequency branches leave it unchanged, so it keeps the value from the
-                // previous request.
+                // ModbusAckLen holds the reply length expected for the request just sent.
                 ModbusAckLen = 8;
             } else if (Global.btnStop_flag) {
                 lock (Global.btnStopLocker) {
@@ -646,6 +646,7 @@ namespace VFD_Soft
                     Global.btnJog_flag = false;
                     frm1.Send_Data(255, 0x06, 0x2000, 0x03);
                 }
+                ModbusAckLen = 8;
             } else if (Global.f_cmd_change) {
                 lock (Global.fcmdLocker) {
                     // Only the flag is cleared under the lock; f_cmd_value is read after the lock
@@ -653,7 +654,7 @@ namespace VFD_Soft
                     Global.f_cmd_change = false;
                 }
                 frm1.Send_Data(255, 0x06, 0x2001, Global.f_cmd_value);
-
+                ModbusAckLen = 8;
             } else if (!Global.Scope_Run_flag) {
                 // Runs only when no button command is pending and the scope is not running. It
                 // also stops the send stopwatch.

@@ -53,6 +53,11 @@ namespace VFD_Soft
             Address_cbo1.Enabled = true;
             Address_cbo2.Enabled = true;
             Address_cbo3.Enabled = true;
+            // The type boxes Set_Channel_Parameters closed for the recording open again too.
+            Data_Type_cb0.Enabled = true;
+            Data_Type_cb1.Enabled = true;
+            Data_Type_cb2.Enabled = true;
+            Data_Type_cb3.Enabled = true;
 
             scope_frm_save_btn.Enabled = true;
             scope_frm_load_file_btn.Enabled = true;

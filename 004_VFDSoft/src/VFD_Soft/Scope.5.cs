@@ -344,43 +344,43 @@ namespace VFD_Soft
             value_6.Text = value[6];
             value_7.Text = value[7];
 
-            // Types 3 and 4 parse as ushort and use "X02", so there are at least two digits: 10
-            // gives "0A". Types 5 to 7 parse as uint and use "X04": 10 gives "000A". A value that
-            // is not an unsigned integer in range throws here.
+            // Types 3 and 4 use "X02", so there are at least two digits: 10 gives "0A". Types 5 to
+            // 7 use "X04": 10 gives "000A". A negative (signed) value shows its two's complement,
+            // -2 as "FFFE".
             if ((First_hexdecimal == 1) && ((ch_data_type[0] == 3) || (ch_data_type[0] == 4)))
             {
-                value_0.Text = ushort.Parse(value[0]).ToString("X02");
+                value_0.Text = ((ushort)int.Parse(value[0])).ToString("X02");
             }
             else if ((First_hexdecimal == 1) && ((ch_data_type[0] == 5) || (ch_data_type[0] == 6) || (ch_data_type[0] == 7)))
             {
-                value_0.Text = uint.Parse(value[0]).ToString("X04");
+                value_0.Text = ((uint)long.Parse(value[0])).ToString("X04");
             }
 
             if ((Second_hexdecimal == 1) && ((ch_data_type[1] == 3) || (ch_data_type[1] == 4)))
             {
-                value_1.Text = ushort.Parse(value[1]).ToString("X02");
+                value_1.Text = ((ushort)int.Parse(value[1])).ToString("X02");
             }
             else if ((Second_hexdecimal == 1) && ((ch_data_type[1] == 5) || (ch_data_type[1] == 6) || (ch_data_type[1] == 7)))
             {
-                value_1.Text = uint.Parse(value[1]).ToString("X04");
+                value_1.Text = ((uint)long.Parse(value[1])).ToString("X04");
             }
 
             if ((Third_hexdecimal == 1) && ((ch_data_type[2] == 3) || (ch_data_type[2] == 4)))
             {
-                value_2.Text = ushort.Parse(value[2]).ToString("X02");
+                value_2.Text = ((ushort)int.Parse(value[2])).ToString("X02");
             }
             else if ((Third_hexdecimal == 1) && ((ch_data_type[2] == 5) || (ch_data_type[2] == 6) || (ch_data_type[2] == 7)))
             {
-                value_2.Text = uint.Parse(value[2]).ToString("X04");
+                value_2.Text = ((uint)long.Parse(value[2])).ToString("X04");
             }
 
             if ((Fourth_hexdecimal == 1) && ((ch_data_type[3] == 3) || (ch_data_type[3] == 4)))
             {
-                value_3.Text = ushort.Parse(value[3]).ToString("X02");
+                value_3.Text = ((ushort)int.Parse(value[3])).ToString("X02");
             }
             else if ((Fourth_hexdecimal == 1) && ((ch_data_type[3] == 5) || (ch_data_type[3] == 6) || (ch_data_type[3] == 7)))
             {
-                value_3.Text = uint.Parse(value[3]).ToString("X04");
+                value_3.Text = ((uint)long.Parse(value[3])).ToString("X04");
             }
 
             // Update forces an immediate repaint, so the values show even while the message loop

@@ -34,7 +34,7 @@ namespace VFD_Soft
             if (scope_frm_save_fileDlg.FileName != "")
             {
                 Global.scope_wave_lastPath = Path.GetDirectoryName(scope_frm_save_fileDlg.FileName);
-                Properties.Settings.Default.scope_jpg_lastPath = Global.scope_jpg_lastPath;
+                Properties.Settings.Default.scope_wave_lastPath = Global.scope_wave_lastPath;
                 Global.encode = Encoding.GetEncoding(1252);
                 // FileMode.Create truncates an existing file. Code page 1252 writes the control
                 // characters of the type line as single bytes.

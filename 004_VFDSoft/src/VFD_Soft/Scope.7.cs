@@ -369,6 +369,9 @@ namespace VFD_Soft
                     frm1.monitor_thread.Abort();
                     DoMonitor_receive_error_count = 0;
                     Global.communication_flag = false;
+                    // The recording ends as on Stop (review, buttons, run flag), so a reconnect does not restart the stream.
+                    Scope_Stop_Process();
+                    timer1.Stop();
 
                     frm1.led1.Value = false;
                     frm1.connect_status_tb.Text = " ";
@@ -410,6 +413,8 @@ namespace VFD_Soft
         {
             Global.scale_recovery_flag = true;
             Global.zoom_flag = false;
+            if (!frm1.monitor)
+                timer1_Tick(sender, e);   // timer1 runs only while recording: the review applies it at once
         }
 
         private void First_Data_Type_cb_SelectedIndexChanged(object sender, EventArgs e)

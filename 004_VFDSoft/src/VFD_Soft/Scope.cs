@@ -551,20 +551,8 @@ namespace VFD_Soft
             Fourth_hexdecimal_cb.SelectedIndex = 0;
             SetDataType();
 
-            if (Global.communication_flag == true)
-            {
-                // These defaults need at least six entries in Address_cbo2, four in Address_cbo3
-                // and three in Address_cbo1 (counted after the DataType filter). With fewer,
-                // setting SelectedIndex throws ArgumentOutOfRangeException.
-                Address_cbo0.SelectedIndex = 1;
-                Address_cbo1.SelectedIndex = 2;
-                Address_cbo2.SelectedIndex = 5;
-                Address_cbo3.SelectedIndex = 3;
-            }
-
-            // The TextChanged and KeyUp handlers are attached only after the default selections
-            // above, so those startup assignments do not fire Address_cbo_TextChanged. Moving this
-            // loop earlier would run the handler once per default.
+            // The TextChanged and KeyUp handlers are attached before the default selections
+            // below, so each default channel takes its parameter's own data type.
             for (int i = 0; i < 4; i++)
             {
                 ComboBox combo = this.Controls.Find("Address_cbo" + i, true).FirstOrDefault() as ComboBox;
@@ -577,6 +565,16 @@ namespace VFD_Soft
                 {
                     System.Windows.Forms.MessageBox.Show("Address_cbx " + i.ToString() + " is NULL");
                 }
+            }
+            if (Global.communication_flag == true)
+            {
+                // These defaults need at least six entries in Address_cbo2, four in Address_cbo3
+                // and three in Address_cbo1 (counted after the DataType filter). With fewer,
+                // setting SelectedIndex throws ArgumentOutOfRangeException.
+                Address_cbo0.SelectedIndex = 1;
+                Address_cbo1.SelectedIndex = 2;
+                Address_cbo2.SelectedIndex = 5;
+                Address_cbo3.SelectedIndex = 3;
             }
             // Opening the scope closes the keypad form if it is still open, and marks it closed
             // first.

@@ -294,8 +294,9 @@ namespace VFD_Soft
                 return;
             }
 
-            double xDataMax = xData.Max();
-            double xDataMin = xData.Min();
+            // The cases below read xDataMax as where the data starts and xDataMin as where it ends.
+            double xDataMax = xData.Min();
+            double xDataMin = xData.Max();
 
             // Now we've got boundary data and can turn on the scroll bar
             if (hScroll.Enabled == false)
@@ -422,8 +423,8 @@ namespace VFD_Soft
 
             // Get the extent of the data set
             double[] xData = waveformPlot1.GetXData();
-            double xDataMax = xData.Max();
-            double xDataMin = xData.Min();
+            double xDataMax = xData.Min();   // the data's start, as in UpdateScrollBox
+            double xDataMin = xData.Max();
             double xDataSize = xDataMin - xDataMax;
 
             double newMinimum = xDataMax + (hScroll.Value * xDataSize / hScroll.Maximum);

@@ -14,6 +14,8 @@ namespace VFD_Soft
 
             // Hook on the range event - for graph drag operations
             xAxis.RangeChanged += xAxis_RangeChanged;
+            // and the scroll bar follows the plot area's width
+            graph.PlotAreaBoundsChanged += graph_PlotAreaBoundsChanged;
         }
     }
 }
