@@ -1,0 +1,302 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using VFD_Soft;
+using VFD_Soft.Connector;
+using Xunit;
+
+/// <summary>
+/// The Scope over a serial line: a recording through Form1's connection and the Scope's own code
+/// against the drive stand-in on /dev/ttyUSB84, its CSV save and load, and the rules of the 802-byte
+/// frames with the test as the drive on /dev/ttyUSB85.
+/// </summary>
+public class ScopeTests
+{
+    static void Pump(int ms)
+    {
+        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
+            Application.DoEvents();
+    }
+
+    static bool PumpUntil(Func<bool> condition, int ms = 10000)
+    {
+        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms && !condition(); Thread.Sleep(10))
+            Application.DoEvents();
+        return condition();
+    }
+
+    static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
+
+    static NationalInstruments.UI.WaveformPlot Plot(Scope scope, int n) =>
+        (NationalInstruments.UI.WaveformPlot)typeof(VFD_Soft.WaveformGraph).GetField("waveformPlot" + n).GetValue(Find<VFD_Soft.WaveformGraph>(scope, "waveformGraph1"));
+
+    /// <summary>
+    /// Answers what the program opens modally: message boxes with OK (their texts kept), a Com_Port
+    /// dialog with an action, and a file dialog with the file name in FileName.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        public Action<Com_Port> OnComPort;
+        public string FileName;
+        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        readonly List<Form> seen = new List<Form>();
+
+        public Dialogs()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
+                {
+                    seen.Add(form);
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        lock (Texts) Texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
+                        form.BeginInvoke((Action)(() => form.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
+                    }
+                    else if (form is Com_Port && OnComPort != null)
+                        form.BeginInvoke(OnComPort, form);
+                    else if (form.GetType().Name == "DialogForm")   // Mono's Save/Open file dialog
+                        form.BeginInvoke((Action)(() =>
+                        {
+                            form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
+                            form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        }));
+                    else
+                        seen.Remove(form);
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose() => timer.Dispose();
+    }
+
+    /// <summary>The stand-in's state line after a "state" command.</summary>
+    static string State(SerialDrive drive)
+    {
+        int lines = drive.Output.Split('\n').Length;
+        drive.Command("state");
+        PumpUntil(() => drive.Output.Split('\n').Length > lines, 2000);
+        return drive.Output.Split('\n').Last(l => l.StartsWith("run="));
+    }
+
+    /// <summary>
+    /// Connect → Com_Port (Serial, the stand-in's port, 9600 8N1 RTU, CONNECT), then the Scope
+    /// button; the test runs with the Scope open and the connection is closed afterwards.
+    /// </summary>
+    static void WithScope(Action<Form1, Scope, Dialogs, SerialDrive> test)
+    {
+        using (var drive = new SerialDrive(84))
+        using (var dialogs = new Dialogs())
+        {
+            Global.Scope_Load_Flag = false;   // this Scope fills its lists from this drive
+            Form1 form = new Form1();
+            Scope scope = Global.scope_frm;
+            try
+            {
+                form.Show();
+                Pump(300);
+                dialogs.OnComPort = dialog =>
+                {
+                    dialog.protocol_cbo.SelectedItem = "Serial";
+                    dialog.cboPorts.SelectedItem = drive.Port;
+                    dialog.cboBaudRate.SelectedItem = "9600";
+                    dialog.cboDataBits.SelectedItem = "8";
+                    dialog.cboParity.SelectedItem = "NONE";
+                    dialog.cboStopBits.SelectedItem = "1 Stop bits";
+                    dialog.ASCII_RTU_cbo.SelectedItem = "RTU";
+                    Find<Button>(dialog, "btnComplete").PerformClick();
+                };
+                form.connect_btn.PerformClick();
+                Assert.True(Global.communication_flag);
+                form.scope_btn.PerformClick();
+                Pump(300);
+                Assert.Equal("Frequency command (Hz)", scope.Address_cbo0.Text.Trim());
+                test(form, scope, dialogs, drive);
+                Assert.Empty(dialogs.Texts);
+            }
+            finally
+            {
+                if (Global.Scope_Run_flag) scope.RUN_btn.PerformClick();
+                scope.Hide();
+                if (Global.communication_flag) form.SetForm1Btn();
+                Global.ComPort.Close();
+                Global.comport_exist = false;
+                form.Dispose();
+            }
+        }
+    }
+
+    /// <summary>Record until the live chart has at least <paramref name="points"/> more points (4 a group of frames).</summary>
+    static void RecordPoints(Scope scope, int points)
+    {
+        int from = Plot(scope, 5).HistoryCount;
+        Assert.True(PumpUntil(() => Plot(scope, 5).HistoryCount >= from + points, 15000));
+    }
+
+    [Fact]
+    public void RecordingTakesInTheDrivesFramesAndStopTurnsThemIntoTheReview()
+    {
+        WithScope((form, scope, dialogs, drive) =>
+        {
+            // A frequency command the drive keeps (the keypad's way), and channel 4 by its page+address.
+            Global.f_cmd_value = 1234;
+            Global.f_cmd_change = true;
+            Assert.True(PumpUntil(() => State(drive).Contains("F=12.34Hz")));
+            scope.Address_cbo3.Text = "000108";
+            Assert.Equal("DC bus voltage (V)", scope.Address_cbo3.Text.Trim());
+
+            // RUN writes the four channels (0x75), then 0x71 starts the stream drawn live.
+            scope.RUN_btn.PerformClick();
+            Assert.Equal("Stop", scope.RUN_btn.Text);
+            Assert.EndsWith("ch=000102,000104,00010A,000108", State(drive));
+            RecordPoints(scope, 8);
+            Assert.Contains("stream=True", State(drive));
+
+            // While recording, a keypad frequency still reaches the drive; the frames follow it.
+            Global.f_cmd_value = 2345;
+            Global.f_cmd_change = true;
+            Assert.True(PumpUntil(() => State(drive).Contains("F=23.45Hz")));
+            RecordPoints(scope, 8);
+
+            // STOP sends 0x72 and turns the capture into the review, 100 samples a frame.
+            // (The monitor thread takes in what arrives until the drive's 0x72 reply.)
+            scope.RUN_btn.PerformClick();
+            Assert.Equal("Record", scope.RUN_btn.Text);
+            Assert.True(PumpUntil(() => State(drive).Contains("stream=False")));
+            Pump(300);
+            double[] frequency = Plot(scope, 1).GetYData(), current = Plot(scope, 2).GetYData(), bus = Plot(scope, 4).GetYData();
+            Assert.True(frequency.Length >= 1600);
+            Assert.Equal(1234, frequency.First());
+            Assert.Equal(2345, frequency.Last());
+            Assert.All(frequency, v => Assert.Contains(v, new double[] { 1234, 2345 }));
+            Assert.All(current, v => Assert.Equal(0, v));
+            Assert.All(bus, v => Assert.Equal(3250, v));
+            Assert.True(Find<ComboBox>(scope, "Data_Type_cb0").Enabled);
+        });
+    }
+
+    [Fact]
+    public void SavedCsvLoadsBackTheSameTraces()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "ScopeTests" + Process.GetCurrentProcess().Id + ".csv");
+        WithScope((form, scope, dialogs, drive) =>
+        {
+            scope.RUN_btn.PerformClick();
+            RecordPoints(scope, 8);
+            scope.RUN_btn.PerformClick();
+            int[] plots = { 1, 2, 3, 4, 6, 7, 8, 9 };
+            int samples = Plot(scope, 1).HistoryCount;
+            double[][] review = plots.Select(n => Plot(scope, n).GetYData()).ToArray();
+            // The file holds the frames taken in up to the drive's 0x72 reply, the review those up to STOP.
+            Assert.True(PumpUntil(() => State(drive).Contains("stream=False")));
+
+            dialogs.FileName = file;
+            Find<Button>(scope, "scope_frm_save_btn").PerformClick();
+            int rows = File.ReadAllLines(file).Length - 10;
+            Assert.True(rows >= samples);
+            Find<Button>(scope, "scope_frm_clear_screen_btn").PerformClick();
+            Assert.Equal(0, Plot(scope, 1).HistoryCount);
+
+            Find<Button>(scope, "scope_frm_load_file_btn").PerformClick();
+            Assert.Equal(rows, Plot(scope, 1).HistoryCount);
+            for (int i = 0; i < plots.Length; i++)
+                Assert.Equal(review[i], Plot(scope, plots[i]).GetYData().Take(samples));
+        });
+        File.Delete(file);
+    }
+
+    /// <summary>
+    /// DoMonitor_COM with the test as the drive: a stream that starts inside a frame is aligned on the
+    /// first CRC that holds, a frame whose CRC fails is dropped, and a 32-bit channel (I32 on channel
+    /// 1) takes its low word from channel 1's slot and its high word from channel 2's.
+    /// </summary>
+    [Fact]
+    public void FramesAlignOnTheirCrcDropABadOneAndPairWordsFor32Bits()
+    {
+        const string port = "/dev/ttyUSB85", peer = "/tmp/ScopeTests.85";
+        Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + peer);
+        var drive = new System.IO.Ports.SerialPort(peer, 921600);
+        Form1 form = null;
+        int monitorParameters = Global.MntrPrCnt;
+        try
+        {
+            for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
+                Thread.Sleep(100);
+            drive.Open();
+            form = new Form1();
+            Scope scope = Global.scope_frm;
+            Global.MntrPrCnt = 0;
+            ConnSetting.ConnectType = ConnectType.Com;
+            Global.ComPort.PortName = port;
+            Global.ComPort.Open();
+            scope.Show();
+            Pump(300);
+            typeof(Scope).GetField("DoMonitor_Modbus_Count", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+            Global.Scope_Run_flag = true;
+
+            // Four 16-bit frames, the stream starting 300 bytes before the first.
+            byte[] first = Frame(f => new ushort[] { 1000, 2000, 3000, 0 }, true);
+            Feed(scope, drive, first.Skip(502).Concat(Enumerable.Range(0, 4).SelectMany(f => Frame(s => new[] { (ushort)(1000 + f), (ushort)(2000 + f), (ushort)(3000 + f), (ushort)s }, true))));
+            // Channel 1 becomes I32 (the live drawing takes the type); then five frames, the middle one spoilt.
+            Find<ComboBox>(scope, "Data_Type_cb0").SelectedIndex = 5;
+            RecordPoints(scope, 4);
+            Feed(scope, drive, Enumerable.Range(0, 5).SelectMany(f => Frame(s => new[] { (ushort)(0x2345 + f), (ushort)0x0001, (ushort)(10 + f), (ushort)s }, f != 2)));
+            RecordPoints(scope, 4);
+
+            scope.RUN_btn.PerformClick();
+            double[] ch1 = Plot(scope, 1).GetYData(), ch2 = Plot(scope, 2).GetYData(), ch3 = Plot(scope, 3).GetYData(), ch4 = Plot(scope, 4).GetYData();
+            Assert.Equal(800, ch1.Length);
+            Assert.Equal(new double[] { 3000, 3001, 3002, 3003, 10, 11, 13, 14 }, Enumerable.Range(0, 8).Select(b => ch3[b * 100]));
+            Assert.Equal(new double[] { 1000, 2000 }, new[] { ch1[0], ch2[0] });
+            Assert.Equal(new double[] { 0x12345, 0x12346, 0x12348, 0x12349 }, Enumerable.Range(4, 4).Select(b => ch1[b * 100 + 99]));
+            Assert.All(ch2.Skip(400), v => Assert.Equal(0, v));
+            Assert.Equal(99, ch4[799]);
+        }
+        finally
+        {
+            Global.Scope_Run_flag = false;
+            Global.MntrPrCnt = monitorParameters;
+            Global.ComPort.Close();
+            if (form != null)
+            {
+                Global.scope_frm.Hide();
+                form.DoRecvWatchDogTimer.Stop();
+                form.Dispose();
+            }
+            drive.Close();
+            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
+            socat.WaitForExit(5000);
+        }
+    }
+
+    /// <summary>One 802-byte frame: 100 samples of four big-endian words, then the CRC (spoilt if asked).</summary>
+    static byte[] Frame(Func<int, ushort[]> sample, bool goodCrc)
+    {
+        byte[] frame = Enumerable.Range(0, 100).SelectMany(s => sample(s).SelectMany(w => new[] { (byte)(w >> 8), (byte)w })).Concat(new byte[2]).ToArray();
+        byte[] crc = new byte[2];
+        Global.fun.GetCRC(frame, ref crc);
+        frame[800] = crc[0];
+        frame[801] = (byte)(goodCrc ? crc[1] : ~crc[1]);
+        return frame;
+    }
+
+    /// <summary>
+    /// The drive sends the bytes; once they are all in, DoMonitor_COM takes them in. The last block
+    /// lies more than 82 ms back, so it sends no request of its own that would wait for a reply.
+    /// </summary>
+    static void Feed(Scope scope, System.IO.Ports.SerialPort drive, IEnumerable<byte> stream)
+    {
+        byte[] bytes = stream.ToArray();
+        drive.Write(bytes, 0, bytes.Length);
+        Assert.True(PumpUntil(() => Global.ComPort.BytesToRead == bytes.Length, 5000));
+        Global.SendData_start = -1000000;
+        scope.DoMonitor_COM();
+    }
+}
