@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using VFD_Soft;
@@ -16,8 +17,20 @@ public class ParameterTests : IDisposable
     private readonly SerialDrive drive = new SerialDrive(87);
     private readonly Form1 form;
 
+    private readonly System.Windows.Forms.Timer boxCloser = new System.Windows.Forms.Timer { Interval = 500 };
+    private string box;
+
     public ParameterTests()
     {
+        // A message box would stop the test for good: it is closed, and the test fails with its text.
+        boxCloser.Tick += (s, e) =>
+        {
+            Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (shown == null) return;
+            box = box ?? shown.Text + ": " + shown.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shown);
+            shown.Close();
+        };
+        boxCloser.Start();
         form = new Form1();
         form.Show();
         Pump(200);
@@ -25,6 +38,7 @@ public class ParameterTests : IDisposable
 
     public void Dispose()
     {
+        boxCloser.Dispose();
         if (Global.communication_flag)
         {
             form.connect_btn.PerformClick();
@@ -36,6 +50,7 @@ public class ParameterTests : IDisposable
         Global.variablemonitor_frm.Dispose();
         form.Dispose();
         drive.Dispose();
+        Assert.Null(box);
     }
 
     private static void Pump(int ms)
