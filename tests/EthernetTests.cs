@@ -13,6 +13,7 @@ using VFD_Soft;
 using VFD_Soft.Connector;
 using VFD_Soft.MNTR;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The Ethernet connection: Com_Port/Form1's own connect against the drive stand-in's Ethernet card
@@ -102,24 +103,6 @@ public class EthernetTests
 
         public void Dispose() => timer.Dispose();
     }
-
-    static void Pump(int ms)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
-            Application.DoEvents();
-    }
-
-    static bool PumpUntil(Func<bool> condition, int ms = 5000)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
-        {
-            Application.DoEvents();
-            if (condition()) return true;
-        }
-        return condition();
-    }
-
-    static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
 
     /// <summary>Connect, then in the dialog: Ethernet, the adapter ETH_IF, the drive's address, CONNECT.</summary>
     static void Connect(Form1 form, Dialogs dialogs)

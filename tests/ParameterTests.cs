@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using VFD_Soft;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The parameter manager, monitor screen and keypad table against the drive stand-in on
@@ -51,19 +52,6 @@ public class ParameterTests : IDisposable
         form.Dispose();
         drive.Dispose();
         Assert.Null(box);
-    }
-
-    private static void Pump(int ms)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
-            Application.DoEvents();
-    }
-
-    private static bool PumpUntil(Func<bool> done, int ms = 5000)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); !done() && watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
-            Application.DoEvents();
-        return done();
     }
 
     /// <summary>Acts on a modal dialog of type T once it shows (the caller's click opens it).</summary>

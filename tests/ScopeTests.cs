@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using VFD_Soft;
 using VFD_Soft.Connector;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The Scope over a serial line: a recording through Form1's connection and the Scope's own code
@@ -17,21 +18,6 @@ using Xunit;
 /// </summary>
 public class ScopeTests
 {
-    static void Pump(int ms)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
-            Application.DoEvents();
-    }
-
-    static bool PumpUntil(Func<bool> condition, int ms = 10000)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms && !condition(); Thread.Sleep(10))
-            Application.DoEvents();
-        return condition();
-    }
-
-    static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
-
     static NationalInstruments.UI.WaveformPlot Plot(Scope scope, int n) =>
         (NationalInstruments.UI.WaveformPlot)typeof(VFD_Soft.WaveformGraph).GetField("waveformPlot" + n).GetValue(Find<VFD_Soft.WaveformGraph>(scope, "waveformGraph1"));
 
@@ -75,15 +61,6 @@ public class ScopeTests
         }
 
         public void Dispose() => timer.Dispose();
-    }
-
-    /// <summary>The stand-in's state line after a "state" command.</summary>
-    static string State(SerialDrive drive)
-    {
-        int lines = drive.Output.Split('\n').Length;
-        drive.Command("state");
-        PumpUntil(() => drive.Output.Split('\n').Length > lines, 2000);
-        return drive.Output.Split('\n').Last(l => l.StartsWith("run="));
     }
 
     /// <summary>
@@ -148,28 +125,28 @@ public class ScopeTests
             // A frequency command the drive keeps (the keypad's way), and channel 4 by its page+address.
             Global.f_cmd_value = 1234;
             Global.f_cmd_change = true;
-            Assert.True(PumpUntil(() => State(drive).Contains("F=12.34Hz")));
+            Assert.True(PumpUntil(() => drive.State().Contains("F=12.34Hz"), 10000));
             scope.Address_cbo3.Text = "000108";
             Assert.Equal("DC bus voltage (V)", scope.Address_cbo3.Text.Trim());
 
             // RUN writes the four channels (0x75), then 0x71 starts the stream drawn live.
             scope.RUN_btn.PerformClick();
             Assert.Equal("Stop", scope.RUN_btn.Text);
-            Assert.EndsWith("ch=000102,000104,00010A,000108", State(drive));
+            Assert.EndsWith("ch=000102,000104,00010A,000108", drive.State());
             RecordPoints(scope, 8);
-            Assert.Contains("stream=True", State(drive));
+            Assert.Contains("stream=True", drive.State());
 
             // While recording, a keypad frequency still reaches the drive; the frames follow it.
             Global.f_cmd_value = 2345;
             Global.f_cmd_change = true;
-            Assert.True(PumpUntil(() => State(drive).Contains("F=23.45Hz")));
+            Assert.True(PumpUntil(() => drive.State().Contains("F=23.45Hz"), 10000));
             RecordPoints(scope, 8);
 
             // STOP sends 0x72 and turns the capture into the review, 100 samples a frame.
             // (The monitor thread takes in what arrives until the drive's 0x72 reply.)
             scope.RUN_btn.PerformClick();
             Assert.Equal("Record", scope.RUN_btn.Text);
-            Assert.True(PumpUntil(() => State(drive).Contains("stream=False")));
+            Assert.True(PumpUntil(() => drive.State().Contains("stream=False"), 10000));
             Pump(300);
             double[] frequency = Plot(scope, 1).GetYData(), current = Plot(scope, 2).GetYData(), bus = Plot(scope, 4).GetYData();
             Assert.True(frequency.Length >= 1600);
@@ -195,7 +172,7 @@ public class ScopeTests
             int samples = Plot(scope, 1).HistoryCount;
             double[][] review = plots.Select(n => Plot(scope, n).GetYData()).ToArray();
             // The file holds the frames taken in up to the drive's 0x72 reply, the review those up to STOP.
-            Assert.True(PumpUntil(() => State(drive).Contains("stream=False")));
+            Assert.True(PumpUntil(() => drive.State().Contains("stream=False"), 10000));
 
             dialogs.FileName = file;
             Find<Button>(scope, "scope_frm_save_btn").PerformClick();

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using VFD_Soft;
 using VFD_Soft.Connector;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The serial connection: Form1's Connect through the Com_Port dialog (COM Test, CONNECT) against the
@@ -19,21 +20,6 @@ using Xunit;
 /// </summary>
 public class SerialConnectTests
 {
-    static void Pump(int ms)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
-            Application.DoEvents();
-    }
-
-    static bool PumpUntil(Func<bool> condition, int ms = 5000)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms && !condition(); Thread.Sleep(10))
-            Application.DoEvents();
-        return condition();
-    }
-
-    static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true).Single();
-
     /// <summary>
     /// Answers the program's message boxes (on whatever thread they run) with their first button, OK,
     /// and keeps their texts; runs an action once on a Com_Port dialog that opens.
@@ -95,15 +81,6 @@ public class SerialConnectTests
         return comTest;
     }
 
-    /// <summary>The stand-in's state line after a "state" command.</summary>
-    static string State(SerialDrive drive)
-    {
-        int lines = drive.Output.Split('\n').Length;
-        drive.Command("state");
-        PumpUntil(() => drive.Output.Split('\n').Length > lines, 2000);
-        return drive.Output.Split('\n').Last(l => l.StartsWith("run="));
-    }
-
     static void WithConnection(Action<Form1, Boxes, SerialDrive> test)
     {
         using (var drive = new SerialDrive(80))
@@ -152,14 +129,14 @@ public class SerialConnectTests
 
             // Disconnect by the button takes the drive out of high-speed mode.
             form.connect_btn.PerformClick();
-            Assert.True(PumpUntil(() => !Global.communication_flag && State(drive).Contains("highspeed=False")));
+            Assert.True(PumpUntil(() => !Global.communication_flag && drive.State().Contains("highspeed=False")));
             Assert.False(form.led1.Value);
             Assert.Equal("Connect", form.connect_btn.Text);
 
             // Connect again by the menu, then disconnect by the menu.
             Assert.Equal("OK", Connect(form, boxes, drive.Port, menu: true));
             Assert.True(Global.communication_flag);
-            Assert.Contains("highspeed=True", State(drive));
+            Assert.Contains("highspeed=True", drive.State());
             form.connectToolStripMenuItem.PerformClick();
             Assert.True(PumpUntil(() => !Global.communication_flag));
             Assert.False(Global.ComPort.IsOpen);
@@ -197,19 +174,19 @@ public class SerialConnectTests
             display.Text = "12.5";
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(display, new object[] { new KeyEventArgs(Keys.Return) });
             Find<Button>(keypad, "kp_run_btn").PerformClick();
-            Assert.True(PumpUntil(() => State(drive).StartsWith("run=True jog=False rev=False F=12.50Hz")));
+            Assert.True(PumpUntil(() => drive.State().StartsWith("run=True jog=False rev=False F=12.50Hz")));
             Assert.True(PumpUntil(() => display.Text == "12.50" && leds[0].Value && !leds[1].Value));
 
             // REV, then, once the drive runs in reverse (direction state 3), FWD; STOP; JOG.
             Find<Button>(keypad, "kp_fwd_rev_btn").PerformClick();
-            Assert.True(PumpUntil(() => State(drive).Contains("rev=True")));
+            Assert.True(PumpUntil(() => drive.State().Contains("rev=True")));
             Assert.True(PumpUntil(() => (Global.VFD_status & 0x18) == 0x18));
             Find<Button>(keypad, "kp_fwd_rev_btn").PerformClick();
-            Assert.True(PumpUntil(() => State(drive).Contains("rev=False")));
+            Assert.True(PumpUntil(() => drive.State().Contains("rev=False")));
             Find<Button>(keypad, "kp_stp_rst_btn").PerformClick();
-            Assert.True(PumpUntil(() => State(drive).StartsWith("run=False")));
+            Assert.True(PumpUntil(() => drive.State().StartsWith("run=False")));
             Find<Button>(keypad, "kp_1_btn").PerformClick();
-            Assert.True(PumpUntil(() => State(drive).StartsWith("run=True jog=True")));
+            Assert.True(PumpUntil(() => drive.State().StartsWith("run=True jog=True")));
 
             // A fault shows its code in place of the value.
             drive.Command("fault 9");

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 
@@ -42,6 +43,15 @@ public sealed class SerialDrive : IDisposable
     {
         process.StandardInput.WriteLine(line);
         process.StandardInput.Flush();
+    }
+
+    /// <summary>The stand-in's state line ("run=… F=…Hz …"), asked for with "state".</summary>
+    public string State()
+    {
+        int lines = Output.Split('\n').Length;
+        Command("state");
+        Ui.PumpUntil(() => Output.Split('\n').Length > lines, 2000);
+        return Output.Split('\n').Last(l => l.StartsWith("run="));
     }
 
     public void Dispose()

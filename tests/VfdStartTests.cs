@@ -4,15 +4,10 @@ using System.Threading;
 using System.Windows.Forms;
 using VFD_Soft;
 using Xunit;
+using static Ui;
 
 public class VfdStartTests
 {
-    private static void Pump(int ms)
-    {
-        for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < ms; Thread.Sleep(10))
-            Application.DoEvents();
-    }
-
     [Fact]
     public void MainWindowStartsAndOpensTheKeypadAndScope()
     {
