@@ -191,6 +191,11 @@ public class SerialConnectTests
             // A fault shows its code in place of the value.
             drive.Command("fault 9");
             Assert.True(PumpUntil(() => display.Text == " oL1"));
+            // STOP/RESET on the stopped drive resets the fault, and the value shows again.
+            Assert.True(PumpUntil(() => (Global.VFD_status & 3) == 0));
+            Find<Button>(keypad, "kp_stp_rst_btn").PerformClick();
+            Assert.True(PumpUntil(() => drive.State().Contains("fault=0 ")));
+            Assert.True(PumpUntil(() => display.Text == "12.50"));
 
             // A parameter write the drive refuses (read-only P9.39) answers with an exception.
             Global.VFD_write_error = false;

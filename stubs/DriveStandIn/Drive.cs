@@ -5,7 +5,8 @@
 //   fc 08        echo (Com_Port.cs:689-737 probe; Form1.cs:835-841, 932-940)
 //   fc 03        registers, parameter records, group names and sizes, option strings, fault and
 //                warning texts (Form1.cs:860-1033); exception 0x83 past a table's end (928-931)
-//   fc 06        control word 0x2000, frequency command 0x2001, parameter writes; exception 0x86
+//   fc 06        control word 0x2000, frequency command 0x2001, fault reset 0x2002 (bit 1),
+//                parameter writes; exception 0x86
 //                for a refused write (Form1.cs:966-969)
 //   fc 70/71/72  high-speed mode, scope stream start/stop (Com_Port.cs:947-988, Form1.cs:946-964,
 //                Scope.2.cs:657-662, MNTR_Cmd.cs:13-21)
@@ -332,6 +333,11 @@ namespace DriveStandIn
                 frequencyCommand = value;
                 return pdu;
             }
+            if (address == 0x2002)
+            {
+                if ((value & 2) != 0) Fault = 0;
+                return pdu;
+            }
             int hi = address >> 8, lo = address & 0xFF;
             if (hi >= Groups.Length || lo >= Groups[hi].Count) return Exception(unit, 0x06, 0x02);
             var p = Groups[hi][lo];
@@ -350,14 +356,14 @@ namespace DriveStandIn
         /// <summary>
         /// Control word 0x2000: bits 0-1 1 stop, 2 run, 3 jog; bits 4-5 1 forward, 2 reverse, 3
         /// change direction (the keypad and scope send 1, 2, 3, 0x10, 0x20; Form1.cs:1102-1160).
-        /// STOP also resets a fault, as the keypad's STOP/RESET key does.
+        /// A fault stays until bit 1 of 0x2002 is written (the keypad's STOP/RESET key while stopped).
         /// </summary>
         void Command(ushort word)
         {
             controlWord = word;
             switch (word & 3)
             {
-                case 1: run = false; jog = false; Fault = 0; break;
+                case 1: run = false; jog = false; break;
                 case 2: if (Fault == 0) { run = true; jog = false; } break;
                 case 3: if (Fault == 0) { run = true; jog = true; } break;
             }

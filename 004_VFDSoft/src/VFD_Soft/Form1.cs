@@ -1115,6 +1115,14 @@ namespace VFD_Soft
                         Global.btnStop_flag = false;
                     }
                 }
+                else if (Global.btnReset_flag == true)
+                {
+                    Send_Data(0xff, 0x06, 0x2002, 2);
+                    lock (Global.btnResetLocker)
+                    {
+                        Global.btnReset_flag = false;
+                    }
+                }
                 else if (Global.btnFwd_flag == true)
                 {
                     Send_Data(0xff, 0x06, 0x2000, 16);
