@@ -94,7 +94,7 @@ public class ScopeTests
                 Assert.True(Global.communication_flag);
                 form.scope_btn.PerformClick();
                 Pump(300);
-                Assert.Equal("Frequency command (Hz)", scope.Address_cbo0.Text.Trim());
+                Assert.Equal("Output frequency (Hz)", scope.Address_cbo0.Text.Trim());
                 test(form, scope, dialogs, drive);
                 Assert.Empty(dialogs.Texts);
             }
@@ -126,13 +126,13 @@ public class ScopeTests
             Global.f_cmd_value = 1234;
             Global.f_cmd_change = true;
             Assert.True(PumpUntil(() => drive.State().Contains("F=12.34Hz"), 10000));
-            scope.Address_cbo3.Text = "000108";
-            Assert.Equal("DC bus voltage (V)", scope.Address_cbo3.Text.Trim());
+            scope.Address_cbo3.Text = "000104";
+            Assert.Equal("Output current (A)", scope.Address_cbo3.Text.Trim());
 
             // RUN writes the four channels (0x75), then 0x71 starts the stream drawn live.
             scope.RUN_btn.PerformClick();
             Assert.Equal("Stop", scope.RUN_btn.Text);
-            Assert.EndsWith("ch=000102,000104,00010A,000108", drive.State());
+            Assert.EndsWith("ch=000100,000102,000108,000104", drive.State());
             RecordPoints(scope, 8);
             Assert.Contains("stream=True", drive.State());
 
@@ -148,7 +148,7 @@ public class ScopeTests
             Assert.Equal("Record", scope.RUN_btn.Text);
             Assert.True(PumpUntil(() => drive.State().Contains("stream=False"), 10000));
             Pump(300);
-            double[] frequency = Plot(scope, 1).GetYData(), current = Plot(scope, 2).GetYData(), bus = Plot(scope, 4).GetYData();
+            double[] frequency = Plot(scope, 2).GetYData(), current = Plot(scope, 4).GetYData(), bus = Plot(scope, 3).GetYData();
             Assert.True(frequency.Length >= 1600);
             Assert.Equal(1234, frequency.First());
             Assert.Equal(2345, frequency.Last());

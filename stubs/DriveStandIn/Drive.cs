@@ -88,6 +88,7 @@ namespace DriveStandIn
                 Text("No warning", ""), Text("Comm error", "CE1"), Text("Keypad removed", "PAdF"),
                 Text("Heatsink warm", "oH1") };
             monitor = new[] {
+                Var("Not used", 0x0000, 3, () => 0),                      // row 1: the Scope's "no channel"
                 Var("Output frequency (Hz)", 0x0100, 3, () => Math.Abs(outputHz) * 100),
                 Var("Frequency command (Hz)", 0x0102, 3, () => frequencyCommand),
                 Var("Output current (A)", 0x0104, 3, () => current * 100),

@@ -62,8 +62,17 @@ namespace MessageBuilder
             {
                 if (dev.Name == name)
                 {
-                    dev.Open(new DeviceConfiguration { Mode = DeviceModes.Promiscuous, ReadTimeout = readTimeout, Immediate = true });
-                    dev.Filter = "ether proto 0x88a4";
+                    try
+                    {
+                        dev.Open(new DeviceConfiguration { Mode = DeviceModes.Promiscuous, ReadTimeout = readTimeout, Immediate = true });
+                        dev.Filter = "ether proto 0x88a4";
+                    }
+                    catch (PcapException)
+                    {
+                        // An adapter that can't carry Ethernet frames (such as "nflog"): not opened.
+                        dev.Close();
+                        return false;
+                    }
                     var queue = received = new BlockingCollection<byte[]>();
                     dev.OnPacketArrival += (sender, e) => queue.Add(e.Data.ToArray());
                     dev.StartCapture();
@@ -88,7 +97,15 @@ namespace MessageBuilder
         {
             if (live == null)
                 return false;
-            live.SendPacket(data);
+            try
+            {
+                live.SendPacket(data);
+            }
+            catch (PcapException)
+            {
+                // An adapter that can't send (such as "any"): the caller sees a failed send.
+                return false;
+            }
             return true;
         }
 
