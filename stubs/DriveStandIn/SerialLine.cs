@@ -17,15 +17,13 @@ namespace DriveStandIn
         readonly Drive drive;
         readonly SerialPort port;
         readonly bool ascii;
-        readonly int delayMs;
         readonly bool verbose;
 
         /// <param name="ascii">answer only Modbus ASCII framing until high-speed mode (a drive set to ASCII)</param>
-        public SerialLine(Drive drive, string path, bool ascii, int delayMs, bool verbose)
+        public SerialLine(Drive drive, string path, bool ascii, bool verbose)
         {
             this.drive = drive;
             this.ascii = ascii;
-            this.delayMs = delayMs;
             this.verbose = verbose;
             port = new SerialPort(path, LineBaud, Parity.None, 8, StopBits.One) { ReadTimeout = 50 };
         }
@@ -84,7 +82,7 @@ namespace DriveStandIn
                 Answer(bytes.Take(bytes.Length - 1).ToArray(), true);
                 return true;
             }
-            int length = pending.Count >= 7 && pending[1] == 0x10 ? 9 + pending[6] : 8;
+            const int length = 8;
             if (pending.Count < length) return false;
             byte[] frame = pending.GetRange(0, length).ToArray();
             byte[] crc = Crc(frame.Take(length - 2).ToArray());
@@ -108,9 +106,9 @@ namespace DriveStandIn
                 Log((asciiFramed ? "ASCII" : "RTU") + " request ignored: " + Hex(request));
                 return;
             }
-            // The wait keeps the reply behind Form1.wait_for_ready's reset of receive_complete
+            // The 2 ms wait keeps the reply behind Form1.wait_for_ready's reset of receive_complete
             // (Form1.cs:308, 346); while streaming the scope wants its reply at once (Scope.3.cs:85-89).
-            if (!drive.Streaming) Thread.Sleep(delayMs);
+            if (!drive.Streaming) Thread.Sleep(2);
             lock (drive.Sync)
             {
                 bool wasHighSpeed = drive.HighSpeed;

@@ -26,18 +26,16 @@ namespace DriveStandIn
 
         readonly Drive drive;
         readonly IPAddress address;
-        readonly int delayMs;
         readonly bool verbose;
         readonly Socket udp = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
         readonly ushort[] cardRegisters = new ushort[64];
         readonly List<byte> samples = new List<byte>(800);
         int sampleCount;
 
-        public TcpLine(Drive drive, string address, int delayMs, bool verbose)
+        public TcpLine(Drive drive, string address, bool verbose)
         {
             this.drive = drive;
             this.address = IPAddress.Parse(address);
-            this.delayMs = delayMs;
             this.verbose = verbose;
         }
 
@@ -67,7 +65,7 @@ namespace DriveStandIn
                 {
                     var request = new byte[header[4] << 8 | header[5]];
                     if (!ReadAll(stream, request)) break;
-                    if (!drive.Streaming) Thread.Sleep(delayMs);   // as SerialLine: behind Form1.wait_for_ready's reset
+                    if (!drive.Streaming) Thread.Sleep(2);   // as SerialLine: behind Form1.wait_for_ready's reset
                     byte[] reply = Answer(request);
                     if (reply == null) continue;
                     var packet = new byte[6 + reply.Length];

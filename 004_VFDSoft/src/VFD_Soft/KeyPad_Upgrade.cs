@@ -207,7 +207,8 @@ namespace VFD_Soft {
             // opened.
             Global.fun.Change_CP2103_Setting ( 1 , 1 ) ;
             Thread.Sleep ( 1000 ) ;
-            sp = new SerialPortExtension { PortName = kpu_com_cbo.Text } ;
+            sp = new SerialPortExtension () ;
+            sp.PortName = kpu_com_cbo.Text ;
             try {
                sp.StopBits = StopBits.One ;
                sp.DataBits = 8 ;

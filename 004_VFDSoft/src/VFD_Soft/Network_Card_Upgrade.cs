@@ -9,11 +9,8 @@ namespace VFD_Soft
     /// </summary>
     public partial class Network_Card_Upgrade : Form
     {
-        private Form1 frm1 = null;
-
         public Network_Card_Upgrade(Form1 callingForm)
         {
-            frm1 = callingForm;
             InitializeComponent();
         }
 

@@ -33,11 +33,11 @@ namespace VFD_Soft
         }
 
         /// <summary>
-        /// Runs one of Form1's parameter loads with the Load_Pr dialog. DoTransfer is stopped first,
-        /// since its poll replies would be decoded as load replies, and started again afterwards as
-        /// the scope does when it stops (Scope.3.cs:857-884).
+        /// Runs one of Form1's parameter loads with the Load_Pr dialog: the whole table when page is
+        /// -1, else that wizard page. DoTransfer is stopped first, since its poll replies would be
+        /// decoded as load replies, and started again afterwards as the scope's StopScopeMode does.
         /// </summary>
-        private bool LoadFromDrive(Func<Load_Pr, bool> load)
+        private bool LoadFromDrive(int page)
         {
             frm1.transfer = false;
             if (frm1.transfer_thread != null)
@@ -47,7 +47,15 @@ namespace VFD_Soft
             Load_Pr load_frm = new Load_Pr();
             load_frm.Show(this);
             load_frm.Refresh();
-            bool retv = load(load_frm);
+            bool retv;
+            if (page < 0)
+            {
+                retv = frm1.VFD_Load_Parameter(load_frm.progressBar1, load_frm.progressBar2, 0, false);
+            }
+            else
+            {
+                retv = frm1.VFD_Load_Parameter_Wizard(load_frm.progressBar1, load_frm.progressBar2, 0, page);
+            }
             load_frm.Close();
             if (Global.communication_flag == true)
             {
@@ -62,7 +70,7 @@ namespace VFD_Soft
 
         private void vfd_rd_btn_Click(object sender, EventArgs e)
         {
-            if (!LoadFromDrive(load_frm => frm1.VFD_Load_Parameter(load_frm.progressBar1, load_frm.progressBar2, 0, false)))
+            if (!LoadFromDrive(-1))
             {
                 return;
             }
@@ -114,7 +122,7 @@ namespace VFD_Soft
             {
                 return;
             }
-            if (LoadFromDrive(load_frm => frm1.VFD_Load_Parameter_Wizard(load_frm.progressBar1, load_frm.progressBar2, 0, page)))
+            if (LoadFromDrive(page))
             {
                 pr_treeView.SelectedNode = null;
                 ShowParameters(frm1.GS_Wizard_Pr_tmp);
@@ -173,9 +181,14 @@ namespace VFD_Soft
             ParameterTable pr = frm1.prtb[g, i];
             row.Cells[0].Value = g.ToString("00") + "." + i.ToString("00");
             row.Cells[1].Value = g.ToString("X02") + i.ToString("X02") + "H";
-            row.Cells[2].Value = (pr.PrDescription ?? "").Trim();
-            row.Cells[3].Value = (pr.DataUint ?? "").Trim();
-            row.Cells[4].Value = OptionText(frm1.Data_table[100 * g + i], pr) ?? ValueText(pr, pr.DataContent);
+            row.Cells[2].Value = pr.PrDescription == null ? "" : pr.PrDescription.Trim();
+            row.Cells[3].Value = pr.DataUint == null ? "" : pr.DataUint.Trim();
+            string option = OptionText(frm1.Data_table[100 * g + i], pr);
+            if (option == null)
+            {
+                option = ValueText(pr, pr.DataContent);
+            }
+            row.Cells[4].Value = option;
             row.Cells[5].Value = ValueText(pr, pr.DataDefault);
             row.Cells[6].Value = ValueText(pr, pr.DataMin);
             row.Cells[7].Value = ValueText(pr, pr.DataMax);
@@ -199,7 +212,7 @@ namespace VFD_Soft
         /// <summary>
         /// Writes the edited value through DoTransfer (Parameter_GridView_WR_flag) and reads the
         /// parameter back (Parameter_GridView_RD_flag); Pr_timer waits for both and reports the
-        /// write as the keypad does (keypad.cs:794-871).
+        /// write as the keypad's value box does (kp_value_tb_KeyPress).
         /// </summary>
         private void PrdataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {

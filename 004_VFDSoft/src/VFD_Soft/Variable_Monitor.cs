@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -7,16 +6,13 @@ namespace VFD_Soft
 {
     /// <summary>
     /// The monitor screen. Form1 creates the one instance and starts timer1 when it shows it.
-    /// It lists the register blocks that DoTransfer polls and Form1 stores (Form1.cs:516-637):
+    /// It lists the register blocks that DoTransfer polls and Form1's A..._Process methods store:
     /// 0x2102-0x210B, 0x2207-0x220E, 0x2210-0x2219, 0x2226-0x222F and 0x2230.
     /// </summary>
     public partial class Variable_Monitor : Form
     {
-        private Form1 frm1 = null;
-
         public Variable_Monitor(Form1 callingForm)
         {
-            frm1 = callingForm;
             InitializeComponent();
             UpdateMonitor();
         }
@@ -33,7 +29,14 @@ namespace VFD_Soft
             monitor_lv.BeginUpdate();
             foreach (object block in blocks)
             {
-                foreach (FieldInfo field in block.GetType().GetFields().OrderBy(f => f.Name))
+                FieldInfo[] fields = block.GetType().GetFields();
+                string[] names = new string[fields.Length];
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    names[i] = fields[i].Name;
+                }
+                Array.Sort(names, fields);
+                foreach (FieldInfo field in fields)
                 {
                     ushort value = (ushort)field.GetValue(block);
                     if (row == monitor_lv.Items.Count)

@@ -7,8 +7,8 @@ namespace WindowsEthernet
     /// </summary>
     public class NetworkInterface_Simple
     {
-        public string Name { get; set; }
-        public List<string> IP { get; } = new List<string>();
-        public List<string> DNS { get; } = new List<string>();
+        public string Name;
+        public List<string> IP = new List<string>();
+        public List<string> DNS = new List<string>();
     }
 }

@@ -45,11 +45,13 @@ namespace VFD_Soft.Connector
 
         private static bool ReadAll(byte[] buffer)
         {
-            for (int got = 0, n; got < buffer.Length; got += n)
+            int got = 0;
+            while (got < buffer.Length)
             {
-                n = ConnSetting.tcpStream.Read(buffer, got, buffer.Length - got);
+                int n = ConnSetting.tcpStream.Read(buffer, got, buffer.Length - got);
                 if (n == 0)
                     return false;
+                got += n;
             }
             return true;
         }

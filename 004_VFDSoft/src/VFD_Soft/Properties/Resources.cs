@@ -30,15 +30,64 @@ namespace VFD_Soft.Properties {
             }
         }
         
-        internal static global::System.Drawing.Bitmap F1 => (global::System.Drawing.Bitmap)ResourceManager.GetObject("F1", resourceCulture);
-        internal static global::System.Drawing.Bitmap F2 => (global::System.Drawing.Bitmap)ResourceManager.GetObject("F2", resourceCulture);
-        internal static global::System.Drawing.Bitmap F3 => (global::System.Drawing.Bitmap)ResourceManager.GetObject("F3", resourceCulture);
-        internal static global::System.Drawing.Bitmap F4 => (global::System.Drawing.Bitmap)ResourceManager.GetObject("F4", resourceCulture);
-        internal static global::System.Drawing.Bitmap local => (global::System.Drawing.Bitmap)ResourceManager.GetObject("local", resourceCulture);
-        internal static global::System.Drawing.Bitmap Off_Line => (global::System.Drawing.Bitmap)ResourceManager.GetObject("Off_Line", resourceCulture);
-        internal static global::System.Drawing.Bitmap On_Line => (global::System.Drawing.Bitmap)ResourceManager.GetObject("On_Line", resourceCulture);
-        internal static global::System.Drawing.Bitmap Remote1 => (global::System.Drawing.Bitmap)ResourceManager.GetObject("Remote1", resourceCulture);
-        internal static global::System.Drawing.Bitmap RUN => (global::System.Drawing.Bitmap)ResourceManager.GetObject("RUN", resourceCulture);
-        internal static global::System.Drawing.Bitmap Stop => (global::System.Drawing.Bitmap)ResourceManager.GetObject("Stop", resourceCulture);
+        internal static global::System.Drawing.Bitmap F1 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("F1", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap F2 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("F2", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap F3 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("F3", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap F4 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("F4", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap local {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("local", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Off_Line {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Off_Line", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap On_Line {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("On_Line", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Remote1 {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Remote1", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap RUN {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("RUN", resourceCulture);
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Stop {
+            get {
+                return (global::System.Drawing.Bitmap)ResourceManager.GetObject("Stop", resourceCulture);
+            }
+        }
     }
 }

@@ -14,11 +14,11 @@ namespace PelreLin.CYVORA.Communication
     /// </summary>
     public class LogStruct
     {
-        public DateTime Start { get; set; }
-        public DateTime End { get; set; }
-        public LogType LogType { get; set; }
-        public string Status { get; set; }
-        public string Info { get; set; }
-        public IEnumerable<byte> Data { get; set; }
+        public DateTime Start;
+        public DateTime End;
+        public LogType LogType;
+        public string Status;
+        public string Info;
+        public IEnumerable<byte> Data;
     }
 }
