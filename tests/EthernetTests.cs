@@ -18,7 +18,8 @@ using static Ui;
 /// <summary>
 /// The Ethernet connection: Com_Port/Form1's own connect against the drive stand-in's Ethernet card
 /// (stubs/DriveStandIn --tcp), which runs inside the network namespace tests/run.sh makes
-/// (ETH_NS, with the drive at ETH_DRIVE_IP and the near veth end ETH_IF at ETH_PC_IP); then
+/// (ETH_NS, with the drive at ETH_DRIVE_IP and the near veth end ETH_IF at ETH_PC_IP), and the Scope
+/// recording the card's UDP stream; then
 /// TCPConnector's framing and the routine task against a card played here on loopback.
 /// </summary>
 public class EthernetTests
@@ -192,6 +193,42 @@ public class EthernetTests
                 Assert.True(PumpUntil(() => form.connect_btn.Text == "Connect", 5000));
                 Assert.True(dialogs.Said("MNTR Low Speed, Stop Communication"), string.Join(" | ", dialogs.Messages));
                 Assert.False(ConnSetting.tcpClient.Connected);
+            });
+    }
+
+    /// <summary>
+    /// The Scope over Ethernet: Record starts the card's UDP stream of five 160-byte datagrams a frame,
+    /// which the Scope takes in once Socket.Available counts every queued byte, as on Windows (here
+    /// through stubs/native/ptyshim.c); Stop turns the frames into the review.
+    /// </summary>
+    [Fact]
+    public void ScopeRecordsTheCardsUdpStream()
+    {
+        using (var drive = new EthernetDrive())
+            WithForm((form, dialogs) =>
+            {
+                Global.Scope_Load_Flag = false;   // this Scope fills its lists from this drive
+                Connect(form, dialogs);
+                Global.f_cmd_value = 1234;        // the keypad's frequency command
+                Global.f_cmd_change = true;
+                Assert.True(PumpUntil(() => drive.Output.Contains("FF 06 20 01 04 D2 ->")));
+                form.scope_btn.PerformClick();
+                Scope scope = Global.scope_frm;
+                try
+                {
+                    scope.RUN_btn.PerformClick();
+                    ScopeTests.RecordPoints(scope, 8);
+                    scope.RUN_btn.PerformClick();
+                    Assert.True(PumpUntil(() => drive.Output.Contains("FF 72 00 00 00 00 ->")));
+                    double[] frequency = ScopeTests.Plot(scope, 1).GetYData();
+                    Assert.True(frequency.Length >= 800);
+                    Assert.All(frequency, v => Assert.Equal(1234, v));
+                }
+                finally
+                {
+                    if (Global.Scope_Run_flag) scope.RUN_btn.PerformClick();
+                    scope.Hide();
+                }
             });
     }
 

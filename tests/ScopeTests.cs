@@ -18,7 +18,7 @@ using static Ui;
 /// </summary>
 public class ScopeTests
 {
-    static NationalInstruments.UI.WaveformPlot Plot(Scope scope, int n) =>
+    internal static NationalInstruments.UI.WaveformPlot Plot(Scope scope, int n) =>
         (NationalInstruments.UI.WaveformPlot)typeof(VFD_Soft.WaveformGraph).GetField("waveformPlot" + n).GetValue(Find<VFD_Soft.WaveformGraph>(scope, "waveformGraph1"));
 
     /// <summary>
@@ -111,7 +111,7 @@ public class ScopeTests
     }
 
     /// <summary>Record until the live chart has at least <paramref name="points"/> more points (4 a group of frames).</summary>
-    static void RecordPoints(Scope scope, int points)
+    internal static void RecordPoints(Scope scope, int points)
     {
         int from = Plot(scope, 5).HistoryCount;
         Assert.True(PumpUntil(() => Plot(scope, 5).HistoryCount >= from + points, 15000));
