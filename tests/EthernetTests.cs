@@ -152,7 +152,7 @@ public class EthernetTests
                 Connect(form, dialogs);
                 Assert.Equal("Disconnect", form.connect_btn.Text);
                 Assert.True(dialogs.Said("Connected in Read/Write mode."), string.Join(" | ", dialogs.Messages));
-                Assert.Equal(16, Global.MntrPrCnt);                                        // 0x74 rows
+                Assert.Equal(17, Global.MntrPrCnt);                                        // 0x74 rows
                 Assert.EndsWith("CE10", Global.faultTb[11].FaultDescription.Trim());              // fault table
                 Assert.Equal(100, form.prtb[9, 39].DataContent);                              // fc 63 record
 
@@ -220,7 +220,7 @@ public class EthernetTests
                     ScopeTests.RecordPoints(scope, 8);
                     scope.RUN_btn.PerformClick();
                     Assert.True(PumpUntil(() => drive.Output.Contains("FF 72 00 00 00 00 ->")));
-                    double[] frequency = ScopeTests.Plot(scope, 1).GetYData();
+                    double[] frequency = ScopeTests.Plot(scope, 2).GetYData();   // CH2: frequency command
                     Assert.True(frequency.Length >= 800);
                     Assert.All(frequency, v => Assert.Equal(1234, v));
                 }
