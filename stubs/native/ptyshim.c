@@ -12,11 +12,11 @@
  * than one 160-byte datagram, so under Linux it never read the drive's stream. For FIONREAD on a
  * socket of type SOCK_DGRAM the shim moves the datagrams waiting in the kernel (MSG_DONTWAIT, up
  * to the socket's SO_RCVBUF) into a queue of its own for that descriptor and answers the total of
- * their sizes. recv, recvfrom, recvmsg and read on that descriptor take from this queue first,
- * one datagram per call, as the kernel would: at most the caller's buffer, the rest of the
- * datagram dropped (MSG_TRUNC in msg_flags, the full size returned with MSG_TRUNC in the flags),
- * MSG_PEEK leaving it queued, the sender's address given back; no ancillary data. close drops
- * the queue. Guarded by one mutex.
+ * their sizes. recvfrom (the call Mono's Socket.Receive and ReceiveFrom make) on that descriptor
+ * takes from this queue first, one datagram per call, as the kernel would: at most the caller's
+ * buffer, the rest of the datagram dropped (the full size returned with MSG_TRUNC in the flags),
+ * MSG_PEEK leaving it queued, the sender's address given back. close drops the queue. Guarded by
+ * one mutex.
  *
  * Build: gcc -shared -fPIC -o ptyshim.so ptyshim.c -ldl; run: LD_PRELOAD=/path/ptyshim.so mono … */
 #define _GNU_SOURCE
@@ -29,7 +29,6 @@
 #include <string.h>
 #include <sys/ioctl.h>
 #include <sys/socket.h>
-#include <sys/uio.h>
 #include <unistd.h>
 
 #define NEXT(name) static __typeof__(name) *next_##name; \
@@ -119,9 +118,8 @@ static int queue_waiting(int fd)
     return bytes;
 }
 
-/* The next datagram of fd's queue into iov, as the kernel gives one; -2 when fd has none queued. */
-static ssize_t take_queued(int fd, const struct iovec *iov, size_t iovcnt, int flags,
-                           struct sockaddr *from, socklen_t *from_size, int *truncated)
+/* The next datagram of fd's queue into buf, as the kernel gives one; -2 when fd has none queued. */
+static ssize_t take_queued(int fd, void *buf, size_t len, int flags, struct sockaddr *from, socklen_t *from_size)
 {
     if (!__atomic_load_n(&queues, __ATOMIC_ACQUIRE))   /* no queue at all: the usual case, without the lock */
         return -2;
@@ -132,17 +130,12 @@ static ssize_t take_queued(int fd, const struct iovec *iov, size_t iovcnt, int f
         return -2;
     }
     struct datagram *d = q->head;
-    size_t copied = 0;
-    for (size_t i = 0; i < iovcnt && copied < d->size; i++) {
-        size_t n = d->size - copied < iov[i].iov_len ? d->size - copied : iov[i].iov_len;
-        memcpy(iov[i].iov_base, d->data + copied, n);
-        copied += n;
-    }
+    size_t copied = d->size < len ? d->size : len;
+    memcpy(buf, d->data, copied);
     if (from && from_size) {
         memcpy(from, &d->address, *from_size < d->address_size ? *from_size : d->address_size);
         *from_size = d->address_size;
     }
-    *truncated = copied < d->size;
     ssize_t result = flags & MSG_TRUNC ? (ssize_t)d->size : (ssize_t)copied;
     if (!(flags & MSG_PEEK)) {
         q->bytes -= d->size;
@@ -184,43 +177,8 @@ int ioctl(int fd, unsigned long request, ...)
 ssize_t recvfrom(int fd, void *buf, size_t len, int flags, struct sockaddr *from, socklen_t *from_size)
 {
     NEXT(recvfrom);
-    struct iovec iov = { buf, len };
-    int truncated;
-    ssize_t result = take_queued(fd, &iov, 1, flags, from, from_size, &truncated);
+    ssize_t result = take_queued(fd, buf, len, flags, from, from_size);
     return result != -2 ? result : next_recvfrom(fd, buf, len, flags, from, from_size);
-}
-
-ssize_t recv(int fd, void *buf, size_t len, int flags)
-{
-    NEXT(recv);
-    struct iovec iov = { buf, len };
-    int truncated;
-    ssize_t result = take_queued(fd, &iov, 1, flags, NULL, NULL, &truncated);
-    return result != -2 ? result : next_recv(fd, buf, len, flags);
-}
-
-ssize_t recvmsg(int fd, struct msghdr *msg, int flags)
-{
-    NEXT(recvmsg);
-    int truncated;
-    socklen_t from_size = msg->msg_namelen;
-    ssize_t result = take_queued(fd, msg->msg_iov, msg->msg_iovlen, flags, msg->msg_name, &from_size, &truncated);
-    if (result == -2)
-        return next_recvmsg(fd, msg, flags);
-    if (msg->msg_name)
-        msg->msg_namelen = from_size;
-    msg->msg_controllen = 0;
-    msg->msg_flags = truncated ? MSG_TRUNC : 0;
-    return result;
-}
-
-ssize_t read(int fd, void *buf, size_t len)
-{
-    NEXT(read);
-    struct iovec iov = { buf, len };
-    int truncated;
-    ssize_t result = take_queued(fd, &iov, 1, 0, NULL, NULL, &truncated);
-    return result != -2 ? result : next_read(fd, buf, len);
 }
 
 int close(int fd)
