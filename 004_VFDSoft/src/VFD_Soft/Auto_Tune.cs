@@ -62,18 +62,9 @@ namespace VFD_Soft
                 com_port.connect_progressBar.Value = n + 1;
                 com_port.connect_progressBar.Refresh();
 
-                // The same port settings as COM_PR_Set: parity items NONE, ODD, EVEN are codes 0-2,
-                // stop bit items 1 and 2.
-                Global.com_parameter.VFD_ID = com_port.VFD_ID.Text;
-                Global.com_parameter.PortName = com_port.cboPorts.Text;
-                Global.com_parameter.protocol = com_port.ASCII_RTU_cbo.Text;
-                Global.com_parameter.BaudRate = Convert.ToInt32(com_port.cboBaudRate.Text);
-                Global.com_parameter.DataBits = Convert.ToInt16(com_port.cboDataBits.Text);
-                Global.com_parameter.Parity = com_port.cboParity.SelectedIndex;
-                Global.com_parameter.StopBits = com_port.cboStopBits.SelectedIndex + 1;
                 try
                 {
-                    Global.fun.COM_Port_Init(Global.com_parameter);
+                    com_port.COM_PR_Set();
                     if (com_port.COM_Send_Init_Command(com_port.ASCII_RTU_cbo.Text, 50) == true)
                     {
                         return true;

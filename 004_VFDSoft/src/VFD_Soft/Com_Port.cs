@@ -612,7 +612,7 @@ namespace VFD_Soft
 		/*************************************************************************/
 		/* Comminucation Port Functions                                          */
 		/*************************************************************************/
-        private void COM_PR_Set()
+        public void COM_PR_Set()
         {
             Global.com_parameter.VFD_ID = VFD_ID.Text;
             Global.com_parameter.PortName = cboPorts.Text;

@@ -1085,6 +1085,33 @@ namespace VFD_Soft
         }
 
         /// <summary>
+        /// Stops DoTransfer while a form reads the drive itself, since its poll replies would be
+        /// decoded as that form's replies. Returns whether it was running.
+        /// </summary>
+        public bool Stop_Transfer()
+        {
+            bool polling = transfer_thread != null && transfer_thread.IsAlive;
+            transfer = false;
+            if (transfer_thread != null)
+            {
+                transfer_thread.Join();
+            }
+            return polling;
+        }
+
+        /// <summary>
+        /// Starts DoTransfer again after Stop_Transfer.
+        /// </summary>
+        public void Start_Transfer()
+        {
+            transfer = true;
+            transfer_thread = new Thread(this.DoTransfer);
+            transfer_thread.IsBackground = true;
+            transfer_thread_status = 1;
+            transfer_thread.Start();
+        }
+
+        /// <summary>
         /// When the transfer_thread is created, 
         /// this function is first called.
         /// *Control block

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace VFD_Soft
@@ -24,12 +23,7 @@ namespace VFD_Soft
         {
             // Polling is held off while the settings are read, so that their replies are the
             // ones DecodeModbus takes with IP_Config_Flag set.
-            bool polling = frm1.transfer_thread != null && frm1.transfer_thread.IsAlive;
-            if (polling)
-            {
-                frm1.transfer = false;
-                frm1.transfer_thread.Join();
-            }
+            bool polling = frm1.Stop_Transfer();
 
             int first = (Global.VFD_Model_ID == 0) ? 0x30 : 0x4B;
             if (Read(0xff, 0x0900, 1))
@@ -37,10 +31,7 @@ namespace VFD_Soft
 
             if (polling)
             {
-                frm1.transfer = true;
-                frm1.transfer_thread = new Thread(frm1.DoTransfer);
-                frm1.transfer_thread.IsBackground = true;
-                frm1.transfer_thread.Start();
+                frm1.Start_Transfer();
             }
 
             ip_tbx.Text = Address(first);

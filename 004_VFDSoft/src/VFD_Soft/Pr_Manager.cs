@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace VFD_Soft
@@ -39,11 +38,7 @@ namespace VFD_Soft
         /// </summary>
         private bool LoadFromDrive(int page)
         {
-            frm1.transfer = false;
-            if (frm1.transfer_thread != null)
-            {
-                frm1.transfer_thread.Join();
-            }
+            frm1.Stop_Transfer();
             Load_Pr load_frm = new Load_Pr();
             load_frm.Show(this);
             load_frm.Refresh();
@@ -59,11 +54,7 @@ namespace VFD_Soft
             load_frm.Close();
             if (Global.communication_flag == true)
             {
-                frm1.transfer = true;
-                frm1.transfer_thread = new Thread(frm1.DoTransfer);
-                frm1.transfer_thread.IsBackground = true;
-                frm1.transfer_thread_status = 1;
-                frm1.transfer_thread.Start();
+                frm1.Start_Transfer();
             }
             return retv;
         }
