@@ -254,7 +254,7 @@ namespace DriveStandIn
 
         static byte[] Exception(byte unit, byte fc, byte code) => new[] { unit, (byte)(fc | 0x80), code };
 
-        static byte[] Registers(byte unit, IEnumerable<ushort> values)
+        internal static byte[] Registers(byte unit, IEnumerable<ushort> values)
         {
             var reply = new List<byte> { unit, 0x03, 0 };
             foreach (ushort v in values) { reply.Add((byte)(v >> 8)); reply.Add((byte)v); }

@@ -66,7 +66,7 @@ namespace DriveStandIn
                     if (crc[0] != frame[length - 2] || crc[1] != frame[length - 1]) { pending.RemoveAt(0); continue; }
                     pending.RemoveRange(0, length);
                     byte[] reply = Answer(frame);
-                    Console.WriteLine(Hex(frame) + " -> " + Hex(reply));
+                    Console.WriteLine(SerialLine.Hex(frame) + " -> " + SerialLine.Hex(reply));
                     byte[] bytes = reply.Concat(SerialLine.Crc(reply)).ToArray();
                     port.Write(bytes, 0, bytes.Length);
                 }
@@ -78,9 +78,9 @@ namespace DriveStandIn
             byte unit = frame[0], fc = frame[1];
             int address = frame[2] << 8 | frame[3], count = frame[4] << 8 | frame[5];
             if (unit == 0xFF && fc == 0x03 && address == 0x2150 && count == 3)
-                return Registers(unit, new ushort[] { FileNumber, 1, (ushort)file.Length });
+                return Drive.Registers(unit, new ushort[] { FileNumber, 1, (ushort)file.Length });
             if (unit == 0xFF && fc == 0x03 && address == 0x2110 && count == 1)
-                return Registers(unit, new[] { (ushort)(copyEnabled ? 0x2000 : 0) });
+                return Drive.Registers(unit, new[] { (ushort)(copyEnabled ? 0x2000 : 0) });
             if (unit == 0xFF && fc == 0x10 && address == 0x2012 && count == 2)
             {
                 copyEnabled = (frame[7] << 8 | frame[8]) == 1 && (frame[9] << 8 | frame[10]) == 1;
@@ -92,18 +92,8 @@ namespace DriveStandIn
                 return frame.Take(6).ToArray();
             }
             if (unit == (FileNumber & 0xFF) && fc == 0x03 && copyEnabled && count >= 1 && count <= 125 && address + count <= file.Length)
-                return Registers(unit, file.Skip(address).Take(count));
+                return Drive.Registers(unit, file.Skip(address).Take(count));
             return new byte[] { unit, (byte)(fc | 0x80), 0x02 };
         }
-
-        static byte[] Registers(byte unit, IEnumerable<ushort> values)
-        {
-            var reply = new List<byte> { unit, 0x03, 0 };
-            foreach (ushort v in values) { reply.Add((byte)(v >> 8)); reply.Add((byte)v); }
-            reply[2] = (byte)(reply.Count - 3);
-            return reply.ToArray();
-        }
-
-        static string Hex(IEnumerable<byte> bytes) => string.Join(" ", bytes.Select(b => b.ToString("X2")));
     }
 }

@@ -97,7 +97,7 @@ namespace DriveStandIn
         }
 
         // The blocks DoTransfer and the scope poll all the time (Form1.cs:1213-1240, Scope.2.cs:664-687): logged only with -v.
-        static readonly int[] Polled = { 0x2116, 0x2210, 0x2211, 0x2102, 0x2207, 0x2226, 0x2230 };
+        internal static readonly int[] Polled = { 0x2116, 0x2210, 0x2211, 0x2102, 0x2207, 0x2226, 0x2230 };
 
         void Answer(byte[] request, bool asciiFramed)
         {
@@ -147,7 +147,7 @@ namespace DriveStandIn
             port.Write(bytes, 0, bytes.Length);
         }
 
-        static string Hex(IEnumerable<byte> bytes) => string.Join(" ", bytes.Select(b => b.ToString("X2")));
+        internal static string Hex(IEnumerable<byte> bytes) => string.Join(" ", bytes.Select(b => b.ToString("X2")));
 
         static void Log(string text) => Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff ") + text);
     }

@@ -92,9 +92,7 @@ namespace DriveStandIn
             catch (System.IO.IOException) { return false; }
         }
 
-        // The blocks DoTransfer and the scope poll, and the routine 0x70 (card already in high speed): logged only with -v.
-        static readonly int[] Polled = { 0x2116, 0x2210, 0x2211, 0x2102, 0x2207, 0x2226, 0x2230 };
-
+        // The polled blocks (SerialLine.Polled) and the routine 0x70 (card already in high speed) are logged only with -v.
         byte[] Answer(byte[] request)
         {
             byte[] reply;
@@ -121,9 +119,9 @@ namespace DriveStandIn
                     if (request.Length >= 2 && request[1] == 0x71) { samples.Clear(); sampleCount = 0; }
                 }
             }
-            bool polled = request.Length >= 6 && (request[1] == 0x03 && Polled.Contains(request[2] << 8 | request[3]) || request[1] == 0x70 && reply != null && reply[5] == 1);
+            bool polled = request.Length >= 6 && (request[1] == 0x03 && SerialLine.Polled.Contains(request[2] << 8 | request[3]) || request[1] == 0x70 && reply != null && reply[5] == 1);
             if (verbose || !polled)
-                Log(Hex(request) + " -> " + (reply == null ? "(silent)" : Hex(reply)));
+                Log(SerialLine.Hex(request) + " -> " + (reply == null ? "(silent)" : SerialLine.Hex(reply)));
             return reply;
         }
 
@@ -142,8 +140,6 @@ namespace DriveStandIn
                 samples.Clear();
             }
         }
-
-        static string Hex(IEnumerable<byte> bytes) => string.Join(" ", bytes.Select(b => b.ToString("X2")));
 
         static void Log(string text) => Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff ") + "tcp " + text);
     }
