@@ -1,10 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using VFD_Soft;
 using Xunit;
+using static Ui;
 
 public class AutoDetectTests
 {
@@ -32,17 +31,16 @@ public class AutoDetectTests
                 // A search that finds nothing ends in a message box: the guard closes it, so the test fails instead of hanging.
                 guard.Tick += (s, e) => { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != com_port && f != form).ToList()) box.Close(); };
                 guard.Start();
-                ((Button)com_port.Controls.Find("btnAutoTune", true)[0]).PerformClick();
-                for (Stopwatch watch = Stopwatch.StartNew(); Application.OpenForms.OfType<Auto_Tune>().Any() && watch.ElapsedMilliseconds < 30000; Thread.Sleep(10))
-                    Application.DoEvents();
+                Find<Button>(com_port, "btnAutoTune").PerformClick();
+                PumpUntil(() => !Application.OpenForms.OfType<Auto_Tune>().Any(), 30000);
                 Assert.Empty(Application.OpenForms.OfType<Auto_Tune>());
                 Assert.Equal(drive.Port + " ASCII 8 NONE", string.Join(" ", com_port.cboPorts.Text, com_port.ASCII_RTU_cbo.Text,
                                                                         com_port.cboDataBits.Text, com_port.cboParity.Text));
                 Assert.True(Global.comport_exist);
 
                 // COM Test probes again with the settings Auto Detect left in the combos.
-                ((Button)com_port.Controls.Find("btnComTest", true)[0]).PerformClick();
-                Assert.Equal("OK", com_port.Controls.Find("fault_lbl", true)[0].Text);
+                Find<Button>(com_port, "btnComTest").PerformClick();
+                Assert.Equal("OK", Find<Label>(com_port, "fault_lbl").Text);
             }
             finally
             {

@@ -18,13 +18,12 @@ public class KeypadUpgradeTests
         byte[] image = new byte[5000];
         new Random(7).NextBytes(image);
         File.WriteAllBytes(file, image);
-        Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + peer), keypad = null;
+        var pty = new PtyPair(port, peer);
+        Process keypad = null;
         KeyPad_Upgrade form = null;
         var dismiss = new System.Windows.Forms.Timer { Interval = 100 };
         try
         {
-            for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
-                Thread.Sleep(100);
             // The form gives the keypad 200 ms to answer its first probe: wait until the stand-in listens.
             keypad = Process.Start(new ProcessStartInfo("mono", Path.Combine(SerialDrive.Root, "stubs", "KeypadStandIn", "bin", "Release", "KeypadStandIn.exe") + " " + peer + " " + received)
                 { UseShellExecute = false, RedirectStandardOutput = true });
@@ -60,9 +59,7 @@ public class KeypadUpgradeTests
             dismiss.Dispose();
             form?.Dispose();
             if (keypad != null && !keypad.HasExited) keypad.Kill();
-            // TERM lets socat remove its links, so no dead port stays listed.
-            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
-            socat.WaitForExit(5000);
+            pty.Dispose();
             File.Delete(file);
             File.Delete(received);
         }

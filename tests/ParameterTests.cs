@@ -68,8 +68,6 @@ public class ParameterTests : IDisposable
         timer.Start();
     }
 
-    private static void Click(Form dialog, string button) => ((Button)dialog.Controls.Find(button, true)[0]).PerformClick();
-
     private Pr_Manager ConnectAndReadAll()
     {
         OnDialog<Com_Port>(d =>
@@ -77,7 +75,7 @@ public class ParameterTests : IDisposable
             d.protocol_cbo.Text = "USB";
             d.ASCII_RTU_cbo.Text = "RTU";
             d.cboPorts.Text = drive.Port;
-            Click(d, "btnComplete");
+            Find<Button>(d, "btnComplete").PerformClick();
         });
         form.connect_btn.PerformClick();
         Assert.True(Global.communication_flag);
@@ -171,7 +169,7 @@ public class ParameterTests : IDisposable
     {
         ConnectAndReadAll();
         form.variable_monitor.PerformClick();
-        ListView monitor = (ListView)Global.variablemonitor_frm.Controls.Find("monitor_lv", true)[0];
+        ListView monitor = Find<ListView>(Global.variablemonitor_frm, "monitor_lv");
         Assert.Equal(39, monitor.Items.Count);
         ListViewItem seconds = monitor.Items.Cast<ListViewItem>().Single(i => i.Text == "2230H");
         string before = seconds.SubItems[1].Text;
@@ -182,7 +180,7 @@ public class ParameterTests : IDisposable
         Assert.True(PumpUntil(() => Global.ErrorRecord_IndexCnt == 1));
         Global.scope_frm.Errfrm.Show();
         Global.scope_frm.Errfrm.UpdateErrRecord();
-        ListView record = (ListView)Global.scope_frm.Errfrm.Controls.Find("ErrRecord_lv", true)[0];
+        ListView record = Find<ListView>(Global.scope_frm.Errfrm, "ErrRecord_lv");
         Assert.Equal(new[] { "0", "3", "Over current run ocn" }, record.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text.Trim()));
     }
 
@@ -195,8 +193,8 @@ public class ParameterTests : IDisposable
             pr.Show();
             OnDialog<cc01>(d =>
             {
-                ((ComboBox)d.Controls.Find("cc01_com_cb", true)[0]).Text = keypad.Port;
-                Click(d, "cc01_ok_bt");
+                Find<ComboBox>(d, "cc01_com_cb").Text = keypad.Port;
+                Find<Button>(d, "cc01_ok_bt").PerformClick();
             });
             pr.keypad_table_btn.PerformClick();
 

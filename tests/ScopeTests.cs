@@ -22,48 +22,6 @@ public class ScopeTests
         (NationalInstruments.UI.WaveformPlot)typeof(VFD_Soft.WaveformGraph).GetField("waveformPlot" + n).GetValue(Find<VFD_Soft.WaveformGraph>(scope, "waveformGraph1"));
 
     /// <summary>
-    /// Answers what the program opens modally: message boxes with OK (their texts kept), a Com_Port
-    /// dialog with an action, and a file dialog with the file name in FileName.
-    /// </summary>
-    sealed class Dialogs : IDisposable
-    {
-        public readonly List<string> Texts = new List<string>();
-        public Action<Com_Port> OnComPort;
-        public string FileName;
-        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-        readonly List<Form> seen = new List<Form>();
-
-        public Dialogs()
-        {
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
-                {
-                    seen.Add(form);
-                    if (form.GetType().Name == "MessageBoxForm")
-                    {
-                        lock (Texts) Texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-                        form.BeginInvoke((Action)(() => form.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
-                    }
-                    else if (form is Com_Port && OnComPort != null)
-                        form.BeginInvoke(OnComPort, form);
-                    else if (form.GetType().Name == "DialogForm")   // Mono's Save/Open file dialog
-                        form.BeginInvoke((Action)(() =>
-                        {
-                            form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
-                            form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-                        }));
-                    else
-                        seen.Remove(form);
-                }
-            };
-            timer.Start();
-        }
-
-        public void Dispose() => timer.Dispose();
-    }
-
-    /// <summary>
     /// Connect → Com_Port (Serial, the stand-in's port, 9600 8N1 RTU, CONNECT), then the Scope
     /// button; the test runs with the Scope open and the connection is closed afterwards.
     /// </summary>
@@ -198,14 +156,12 @@ public class ScopeTests
     public void FramesAlignOnTheirCrcDropABadOneAndPairWordsFor32Bits()
     {
         const string port = "/dev/ttyUSB85", peer = "/tmp/ScopeTests.85";
-        Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + peer);
+        var pty = new PtyPair(port, peer);
         var drive = new System.IO.Ports.SerialPort(peer, 921600);
         Form1 form = null;
         int monitorParameters = Global.MntrPrCnt;
         try
         {
-            for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
-                Thread.Sleep(100);
             drive.Open();
             form = new Form1();
             Scope scope = Global.scope_frm;
@@ -248,8 +204,7 @@ public class ScopeTests
                 form.Dispose();
             }
             drive.Close();
-            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
-            socat.WaitForExit(5000);
+            pty.Dispose();
         }
     }
 

@@ -21,46 +21,10 @@ using static Ui;
 public class SerialConnectTests
 {
     /// <summary>
-    /// Answers the program's message boxes (on whatever thread they run) with their first button, OK,
-    /// and keeps their texts; runs an action once on a Com_Port dialog that opens.
-    /// </summary>
-    sealed class Boxes : IDisposable
-    {
-        public readonly List<string> Texts = new List<string>();
-        public Action<Com_Port> OnComPort;
-        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-        readonly List<Form> seen = new List<Form>();
-
-        public Boxes()
-        {
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !seen.Contains(f)).ToList())
-                {
-                    if (form.GetType().Name == "MessageBoxForm")
-                    {
-                        seen.Add(form);
-                        lock (Texts) Texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-                        form.BeginInvoke((Action)(() => form.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
-                    }
-                    else if (form is Com_Port && OnComPort != null)
-                    {
-                        seen.Add(form);
-                        form.BeginInvoke(OnComPort, form);
-                    }
-                }
-            };
-            timer.Start();
-        }
-
-        public void Dispose() => timer.Dispose();
-    }
-
-    /// <summary>
     /// Connect (button or menu) → in Com_Port: Serial, the stand-in's port, 9600 8N1 RTU, COM Test,
     /// then CONNECT. Returns what COM Test showed.
     /// </summary>
-    static string Connect(Form1 form, Boxes boxes, string port, bool menu = false)
+    static string Connect(Form1 form, Dialogs boxes, string port, bool menu = false)
     {
         string comTest = null;
         boxes.OnComPort = dialog =>
@@ -81,10 +45,10 @@ public class SerialConnectTests
         return comTest;
     }
 
-    static void WithConnection(Action<Form1, Boxes, SerialDrive> test)
+    static void WithConnection(Action<Form1, Dialogs, SerialDrive> test)
     {
         using (var drive = new SerialDrive(80))
-        using (var boxes = new Boxes())
+        using (var boxes = new Dialogs())
         {
             Form1 form = new Form1();
             try
@@ -166,7 +130,7 @@ public class SerialConnectTests
             // A window manager activates the window, which starts the keypad's refresh.
             typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(keypad, new object[] { EventArgs.Empty });
             TextBox display = Find<TextBox>(keypad, "kp_value_tb1");
-            var leds = new[] { "run_led", "stp_rst_led", "fwd_rev_led" }.Select(n => (NationalInstruments.UI.WindowsForms.Led)keypad.Controls.Find(n, true).Single()).ToArray();
+            var leds = new[] { "run_led", "stp_rst_led", "fwd_rev_led" }.Select(n => Find<NationalInstruments.UI.WindowsForms.Led>(keypad, n)).ToArray();
             Assert.True(PumpUntil(() => display.Text == "0.00"));
             Assert.True(leds[1].Value && !leds[0].Value);
 
@@ -229,15 +193,13 @@ public class SerialConnectTests
     public void TablesEndAtTheirMarkersAndABadCrcIsDropped()
     {
         const string port = "/dev/ttyUSB81", peer = "/tmp/SerialConnectTests.81";
-        Process socat = Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + peer);
+        var pty = new PtyPair(port, peer);
         Form1 form = null;
         var drive = new SerialPort(peer, 921600) { ReadTimeout = 100 };
         var requests = new List<string>();
         bool stop = false;
         try
         {
-            for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
-                Thread.Sleep(100);
             drive.Open();
             var player = new Thread(() =>
             {
@@ -300,8 +262,7 @@ public class SerialConnectTests
             Global.ComPort.Close();
             Global.MntrPrCnt = 0;
             drive.Close();
-            Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
-            socat.WaitForExit(5000);
+            pty.Dispose();
         }
     }
 

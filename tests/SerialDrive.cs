@@ -61,3 +61,25 @@ public sealed class SerialDrive : IDisposable
         process.WaitForExit(5000);
     }
 }
+
+/// <summary>
+/// Test helper: a socat pty pair, the program's port and the test's peer, for the tests that play a
+/// device themselves. Dispose sends TERM, so socat removes its links and no dead port stays listed.
+/// </summary>
+public sealed class PtyPair : IDisposable
+{
+    private readonly Process socat;
+
+    public PtyPair(string port, string peer)
+    {
+        socat = Process.Start("socat", "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + peer);
+        for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(peer)); i++)
+            Thread.Sleep(100);
+    }
+
+    public void Dispose()
+    {
+        Process.Start("kill", "-TERM " + socat.Id).WaitForExit();
+        socat.WaitForExit(5000);
+    }
+}
