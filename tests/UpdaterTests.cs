@@ -98,6 +98,36 @@ public class UpdaterTests : IClassFixture<UpdaterTests.Updater>
         Assert.Equal(1, Mode());
     }
 
+    /// <summary>A drive that passes Initial but answers no upload, so the mode poll fails.</summary>
+    class SilentDrive : IECAT
+    {
+        public InitSta Initial() => InitSta.PASS;
+        public (bool, byte[]) GetObj(ushort objInd, byte subObjInd, int DataStartIndex, int DataEndIndex) => (false, new byte[0]);
+        public (bool, byte[]) GetObj(ushort objInd, byte subObjInd) => (false, new byte[0]);
+        public bool SetObj(ushort ObjIndex, byte ObjSubIndex, int data) => false;
+        public bool SDO_Down(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type, int delay) => false;
+        public (bool, uint) SDO_DownWtthCode(ushort ind, byte subIndex, byte[] data, SDOHeader.TranType type, int delay) => (false, 0);
+        public UpdateSta FindAbortCode(uint abortCode) => UpdateSta.Fail;
+        public UpdateSta Update(byte[] fwData) => UpdateSta.Fail;
+        public UpdateSta UpdateVer2(System.Collections.Generic.List<byte> fwData, int fwPackLen, int PackNum) => UpdateSta.Fail;
+    }
+
+    [Fact]
+    public void FailedModePollIsNotTakenForAppMode()
+    {
+        var field = typeof(ECAT_Handshaker).Assembly.GetType("FW_Update_Tool.Configure").GetField("ecat");
+        field.SetValue(null, new SilentDrive());
+        try
+        {
+            Assert.False(new ECAT_Handshaker().InitHandShakeAndBurning(FirmwareFile(300)));
+            Assert.Equal(new object[] { "PollingStatus1 Fail" }, messages);
+        }
+        finally
+        {
+            field.SetValue(null, updater.Ecat);
+        }
+    }
+
     [Fact]
     public void WrongPlaintextStopsTheHandshakeBeforeBootMode()
     {
