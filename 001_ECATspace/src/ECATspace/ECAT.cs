@@ -280,8 +280,8 @@ namespace ECATspace
 
                 // Byte 14 is the low byte and byte 15 the high byte.
                 header.Length = GetECAT11bit(PKT_Data[15], PKT_Data[14]);
-                // Only bit 7 of byte 15 is kept here.
-                header.Type = (byte)(PKT_Data[15] >> 7);//擷取第15位元最左一位 {1000 0000}
+                // The type is the upper 4 bits of byte 15.
+                header.Type = (byte)(PKT_Data[15] >> 4);
 
                 List<byte> Datagram = new List<byte>();
                 Datagram.AddRange(PKT_Data);
@@ -455,7 +455,7 @@ namespace ECATspace
                     Console.Write("{0:X2} ", All_Data[i]);
                     if (i != 0 && ((i + 1) % 16) == 0)
                     {
-                        Debug.WriteLine("");
+                        Console.WriteLine();
                     }
                     else if ((i != 0) && ((i + 1) % 8) == 0)
                     {
@@ -1556,21 +1556,22 @@ namespace ECATspace
             return EEP_LockSta.Fail;
         }
         /// <summary>
-        /// Makes 256 reads of 8 bytes, with the position advancing by 8 each time. A failed read
-        /// adds nothing, since ReadEEPROM then returns an empty array.
+        /// Makes 256 reads of 8 bytes, with the word position advancing by 4 each time, and returns
+        /// the bytes read. A failed read adds nothing, since ReadEEPROM then returns an empty array.
         /// </summary>
-        public void ReadAllEEP()
+        public byte[] ReadAllEEP()
         {
             int CommTimes = 256;
             Tuple<ECAT.CommStatus, byte[]> Result;
             List<byte> Temp = new List<byte>();
             for (Int16 i = 0; i < CommTimes; i++)
             {
-                Result = ReadEEPROM((Int16)(i * 8), 8);
+                Result = ReadEEPROM((Int16)(i * 4), 8);
                 Temp.AddRange(Result.Item2);
                 if (i % 50 == 0)
                     Debug.WriteLine("ReadEEP:" + i);
             }
+            return Temp.ToArray();
         }
         public void SetEEP()
         {
@@ -2154,6 +2155,7 @@ namespace ECATspace
         /// </summary>
         public CommStatus2 WriteEEPROM(Int16 EEPosition, Byte DataH, Byte DataL)
         {
+            wcap.OnReceivePacket -= rcvPack;
             rcvPack = new dotnetWinpCap.ReceivePacket(ReceivePacket);
             wcap.OnReceivePacket += rcvPack;
     

@@ -94,18 +94,19 @@ namespace FileIOSpace
 
 
         //Func3
-        public void WrtPrdcRslt(String strWrt)
+        public Status WrtPrdcRslt(String strWrt)
         {
-            // The result file is overwritten on each call, and write errors are swallowed.
+            // The result file is overwritten on each call; a write error returns Fail.
             try
             {
                 //WriteFileStream
                 txtFileWrite = new StreamWriter("ProductionResult.txt");
                 txtFileWrite.WriteLine(strWrt);
+                return Status.Success;
             }
             catch (Exception)
             {
-
+                return Status.Fail;
             }
             finally
             {
