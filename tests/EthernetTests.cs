@@ -318,4 +318,19 @@ public class EthernetTests
         listener.Stop();
         ConnSetting.tcpStream = null;
     }
+
+    [Fact]
+    public void ModuleLogKeepsEverySaveOfOneSecond()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "modulelog-" + Guid.NewGuid().ToString("N"));
+        var log = new PelreLin.CYVORA.Communication.ModuleLogBase { DirectoryRootPath = root };
+        string json = "{\"Info\":\"" + new string('x', 1 << 22) + "\"}";
+        while (DateTime.Now.Millisecond > 300) Thread.Sleep(10);                             // the saves share one second
+        for (int i = 0; i < 4; i++)
+            log.SaveLogMessage(json);
+        Func<long> written = () => new DirectoryInfo(Path.Combine(root, "LogFiles")).GetFiles().Sum(f => f.Length);
+        bool all = SpinWait.SpinUntil(() => written() == 4L * json.Length, 5000);
+        Directory.Delete(root, true);
+        Assert.True(all);
+    }
 }

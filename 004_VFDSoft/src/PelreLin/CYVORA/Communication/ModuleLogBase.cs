@@ -20,7 +20,13 @@ namespace PelreLin.CYVORA.Communication
                 var logFiles = docDir.GetFiles().OrderByDescending(x => x.LastWriteTime).Skip(this.MaxLogFiles);
                 foreach (var fileInfo in logFiles)
                 {
-                    fileInfo.Delete();
+                    try
+                    {
+                        fileInfo.Delete();
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
             catch (Exception)
@@ -106,18 +112,24 @@ namespace PelreLin.CYVORA.Communication
 
         public int MaxLogFiles = 50;
 
+        private static readonly object logFileLocker = new object();
+
         public void SaveLogMessage(string JSONcontents)
         {
             this.DeleteOldestLogFile();
             // The write runs on a background task that the caller does not wait for, and any
-            // failure is swallowed.
+            // failure is swallowed. The tasks write one at a time, so two saves in the same second
+            // do not open the one file at once.
             Task.Factory.StartNew(() =>
                 {
                     try
                     {
-                        using (StreamWriter w = File.AppendText(this.GetLogPath()))
+                        lock (logFileLocker)
                         {
-                            w.Write(JSONcontents);
+                            using (StreamWriter w = File.AppendText(this.GetLogPath()))
+                            {
+                                w.Write(JSONcontents);
+                            }
                         }
                     }
                     catch (Exception)
