@@ -145,6 +145,11 @@ public class ParameterTests : IDisposable
         Assert.Equal("Parameter write successfully", pr.message_lbl.Text);
         Assert.Equal("-12.5", Row(pr.PrdataGridView, 0)[4]);
 
+        Edit(pr.PrdataGridView, 0, "-1e1");                    // not a plain number: nothing is written
+        Pump(1000);
+        Assert.DoesNotContain("FF 06 04 00 FF 9C", drive.Output);
+        Assert.Equal("-12.5", Row(pr.PrdataGridView, 0)[4]);
+
         Edit(pr.PrdataGridView, 1, "250");                     // P4.01 above its max 200.0
         Assert.True(PumpUntil(() => !pr.Pr_timer.Enabled));
         Assert.Contains("FF 06 04 01 09 C4 -> FF 86 03", drive.Output);

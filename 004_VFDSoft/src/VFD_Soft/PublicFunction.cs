@@ -177,7 +177,7 @@ namespace VFD_Soft
                 {
                     return false;
                 }
-                return Regex.IsMatch(input, "\\-|\\A\\b[0-9.,]+\\b\\Z");
+                return Regex.IsMatch(input, "\\A\\-?\\b[0-9.,]+\\b\\Z");
             }
             else if (mode == 2)
             {
@@ -428,6 +428,7 @@ namespace VFD_Soft
             }
             frm.Font = new Font(frm.Font.FontFamily, frm.Font.Size *
                 96 / g.DpiX, frm.Font.Style, frm.Font.Unit, Convert.ToByte(0));
+            g.Dispose();
 
         }
 
@@ -448,9 +449,8 @@ namespace VFD_Soft
 
             while (true)
             {
-                // A failed count only shows a message and does not stop the loop, so it can appear
-                // again on every retry.
-                if (0 != CSepSIChipWrap.getNumberOfDevices(ref pNumDevices))
+                // A failed count only shows a message, once, and does not stop the loop.
+                if (0 != CSepSIChipWrap.getNumberOfDevices(ref pNumDevices) && cntLine == 0)
                 {
                     MessageBox.Show("Change_CP2103_Setting-->getNumberOfDevices Fail " + mode.ToString());
                 }
@@ -512,6 +512,7 @@ namespace VFD_Soft
                 if (0 != CSepSIChipWrap.Reset(handle))
                 {
                     MessageBox.Show("CP210x Reset Fail " + mode.ToString());
+                    CSepSIChipWrap.close(handle);
                     return false;
                 }
                 // Gives the adapter time to come back after Reset before anything uses it again.
