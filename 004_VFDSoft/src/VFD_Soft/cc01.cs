@@ -317,8 +317,8 @@ namespace VFD_Soft
                     // reply is resent up to five more times, while an empty reply aborts at once.
                     if((read_buffer[1] & 0x80) == 0)
                     {
-                        // A failed check only shows a message; the sequence still moves on to the
-                        // next step.
+                        // A failed check shows a message and ends the read, since the later
+                        // steps address the file by its number.
                         if (Global.fun.CheckResponse(read_buffer) == true)
                         {
                             File_Number = (ushort)(read_buffer[3] << 8 | read_buffer[4]);
@@ -329,6 +329,9 @@ namespace VFD_Soft
                         else
                         {
                             MessageBox.Show("cc01_fun.CheckResponse error");
+                            ComPort.Close();
+                            cc01_ok_bt.Enabled = true;
+                            return;
                         }
                         break;
                     }
@@ -544,6 +547,9 @@ namespace VFD_Soft
                         else
                         {
                             MessageBox.Show("cc01_fun.CheckResponse error");
+                            ComPort.Close();
+                            cc01_ok_bt.Enabled = true;
+                            return;
                         }
                         break;
                     }
@@ -616,6 +622,9 @@ namespace VFD_Soft
                         else
                         {
                             MessageBox.Show("cc01_fun.CheckResponse error");
+                            ComPort.Close();
+                            cc01_ok_bt.Enabled = true;
+                            return;
                         }
                         break;
                     }

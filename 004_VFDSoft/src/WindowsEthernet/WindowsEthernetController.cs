@@ -36,7 +36,7 @@ namespace WindowsEthernet
                             nsi.DNS.Add(ip.ToString());
 
                     foreach (UnicastIPAddressInformation ip in ipprop.UnicastAddresses)
-                        if ((ip.Address.AddressFamily == AddressFamily.InterNetwork) && !(ip.Address.ToString().StartsWith("169")))
+                        if ((ip.Address.AddressFamily == AddressFamily.InterNetwork) && !(ip.Address.ToString().StartsWith("169.254.")))
                             nsi.IP.Add(ip.Address.ToString());
                     
                     // The adapter is added even when no IPv4 address or DNS server remains.
