@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using VFD_Soft;
@@ -62,6 +64,53 @@ public class KeypadUpgradeTests
             pty.Dispose();
             File.Delete(file);
             File.Delete(received);
+        }
+    }
+
+    [Fact]
+    public void AFaultByteInReplyToTheProbeStopsTheUpgrade()
+    {
+        const string port = "/dev/ttyUSB96", peer = "/tmp/KeypadStandIn.96";
+        string file = Path.GetTempFileName();
+        var pty = new PtyPair(port, peer);
+        var keypad = new SerialPort(peer, 38400) { ReadTimeout = 100 };
+        var heard = new StringBuilder();
+        bool stop = false;
+        KeyPad_Upgrade form = null;
+        var boxes = new Dialogs();
+        try
+        {
+            // The test plays the keypad: it answers the probe "3" CR LF with the fault byte 0x08.
+            keypad.Open();
+            new Thread(() =>
+            {
+                while (!stop)
+                {
+                    try { heard.Append((char)keypad.ReadByte()); } catch (TimeoutException) { continue; }
+                    if (heard.ToString() == "3\r\n") keypad.Write(new byte[] { 0x08 }, 0, 1);
+                }
+            }) { IsBackground = true }.Start();
+
+            form = new KeyPad_Upgrade(null);
+            typeof(KeyPad_Upgrade).GetField("file_path", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, file);
+            var ports = (ComboBox)typeof(KeyPad_Upgrade).GetField("kpu_com_cbo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            ports.SelectedItem = port;
+            form.Show();
+            form.kpu_up_btn.PerformClick();
+
+            // The form reports the wrong answer and sends no erase command.
+            Assert.Contains("Com port response is not correct ;Please try another com port" + Environment.NewLine, boxes.Texts);
+            Ui.Pump(300);
+            Assert.Equal("3\r\n", heard.ToString());
+        }
+        finally
+        {
+            stop = true;
+            boxes.Dispose();
+            form?.Dispose();
+            keypad.Close();
+            pty.Dispose();
+            File.Delete(file);
         }
     }
 }

@@ -127,9 +127,11 @@ namespace VFD_Soft {
             return ;   // nothing to draw yet since we are still initializing the listbox since items are being added
 
          // Draw the text for the item at the current index;
-         e.Graphics.DrawString ( kpu_listbox.Items [e.Index].ToString () , e.Font ,
-                                 new SolidBrush ( e.ForeColor ) ,
-                                 e.Bounds ) ;
+         using ( SolidBrush brush = new SolidBrush ( e.ForeColor ) ) {
+            e.Graphics.DrawString ( kpu_listbox.Items [e.Index].ToString () , e.Font ,
+                                    brush ,
+                                    e.Bounds ) ;
+         }
       }
 
       private void kpu_Load ( Object sender , EventArgs e ) {
@@ -196,8 +198,7 @@ namespace VFD_Soft {
          }
          else {
             // Port, file and exit controls stay disabled for the whole run, so the port or file
-            // cannot change mid-transfer. The normal path re-enables all four, while the catch
-            // block re-enables only the three buttons.
+            // cannot change mid-transfer. The normal path and the catch block re-enable all four.
             kpu_com_cbo.Enabled = false ;
             kpu_com_cbo.Refresh () ;
             kpu_up_btn.Enabled = false ;
@@ -233,7 +234,7 @@ namespace VFD_Soft {
                      Int32 bytes, nread = 0 ;
                      while ( ( bytes = sp.Read ( rdata , nread , rdata.Length - nread ) ) > 0 )
                         nread += bytes ;
-                     if ( bytes == 0x08 ) {
+                     if ( rdata [0] == 0x08 ) {
                         Global.fun.COM_Fault_Message ( sp , 0 , null ) ;
                         com_Fault = true ;
                      }
@@ -339,6 +340,7 @@ namespace VFD_Soft {
                kpu_up_btn.Enabled = true ;
                kpu_exit_bt.Enabled = true ;
                kpu_open_bt.Enabled = true ;
+               kpu_com_cbo.Enabled = true ;
             }
          }
       }
