@@ -136,10 +136,15 @@ public class SerialConnectTests
 
             // A typed frequency, then RUN: the drive runs up to it and the display follows.
             display.Text = "12.5";
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(display, new object[] { new KeyEventArgs(Keys.Return) });
+            Press(keypad, display, Keys.Return);
             Find<Button>(keypad, "kp_run_btn").PerformClick();
             Assert.True(PumpUntil(() => drive.State().StartsWith("run=True jog=False rev=False F=12.50Hz")));
             Assert.True(PumpUntil(() => display.Text == "12.50" && leds[0].Value && !leds[1].Value));
+            // A negative frequency is not sent, and the display goes on.
+            display.Text = "-5";
+            Press(keypad, display, Keys.Return);
+            Assert.True(PumpUntil(() => display.Text == "12.50"));
+            Assert.Contains("F=12.50Hz", drive.State());
 
             // REV, then, once the drive runs in reverse (direction state 3), FWD; STOP; JOG.
             Find<Button>(keypad, "kp_fwd_rev_btn").PerformClick();
@@ -160,6 +165,21 @@ public class SerialConnectTests
             Find<Button>(keypad, "kp_stp_rst_btn").PerformClick();
             Assert.True(PumpUntil(() => drive.State().Contains("fault=0 ")));
             Assert.True(PumpUntil(() => display.Text == "12.50"));
+            // A warning shows its code the same way.
+            drive.Command("warning 2");
+            Assert.True(PumpUntil(() => display.Text == "PAdF"));
+            drive.Command("warning 0");
+            Assert.True(PumpUntil(() => display.Text == "12.50"));
+
+            // The arrow keys in the box step through the four values, round to the reference
+            // frequency, which follows the drive again.
+            for (int i = 0; i < 4; i++)
+            {
+                Press(keypad, display, Keys.Down);
+                Pump(200);
+            }
+            Assert.Equal("12.50", display.Text);
+            Assert.Equal(System.Drawing.Color.Red, Find<Label>(keypad, "kp_F_lbl").ForeColor);
 
             // A parameter write the drive refuses (read-only P9.39) answers with an exception.
             Global.VFD_write_error = false;
@@ -170,6 +190,67 @@ public class SerialConnectTests
             Global.VFD_write_error = false;
             Assert.Empty(boxes.Texts);
         });
+    }
+
+    /// <summary>
+    /// The keypad's parameter menu, on the table that Parameters → Read from VFD loaded. The window's
+    /// MENU key is disabled, so the test calls its handler; the other keys are pressed in the box.
+    /// </summary>
+    [Fact]
+    public void KeypadMenuWritesAParameterAndStepsBack()
+    {
+        WithConnection((form, boxes, drive) =>
+        {
+            form.parameters_btn.PerformClick();
+            Pump(200);
+            Global.pr_manager_frm.vfd_rd_btn.PerformClick();
+            form.KeyPad_btn.PerformClick();
+            KeyPad keypad = Global.keypad_frm;
+            typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(keypad, new object[] { EventArgs.Empty });
+            TextBox[] rows = new[] { "kp_value_tb0", "kp_value_tb1", "kp_value_tb2" }.Select(n => Find<TextBox>(keypad, n)).ToArray();
+            Action menu = () => typeof(KeyPad).GetMethod("kp_menu_btn_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(keypad, new object[] { null, EventArgs.Empty });
+            Assert.True(PumpUntil(() => rows[1].Text == "0.00"));
+
+            // Group 01 on the middle row, Enter: its parameters; Esc: the groups again; Esc: the
+            // monitor display, whose box takes a frequency again.
+            menu();
+            Press(keypad, rows[1], Keys.Down);
+            Press(keypad, rows[1], Keys.Return);
+            Assert.StartsWith("00:Stop Method", rows[0].Text);
+            Press(keypad, rows[1], Keys.Escape);
+            Assert.Equal(new[] { "00:Motor", "01:Ramps", "02:Volts/Hertz" }, rows.Select(r => r.Text.Trim()));
+            Press(keypad, rows[1], Keys.Escape);
+            Assert.True(PumpUntil(() => rows[1].Text == "0.00"));
+            Assert.False(rows[1].ReadOnly);
+
+            // Group 01, parameter 01 (Accel Time 1, two decimals) on the middle row, Enter: its
+            // value; 12.5 and Enter write 1250 to the drive, and not as the reference frequency.
+            menu();
+            Press(keypad, rows[1], Keys.Down);
+            Press(keypad, rows[1], Keys.Return);
+            Press(keypad, rows[1], Keys.Down);
+            Press(keypad, rows[1], Keys.Return);
+            Assert.Equal("10.00", rows[1].Text);
+            rows[1].Text = "12.5";
+            Press(keypad, rows[1], Keys.Return);
+            Assert.True(PumpUntil(() => drive.Output.Contains("06 01 01 04 E2 -> ")));
+            Assert.Equal(1250, form.prtb[1, 1].DataContent);
+            Assert.Contains("F=0.00Hz", drive.State());
+            // Esc: the parameter list, with the name on the middle row again.
+            Press(keypad, rows[1], Keys.Escape);
+            Assert.Equal(new[] { "00:Stop Method", "01:Accel Time 1", "02:Decel Time 1" }, rows.Select(r => r.Text.Trim()));
+            Assert.Empty(boxes.Texts);
+        });
+    }
+
+    /// <summary>A key pressed in a box of the keypad: the box's KeyDown and KeyPress, then the window's KeyUp (KeyPreview).</summary>
+    static void Press(KeyPad keypad, TextBox box, Keys key)
+    {
+        BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(Control).GetMethod("OnKeyDown", flags).Invoke(box, new object[] { new KeyEventArgs(key) });
+        if (key == Keys.Return || key == Keys.Escape)
+            typeof(Control).GetMethod("OnKeyPress", flags).Invoke(box, new object[] { new KeyPressEventArgs((char)key) });
+        typeof(Control).GetMethod("OnKeyUp", flags).Invoke(keypad, new object[] { new KeyEventArgs(key) });
     }
 
     [Fact]

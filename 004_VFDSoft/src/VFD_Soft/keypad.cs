@@ -87,6 +87,9 @@ namespace VFD_Soft
                 this.Text = "KeyPad(GSx)";
             }
             this.kp_value_tb1.KeyDown += new KeyEventHandler(this.kp_value_tb1_KeyDown);
+            this.kp_value_tb0.KeyPress += new KeyPressEventHandler(this.kp_value_tb_KeyPress);
+            this.kp_value_tb1.KeyPress += new KeyPressEventHandler(this.kp_value_tb_KeyPress);
+            this.kp_value_tb2.KeyPress += new KeyPressEventHandler(this.kp_value_tb_KeyPress);
             // Key handling runs on key release. KeyPreview lets the form see keys before the
             // focused control does.
             this.KeyUp += new KeyEventHandler(this.Form1_KeyDown);
@@ -162,10 +165,11 @@ namespace VFD_Soft
         }
 
         /// <summary>
-        /// The low byte of A_2118 selects the entry in faultTb. Any nonzero value shows the last
-        /// four characters of that description instead of the monitor values. The length is read
-        /// before the check, so faultTb[0] must exist, and each description must be at least four
-        /// characters long or Substring throws.
+        /// The low byte of A_2118 selects the entry in faultTb, the high byte the entry in
+        /// warningTb. A nonzero fault, else a nonzero warning, shows the last four characters of
+        /// its description instead of the monitor values. The fault length is read before the
+        /// check, so faultTb[0] must exist, and each description must be at least four characters
+        /// long or Substring throws.
         /// </summary>
         private void kp_screen_update()
         {
@@ -175,9 +179,10 @@ namespace VFD_Soft
             {
                 this.kp_value_tb1.Text = Global.faultTb[num].FaultDescription.Substring(length - 4);
             }
-            else if ((Global.monitor_address.A_2118 & 0xff) != 0)
+            else if ((Global.monitor_address.A_2118 >> 8) != 0)
             {
-                this.kp_value_tb1.Text = Global.warningTb[Global.monitor_address.A_2118 & 0xff].WarningDescription.Substring(length - 4);
+                length = Global.warningTb[Global.monitor_address.A_2118 >> 8].WarningDescription.Length;
+                this.kp_value_tb1.Text = Global.warningTb[Global.monitor_address.A_2118 >> 8].WarningDescription.Substring(length - 4);
             }
             else
             {
@@ -331,10 +336,12 @@ namespace VFD_Soft
         }
 
         /// <summary>
-        /// An index outside 0 to 3 leaves all four flags unchanged.
+        /// An index outside 0 to 3 leaves all four flags unchanged. A change of the shown value ends
+        /// an unfinished entry of the reference frequency, so its refresh goes on.
         /// </summary>
         private void Set_kp_value_index(byte index)
         {
+            this.kp_value_tb1_edit = false;
             switch (index)
             {
                 case 0:
@@ -743,13 +750,19 @@ namespace VFD_Soft
         /// <summary>
         /// Enter sends the typed reference frequency, scaled by 10 to the power of bits 8-9 of
         /// A_211D. For example, "50.00" with 2 digits becomes 5000. The cast to ushort drops the
-        /// remaining fraction. Results above 0xFFFF are not sent, and nothing is shown to the user.
+        /// remaining fraction. Results below 0 or above 0xFFFF are not sent, and nothing is shown
+        /// to the user. In the menu the box holds a list row or a parameter value, not the frequency.
         /// </summary>
         private void kp_value_tb1_KeyDown(object sender, KeyEventArgs e)
         {
             byte index = (byte) ((Global.monitor_address.A_211D & 0x300) >> 8);
+            if (this.menu_status != 0)
+            {
+                return;
+            }
             // Any key, even one that changes nothing, pauses the timer's refresh of the reference
-            // frequency. Only Enter clears the pause, whether or not the value was accepted.
+            // frequency. Enter clears the pause, whether or not the value was accepted, and so does
+            // a change of the shown monitor value.
             if (F_label_flag)
             {
                 this.kp_value_tb1_edit = true;
@@ -762,7 +775,7 @@ namespace VFD_Soft
                     if (decimal.TryParse(this.kp_value_tb1.Text, out num2))
                     {
                         num2 *= (decimal) Math.Pow(10.0, (double) index);
-                        if (num2 <= 0xffff)
+                        if ((num2 >= 0) && (num2 <= 0xffff))
                         {
                             bool lockTaken = false;
                             Global.f_cmd_value = (ushort) num2;
@@ -787,13 +800,17 @@ namespace VFD_Soft
         }
 
         /// <summary>
-        /// Any key stops the timer. Enter writes the value only in state 3. If Ckeck_input rejects
-        /// the text, or if Attribute bit 3 is set, the box is refilled from the stored DataContent
-        /// and nothing is written.
+        /// Any key in the menu stops the timer; in state 0 it keeps refreshing while a frequency is
+        /// typed. Enter writes the value only in state 3. If Ckeck_input rejects the text, or if
+        /// Attribute bit 3 is set, the box is refilled from the stored DataContent and nothing is
+        /// written.
         /// </summary>
         private void kp_value_tb_KeyPress(object sender, KeyPressEventArgs e)
         {
-            this.kp_timer.Stop();
+            if (this.menu_status != 0)
+            {
+                this.kp_timer.Stop();
+            }
             if ((e.KeyChar == '\r') && (this.menu_status == 3))
             {
                 TextBox box = (TextBox) sender;
@@ -925,8 +942,8 @@ namespace VFD_Soft
         }
 
         /// <summary>
-        /// Esc steps back one level. Returning to state 0 hides the list, blanks the boxes and
-        /// restarts the monitor refresh.
+        /// Esc steps back one level. Returning to state 0 hides the list, blanks the boxes, lets the
+        /// reference frequency be typed again and restarts the monitor refresh.
         /// </summary>
         private void kp_esc_btn_Click(object sender, EventArgs e)
         {
@@ -941,15 +958,22 @@ namespace VFD_Soft
                 this.kp_value_tb0.Text = " ";
                 this.kp_value_tb1.Text = " ";
                 this.kp_value_tb2.Text = " ";
+                this.kp_value_tb1.ReadOnly = false;
                 this.kp_timer.Start();
             }
             else if (this.menu_status == 2)
             {
                 this.menu_status = 1;
                 this.kp_title_lbl.Text = "Pr Setup";
-                // The restored row redraws the list around kp_pr_group_index. If the row is 1,
-                // only the cursor moves.
+                // The restored row redraws the list around kp_pr_group_index. Row 1 only moves the
+                // cursor, so the groups above and below the selected one are written here.
                 this.row_index = this.menu_level_1_index;
+                if (this.row_index == 1)
+                {
+                    this.kp_value_tb0.Text = ((this.kp_pr_group_index + Global.Prgpnum - 1) % Global.Prgpnum).ToString("00") + ":" + Global.pr_group_description[(this.kp_pr_group_index + Global.Prgpnum - 1) % Global.Prgpnum];
+                    this.kp_value_tb1.Text = this.kp_pr_group_index.ToString("00") + ":" + Global.pr_group_description[this.kp_pr_group_index];
+                    this.kp_value_tb2.Text = ((this.kp_pr_group_index + 1) % Global.Prgpnum).ToString("00") + ":" + Global.pr_group_description[(this.kp_pr_group_index + 1) % Global.Prgpnum];
+                }
                 this.Set_up_dowm_pbx_location(this.menu_level_1_index);
             }
             else if (this.menu_status == 3)
@@ -957,6 +981,11 @@ namespace VFD_Soft
                 this.menu_status = 2;
                 this.kp_title_lbl.Text = this.kp_pr_group_index.ToString("00") + "-" + Global.pr_group_description[this.kp_pr_group_index];
                 this.Set_up_dowm_pbx_location(this.row_index);
+                // Row 1 only moves the cursor: its box still holds the edited value.
+                if (this.row_index == 1)
+                {
+                    this.kp_value_tb1.Text = this.kp_pr_index.ToString("00") + ":" + this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].PrDescription;
+                }
             }
         }
 
