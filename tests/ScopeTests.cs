@@ -117,6 +117,52 @@ public class ScopeTests
         });
     }
 
+    /// <summary>
+    /// Raw page+address channels, channel 1 typed on the numpad and taken back by Enter; a zoom
+    /// into a sliver of the review; then channels 1 and 3 invalid with a 32-bit type: their
+    /// partners keep their own parameters and the recording does not start.
+    /// </summary>
+    [Fact]
+    public void RawChannelsAZoomedReviewAndInvalidPairedChannels()
+    {
+        WithScope((form, scope, dialogs, drive) =>
+        {
+            ComboBox channel1 = scope.Address_cbo0;
+            channel1.Text = "";
+            foreach (char digit in "000120")
+            {
+                channel1.Text += digit;
+                scope.AutoCompleteCombo(channel1, new KeyEventArgs(Keys.NumPad0 + (digit - '0')));
+            }
+            scope.AutoCompleteCombo(channel1, new KeyEventArgs(Keys.Return));
+            Assert.Equal("000120", channel1.Text);
+            scope.Address_cbo2.Text = "000124";
+            scope.RUN_btn.PerformClick();
+            Assert.EndsWith("ch=000120,000102,000124,000104", drive.State());
+            RecordPoints(scope, 4);
+            scope.RUN_btn.PerformClick();
+            Assert.True(PumpUntil(() => drive.State().Contains("stream=False"), 10000));
+
+            // A view far narrower than the review still sizes the scroll bar.
+            var graph = Find<VFD_Soft.WaveformGraph>(scope, "waveformGraph1");
+            graph.xAxis.Range = new NationalInstruments.UI.Range(100, 100.01);
+            Assert.True(Find<HScrollBar>(graph, "hScroll").Visible);
+
+            channel1.Text = "0001";
+            scope.Address_cbo2.Text = "0001";
+            Find<ComboBox>(scope, "Data_Type_cb0").SelectedIndex = 5;
+            Find<ComboBox>(scope, "Data_Type_cb2").SelectedIndex = 5;
+            scope.RUN_btn.PerformClick();
+            Assert.Equal("Record", scope.RUN_btn.Text);
+            Assert.EndsWith("ch=000120,000102,000124,000104", drive.State());
+            lock (dialogs.Texts)
+            {
+                Assert.Contains("The number of channel 1 is invalid." + Environment.NewLine + "The number of channel 3 is invalid.", Assert.Single(dialogs.Texts));
+                dialogs.Texts.Clear();
+            }
+        });
+    }
+
     [Fact]
     public void SavedCsvLoadsBackTheSameTraces()
     {
@@ -182,13 +228,19 @@ public class ScopeTests
             RecordPoints(scope, 4);
             Feed(scope, drive, Enumerable.Range(0, 5).SelectMany(f => Frame(s => new[] { (ushort)(0x2345 + f), (ushort)0x0001, (ushort)(10 + f), (ushort)s }, f != 2)));
             RecordPoints(scope, 4);
+            // Four frames whose block is followed by a request: the ack comes with the tail of one
+            // frame and the head of the next, no whole frame, which is dropped.
+            byte[] cut = Frame(s => new ushort[] { 0, 0, 99, 0 }, true);
+            Feed(scope, drive, Enumerable.Range(5, 4).SelectMany(f => Frame(s => new[] { (ushort)(0x2345 + f), (ushort)0x0001, (ushort)(10 + f), (ushort)s }, true)),
+                 cut.Skip(502).Concat(cut.Take(600)).ToArray());
+            RecordPoints(scope, 4);
 
             scope.RUN_btn.PerformClick();
             double[] ch1 = Plot(scope, 1).GetYData(), ch2 = Plot(scope, 2).GetYData(), ch3 = Plot(scope, 3).GetYData(), ch4 = Plot(scope, 4).GetYData();
-            Assert.Equal(800, ch1.Length);
-            Assert.Equal(new double[] { 3000, 3001, 3002, 3003, 10, 11, 13, 14 }, Enumerable.Range(0, 8).Select(b => ch3[b * 100]));
+            Assert.Equal(1200, ch1.Length);
+            Assert.Equal(new double[] { 3000, 3001, 3002, 3003, 10, 11, 13, 14, 15, 16, 17, 18 }, Enumerable.Range(0, 12).Select(b => ch3[b * 100]));
             Assert.Equal(new double[] { 1000, 2000 }, new[] { ch1[0], ch2[0] });
-            Assert.Equal(new double[] { 0x12345, 0x12346, 0x12348, 0x12349 }, Enumerable.Range(4, 4).Select(b => ch1[b * 100 + 99]));
+            Assert.Equal(new double[] { 0x12345, 0x12346, 0x12348, 0x12349, 0x1234A, 0x1234B, 0x1234C, 0x1234D }, Enumerable.Range(4, 8).Select(b => ch1[b * 100 + 99]));
             Assert.All(ch2.Skip(400), v => Assert.Equal(0, v));
             Assert.Equal(99, ch4[799]);
         }
@@ -220,15 +272,33 @@ public class ScopeTests
     }
 
     /// <summary>
-    /// The drive sends the bytes; once they are all in, DoMonitor_COM takes them in. The last block
-    /// lies more than 82 ms back, so it sends no request of its own that would wait for a reply.
+    /// The drive sends the bytes; once they are all in, DoMonitor_COM takes them in. Without
+    /// <paramref name="afterAck"/> the last block lies more than 82 ms back, so it sends no request
+    /// of its own; with it the block is the last one's neighbour, and the drive answers the status
+    /// read that follows with its ack (count byte first, registers 0) and then those bytes.
     /// </summary>
-    static void Feed(Scope scope, System.IO.Ports.SerialPort drive, IEnumerable<byte> stream)
+    static void Feed(Scope scope, System.IO.Ports.SerialPort drive, IEnumerable<byte> stream, byte[] afterAck = null)
     {
         byte[] bytes = stream.ToArray();
         drive.Write(bytes, 0, bytes.Length);
         Assert.True(PumpUntil(() => Global.ComPort.BytesToRead == bytes.Length, 5000));
-        Global.SendData_start = -1000000;
+        var reply = new Thread(() =>
+        {
+            byte[] request = new byte[8];
+            for (int n = 0; n < 8; n += drive.Read(request, n, 8 - n)) { }
+            byte[] ack = new byte[5 + 2 * request[5]], crc = new byte[2];
+            ack[0] = request[0];
+            ack[1] = request[1];
+            ack[2] = (byte)(2 * request[5]);
+            Global.fun.GetCRC(ack, ref crc);
+            ack[ack.Length - 2] = crc[0];
+            ack[ack.Length - 1] = crc[1];
+            byte[] answer = new[] { (byte)ack.Length }.Concat(ack).Concat(afterAck).ToArray();
+            drive.Write(answer, 0, answer.Length);
+        });
+        if (afterAck != null) reply.Start();
+        Global.SendData_start = afterAck == null ? -1000000 : (long)(Global.SendDatastopwatch.ElapsedTicks * Global._microSecPerTick);
         scope.DoMonitor_COM();
+        if (afterAck != null) Assert.True(reply.Join(5000));
     }
 }

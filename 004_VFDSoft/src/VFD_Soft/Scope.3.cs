@@ -30,7 +30,7 @@ namespace VFD_Soft
             int tmp_Rxlength, k;
             #endregion Variable
 
-            if (Global.ComPort.BytesToRead > 0 && Global.ComPort.IsOpen)
+            if (Global.ComPort.IsOpen && Global.ComPort.BytesToRead > 0)
             {
                 #region Receive Scope Data
                 // Wait until at least 3208 bytes (four 802-byte frames) are buffered, then take
@@ -281,13 +281,13 @@ namespace VFD_Soft
                 }
                 // Parse the frames that arrived with the acknowledgement, using the same alignment
                 // search and staging as the main block. Frames are counted from the aligned offset
-                // only.
+                // only; the search stops where no whole frame is left.
                 if (spare_data_enable)
                 {
                     spare_data_enable = false;
                     byte[] checktmp = new byte[802];
                     int temp_point = 0;
-                    for (int loop = 0; loop < 802; loop++)
+                    for (int loop = 0; loop < 802 && loop + 802 <= remain_scope_data.Length; loop++)
                     {
                         Array.Copy(remain_scope_data, loop, checktmp, 0, 802);
                         if (Global.fun.CheckResponse(checktmp))
@@ -430,11 +430,11 @@ namespace VFD_Soft
             int loop = 5;
             int cnt = 0;
             // Read at most five times per call, so one call never queues more than 800 bytes. Each
-            // read appends the full 160-byte array.
+            // read appends only the bytes it received.
             while (ConnSetting.udpConnector.Available > 0 && cnt < loop)
             {
-                ConnSetting.udpConnector.Receive(data, 0, readlength, SocketFlags.None);      
-                scope_Buf.AddRange(data);       
+                int received = ConnSetting.udpConnector.Receive(data, 0, readlength, SocketFlags.None);
+                scope_Buf.AddRange(new ArraySegment<byte>(data, 0, received));
                 cnt++;
             }          
 
@@ -1108,7 +1108,8 @@ namespace VFD_Soft
                     Global.scale_recovery_flag = false;
                 }
                 Scope.SetWaveformCallback call_data = new Scope.SetWaveformCallback(UpdateGraph);
-                this.BeginInvoke(call_data, new object[] { tmp_WaveData });
+                // A copy, since the next DoDraw refills tmp_WaveData before this update may run.
+                this.BeginInvoke(call_data, new object[] { tmp_WaveData.Clone() });
                 Scope.SetValueItemTextCallback call_value = new Scope.SetValueItemTextCallback(SetValueText);
                 this.BeginInvoke(call_value, new object[] { values_pack });
                

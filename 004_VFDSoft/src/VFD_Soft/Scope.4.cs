@@ -571,13 +571,13 @@ namespace VFD_Soft
             // with the text.
             iFoundIndex = cbo.FindString(typedValue);  //比對目前cbo 的text 是否有資料存在
 
-            // Key codes in these ranges are appended to the collected address. Any other key
-            // replaces it with the whole current text.
+            // Key codes in these ranges are appended to the collected address, a numpad key as
+            // its digit. Any other key replaces it with the whole current text.
             if ((e.KeyValue >= 48 && e.KeyValue <= 57) ||  // key 0-9
-                (e.KeyValue >= 65 && e.KeyValue <= 70) ||  // key A-F
-                (e.KeyValue >= 97 && e.KeyValue <= 102))  // key a-f
+                (e.KeyValue >= 65 && e.KeyValue <= 70) ||  // key A-F (a-f too)
+                (e.KeyValue >= 96 && e.KeyValue <= 105))  // numpad 0-9
             {
-                address_cb_text += (char)e.KeyValue;
+                address_cb_text += (char)(e.KeyValue >= 96 ? e.KeyValue - 48 : e.KeyValue);
             }
             else
                 address_cb_text = typedValue;

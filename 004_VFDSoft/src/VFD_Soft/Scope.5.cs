@@ -65,8 +65,8 @@ namespace VFD_Soft
                     msg_str += "The number of channel 1 is invalid." + Environment.NewLine;
                 }
 
-                // This is set even when the input is invalid, so the pairing check below can still
-                // read it.
+                // This is set even when the input is invalid; the pairing check below reads it only
+                // for a valid channel 1, since an invalid one has no address to pair with.
                 ch_data_type[0] = (byte)(Data_Type_cb0.SelectedIndex + 1);
             }
 
@@ -189,7 +189,7 @@ namespace VFD_Soft
             if (!ch2_wr_error)
             {
                 // Write channel 2 address and wait write operation complete
-                if ((ch_data_type[0] == 5) || (ch_data_type[0] == 6) || (ch_data_type[0] == 7))
+                if (!ch1_wr_error && ((ch_data_type[0] == 5) || (ch_data_type[0] == 6) || (ch_data_type[0] == 7)))
                 {
                     Global.address_two_index = 255;
 
@@ -250,7 +250,7 @@ namespace VFD_Soft
             if (!ch4_wr_error)
             {
                 // Write channel 4 address and wait write operation complete
-                if ((ch_data_type[2] == 5) || (ch_data_type[2] == 6) || (ch_data_type[2] == 7))
+                if (!ch3_wr_error && ((ch_data_type[2] == 5) || (ch_data_type[2] == 6) || (ch_data_type[2] == 7)))
                 {
                     Global.address_four_index = 255;
 

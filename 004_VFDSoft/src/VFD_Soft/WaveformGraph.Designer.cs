@@ -315,7 +315,7 @@ namespace VFD_Soft
 
                     // If we are zoomed into more than 50 times the data scale
 
-                    if ((hScroll.Maximum / largeChange) > 50)
+                    if (largeChange == 0 || (hScroll.Maximum / largeChange) > 50)
                     {
                         // expand to 100 times the data scale (a fit from about 50-150 for the box)
                         int newMax = 100 * hScroll.Maximum;
@@ -352,7 +352,7 @@ namespace VFD_Soft
 
                     // If we are zoomed into more than 50 times the data scale
 
-                    if ((hScroll.Maximum / largeChange) > 50)
+                    if (largeChange == 0 || (hScroll.Maximum / largeChange) > 50)
                     {
                         // expand to 100 times the data scale (a fit from about 50-150 for the box)
                         int newMax = 100 * hScroll.Maximum;
@@ -378,7 +378,7 @@ namespace VFD_Soft
 
                     //If we are zoomed into more than 50 times the data scale
 
-                    if ((hScroll.Maximum / largeChange) > 50)
+                    if (largeChange == 0 || (hScroll.Maximum / largeChange) > 50)
                     {
                         // expand to 100 times the data scale (a fit from about 50-150 for the box)
                         int newMax = 100 * hScroll.Maximum;
