@@ -129,16 +129,16 @@ public class ScopeTests
         {
             ComboBox channel1 = scope.Address_cbo0;
             channel1.Text = "";
-            foreach (char digit in "000120")
+            foreach (char digit in "000124")
             {
                 channel1.Text += digit;
                 scope.AutoCompleteCombo(channel1, new KeyEventArgs(Keys.NumPad0 + (digit - '0')));
             }
             scope.AutoCompleteCombo(channel1, new KeyEventArgs(Keys.Return));
-            Assert.Equal("000120", channel1.Text);
-            scope.Address_cbo2.Text = "000124";
+            Assert.Equal("000124", channel1.Text);
+            scope.Address_cbo2.Text = "000120";
             scope.RUN_btn.PerformClick();
-            Assert.EndsWith("ch=000120,000102,000124,000104", drive.State());
+            Assert.EndsWith("ch=000124,000102,000120,000104", drive.State());
             RecordPoints(scope, 4);
             scope.RUN_btn.PerformClick();
             Assert.True(PumpUntil(() => drive.State().Contains("stream=False"), 10000));
@@ -154,7 +154,7 @@ public class ScopeTests
             Find<ComboBox>(scope, "Data_Type_cb2").SelectedIndex = 5;
             scope.RUN_btn.PerformClick();
             Assert.Equal("Record", scope.RUN_btn.Text);
-            Assert.EndsWith("ch=000120,000102,000124,000104", drive.State());
+            Assert.EndsWith("ch=000124,000102,000120,000104", drive.State());
             lock (dialogs.Texts)
             {
                 Assert.Contains("The number of channel 1 is invalid." + Environment.NewLine + "The number of channel 3 is invalid.", Assert.Single(dialogs.Texts));
