@@ -53,4 +53,28 @@ public class AutoDetectTests
             }
         }
     }
+
+    [Fact]
+    public void AutoDetectRefusesADriveIdAbove255()
+    {
+        using (var boxes = new Dialogs())
+        {
+            Form1 form = new Form1();
+            Com_Port com_port = new Com_Port(form);
+            try
+            {
+                com_port.Show();
+                com_port.VFD_ID.Text = "300";
+                Find<Button>(com_port, "btnAutoTune").PerformClick();
+                Assert.True(PumpUntil(() => boxes.Texts.Count > 0));
+                Assert.Equal(new[] { "VFD ID exceed the value of range" }, boxes.Texts);
+                Assert.Empty(Application.OpenForms.OfType<Auto_Tune>());
+            }
+            finally
+            {
+                com_port.Dispose();
+                form.Dispose();
+            }
+        }
+    }
 }

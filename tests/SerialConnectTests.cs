@@ -285,4 +285,208 @@ public class SerialConnectTests
         byte[] frame = new[] { (byte)(pdu.Length + 2) }.Concat(pdu).Concat(crc).ToArray();
         drive.Write(frame, 0, frame.Length);
     }
+
+    /// <summary>
+    /// COM Test against a drive that answers the echo but not the board-version query after it: the
+    /// port works, so COM Test shows OK.
+    /// </summary>
+    [Fact]
+    public void ComTestIsOkWhenTheVersionQueryGetsNoReply()
+    {
+        AsDrive(request => request[1] == 0x08 ? request : null, (drive, requests) =>
+        {
+            using (var boxes = new Dialogs())
+            {
+                Form1 form = new Form1();
+                Com_Port dialog = new Com_Port(form);
+                try
+                {
+                    dialog.Show();
+                    dialog.protocol_cbo.SelectedItem = "Serial";
+                    dialog.cboPorts.Items.Clear();
+                    dialog.cboPorts.SelectedIndex = dialog.cboPorts.Items.Add(DrivePort);
+                    dialog.cboBaudRate.SelectedItem = "9600";
+                    dialog.cboDataBits.SelectedItem = "8";
+                    dialog.cboParity.SelectedItem = "NONE";
+                    dialog.cboStopBits.SelectedItem = "1 Stop bits";
+                    dialog.ASCII_RTU_cbo.SelectedItem = "RTU";
+                    dialog.VFD_ID.Text = "1";
+                    Find<Button>(dialog, "btnComTest").PerformClick();
+                    Assert.Equal("OK", Find<Label>(dialog, "fault_lbl").Text);
+                    Assert.True(Global.comport_exist);
+                    Assert.Equal(new[] { "01-08-12-34-12-34", "FF-03-21-10-00-02" }, requests);
+                    Assert.Empty(boxes.Texts);
+                }
+                finally
+                {
+                    Global.comport_exist = false;
+                    Global.Exception_flag = false;
+                    dialog.Dispose();
+                    form.Dispose();
+                }
+            }
+        });
+    }
+
+    /// <summary>
+    /// Exit after a model-255 connect that found the drive at 115200 (P9.01 = 1152): both restore
+    /// writes reach the drive, the second at 115200.
+    /// </summary>
+    [Fact]
+    public void ExitGivesTheDriveBackItsSpeedOf115200()
+    {
+        AsDrive(request => request, (drive, requests) =>
+        {
+            using (var boxes = new Dialogs())
+            {
+                Form1 form = new Form1();
+                try
+                {
+                    form.Show();
+                    Pump(300);
+                    ConnSetting.ConnectType = ConnectType.Com;
+                    Global.ComPort.PortName = DrivePort;
+                    Global.VFD_Model_ID = 255;
+                    Global.Original_Baudrate = 1152;
+                    Global.Original_Protocol = 3;
+                    Find<Button>(form, "main_frm_exit_btn").PerformClick();
+                    Assert.True(form.IsDisposed);
+                    Assert.Equal(115200, Global.ComPort.BaudRate);
+                    Assert.True(PumpUntil(() => requests.Count == 2, 1000));
+                    Assert.Equal(new[] { "FF-06-09-01-04-80", "FF-06-09-04-00-03" }, requests);
+                }
+                finally
+                {
+                    Global.VFD_Model_ID = 0;
+                    Global.Original_Baudrate = 0;
+                    Global.Original_Protocol = 0;
+                    form.Dispose();
+                }
+            }
+        });
+    }
+
+    /// <summary>
+    /// The receive thread under a steady stream of replies delivered a byte at a time, as a fast line
+    /// delivers them: more bytes arriving while it reads are no fault.
+    /// </summary>
+    [Fact]
+    public void BytesArrivingWhileTheReceiveThreadReadsAreNoFault()
+    {
+        AsDrive(request => null, (drive, requests) =>
+        {
+            using (var boxes = new Dialogs())
+            {
+                Form1 form = new Form1();
+                try
+                {
+                    StartReceiving(form);
+                    byte[] echo = new byte[8];
+                    Global.fun.BuildMessage(0xFF, 0x08, 0x1234, 0x5678, ref echo);
+                    byte[] reply = new byte[] { 8 }.Concat(echo).ToArray();
+                    // Now and then bytes land between the thread's sizing of its buffer and its read:
+                    // up to 5 s of handshake replies, stopping at the first fault.
+                    for (Stopwatch watch = Stopwatch.StartNew(); watch.ElapsedMilliseconds < 5000 && !Global.Exception_flag; )
+                        foreach (byte b in reply)
+                            drive.Write(new[] { b }, 0, 1);
+                    Pump(300);
+                    Assert.False(Global.Exception_flag);
+                    Assert.Empty(boxes.Texts);
+                }
+                finally
+                {
+                    form.receiving = false;
+                    form.receive_thread.Join(1000);
+                    Global.Exception_flag = false;
+                    form.Dispose();
+                }
+            }
+        });
+    }
+
+    /// <summary>
+    /// The loopback check before a parameter load, against a drive that misses its first request:
+    /// the check sends one request per try, so no reply is left over for the next request.
+    /// </summary>
+    [Fact]
+    public void LoopbackCheckSendsOneRequestPerTry()
+    {
+        int echoes = 0;
+        AsDrive(request => ++echoes == 1 ? null : new byte[] { 8 }.Concat(request).ToArray(), (drive, requests) =>
+        {
+            using (var boxes = new Dialogs())
+            {
+                Form1 form = new Form1();
+                try
+                {
+                    StartReceiving(form);
+                    form.VFD_Load_Parameter_Connect(new ProgressBar { Maximum = 400 }, null, 1, false);
+                    Thread.Sleep(300);
+                    Assert.Equal(new[] { "FF-08-12-34-12-34", "FF-08-12-34-12-34" }, requests);
+                    Assert.Empty(boxes.Texts);
+                }
+                finally
+                {
+                    form.receiving = false;
+                    form.receive_thread.Join(1000);
+                    form.Dispose();
+                }
+            }
+        });
+    }
+
+    const string DrivePort = "/dev/ttyUSB81";
+
+    /// <summary>
+    /// Runs test with the test as the drive on /dev/ttyUSB81: it keeps the first six bytes of each
+    /// 8-byte request (as "FF-08-…") and writes back what answer gives (nothing for null).
+    /// </summary>
+    static void AsDrive(Func<byte[], byte[]> answer, Action<SerialPort, List<string>> test)
+    {
+        const string peer = "/tmp/SerialConnectTests.81";
+        var requests = new List<string>();
+        bool stop = false;
+        using (new PtyPair(DrivePort, peer))
+        using (var drive = new SerialPort(peer, 115200) { ReadTimeout = 100, WriteTimeout = 1000 })
+        {
+            drive.Open();
+            var player = new Thread(() =>
+            {
+                var buffer = new List<byte>();
+                while (!stop)
+                {
+                    try { buffer.Add((byte)drive.ReadByte()); } catch (TimeoutException) { continue; }
+                    if (buffer.Count < 8) continue;
+                    byte[] request = buffer.ToArray();
+                    buffer.Clear();
+                    lock (requests) requests.Add(BitConverter.ToString(request, 0, 6));
+                    byte[] reply = answer(request);
+                    if (reply != null) drive.Write(reply, 0, reply.Length);
+                }
+            }) { IsBackground = true };
+            player.Start();
+            try
+            {
+                test(drive, requests);
+            }
+            finally
+            {
+                stop = true;
+                player.Join(1000);
+                Global.ComPort.Close();
+            }
+        }
+    }
+
+    /// <summary>Opens the program's port on /dev/ttyUSB81 for a GS4 and starts the form's receive thread.</summary>
+    static void StartReceiving(Form1 form)
+    {
+        ConnSetting.ConnectType = ConnectType.Com;
+        Global.VFD_Model_ID = 0;
+        Global.ComPort.PortName = DrivePort;
+        Global.ComPort.Open();
+        form.receiving = true;
+        form.receive_thread = new Thread(form.DoReceive) { IsBackground = true };
+        form.receive_thread.Start();
+    }
 }

@@ -211,7 +211,7 @@ namespace VFD_Soft
 
         private void btnAutoTune_Click(object sender, EventArgs e)
         {
-            if((Convert.ToByte(VFD_ID.Text) <= 255) && (Convert.ToUInt32(timeout_tbx.Text) < UInt32.MaxValue))
+            if((Convert.ToInt32(VFD_ID.Text) <= 255) && (Convert.ToUInt32(timeout_tbx.Text) < UInt32.MaxValue))
             {
                 Auto_Tune auto_tune = new Auto_Tune(this);
                 auto_tune.Show();
@@ -223,7 +223,7 @@ namespace VFD_Soft
             {
                 string message = String.Empty;
                 string caption = String.Empty;
-                if (Convert.ToByte(VFD_ID.Text) > 255)
+                if (Convert.ToInt32(VFD_ID.Text) > 255)
                 {
                     message = "VFD ID exceed the value of range";
                     caption = "VFD ID ERROR";
@@ -289,10 +289,7 @@ namespace VFD_Soft
             // An earlier connection is closed before a new one replaces ConnSetting.tcpClient.
             if (ConnSetting.tcpClient != null)
             {
-                if (ConnSetting.tcpClient.Connected)
-                {
-                    ConnSetting.tcpClient.Close();
-                }
+                ConnSetting.tcpClient.Close();
             }
 
             #region Ping VFD
@@ -350,11 +347,15 @@ namespace VFD_Soft
             IPAddress ipAddress = IPAddress.Parse(local_ip);
             IPEndPoint ip_remote = new IPEndPoint(ipAddress, ushort.Parse(PCPort_text.Text));
             Socket socket_udp = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            // If the bind fails, for example because the port is in use, udpConnector is left as
-            // it was and connecting continues.
+            // If the bind fails, for example because the port is in use, the new socket is closed,
+            // udpConnector is left as it was and connecting continues.
             if (SafeBindSocket(socket_udp, ip_remote))
             {
                 ConnSetting.udpConnector = socket_udp;
+            }
+            else
+            {
+                socket_udp.Close();
             }
             #endregion
 
@@ -912,13 +913,13 @@ namespace VFD_Soft
                     if (Global.Original_Baudrate != 384)
                     {
                         int bytes_read = 0, bytes_remain = 0;
-                        byte[] rx_data = new byte[Global.ComPort.BytesToRead];
 
                         frm1.Send_Data(255, 6, 0x0901, 0x0180);
 
                         System.Threading.Thread.Sleep(100);
                         if (Global.ComPort.BytesToRead >= 1)
                         {
+                            byte[] rx_data = new byte[Global.ComPort.BytesToRead];
                             while ((bytes_remain = Global.ComPort.Read(rx_data, bytes_read, (rx_data.Length - bytes_read))) > 0)
                             {
                                 bytes_read += bytes_remain;
@@ -1095,7 +1096,7 @@ namespace VFD_Soft
                     MessageBox.Show(warning_message, warning_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     this.frm1.SetForm1Btn();
                 }
-                else if (Global.version_match == false)
+                else if (Global.VFD_init_flag && Global.version_match == false)
                 {
                     warning_message = "GSoft2 does not support connected drive model/rev";
                     warning_caption = "VFD Init";
@@ -1273,8 +1274,8 @@ namespace VFD_Soft
         }
 
         /// <summary>
-        /// The serial paths return true without checking the reply; only the TCP path can report
-        /// false.
+        /// The serial paths return false only when the reply is missing or too short after 50 ms;
+        /// they do not check its content otherwise.
         /// </summary>
         public bool Check_Controll_board_Version(Protocol input)
         {
@@ -1287,6 +1288,10 @@ namespace VFD_Soft
                 System.Threading.Thread.Sleep(50);
 
                 byte[] ini_data = ReceiveByCom();
+                if (ini_data == null || ini_data.Length < 9)
+                {
+                    return false;
+                }
                 byte[] ascii = ASCII_To_RTU(ini_data);
 
                 // Byte 3 is the high byte of the first register read, since the layout is address,
@@ -1300,6 +1305,10 @@ namespace VFD_Soft
                 System.Threading.Thread.Sleep(50);
 
                 byte[] ini_data = ReceiveByCom();
+                if (ini_data == null || ini_data.Length < 4)
+                {
+                    return false;
+                }
 
                 Mapping_Controll_Board_Version(ini_data[3]);
             }
@@ -1343,6 +1352,11 @@ namespace VFD_Soft
                 System.Threading.Thread.Sleep(50);
 
                 byte[] ini_data = ReceiveByCom();
+                if (ini_data == null || ini_data.Length < 9)
+                {
+                    vfdType = VFD_Soft.DataMapper.VFD_Type.GS20;
+                    return false;
+                }
                 byte[] ascii = ASCII_To_RTU(ini_data);
 
                 vfdType = (VFD_Soft.DataMapper.VFD_Type)ascii[3];
@@ -1355,6 +1369,11 @@ namespace VFD_Soft
                 System.Threading.Thread.Sleep(50);
 
                 byte[] ini_data = ReceiveByCom();
+                if (ini_data == null || ini_data.Length < 4)
+                {
+                    vfdType = VFD_Soft.DataMapper.VFD_Type.GS20;
+                    return false;
+                }
 
                 vfdType = (VFD_Soft.DataMapper.VFD_Type)ini_data[3];
                 Mapping_Controll_Board_Version(ini_data[3]);

@@ -251,7 +251,7 @@ namespace VFD_Soft
 
                 if (Global.Original_Baudrate != 0)
                 {
-                    Global.ComPort.BaudRate = (ushort)(Global.Original_Baudrate * 100);
+                    Global.ComPort.BaudRate = (int)(Global.Original_Baudrate * 100);
                 }
                 Global.ComPort.DataBits = 8;
                 Global.ComPort.Parity = Parity.None;
@@ -305,7 +305,6 @@ namespace VFD_Soft
             Boolean recv = true;
             UInt32 timeout_10us = 0;
 
-            receive_complete = false;
             timeout_10us = 500000;//5 sec for timeout
 
             mystopwatch.Start();
@@ -430,6 +429,8 @@ namespace VFD_Soft
         public void Send_Data_Ethernet(byte DevNo, byte command, byte[] data)
         {
             byte[] mb_packet = new byte[data.Length + 8];
+
+            receive_complete = false;
 
             mb_packet[5] = (byte)(data.Length + 2); // length
             mb_packet[6] = DevNo;
@@ -749,7 +750,7 @@ namespace VFD_Soft
             if ((Global.ComPort.BytesToRead > 0))
             {
                 Byte[] RecvBuf = new Byte[Global.ComPort.BytesToRead];
-                Global.ComPort.Read(RecvBuf, 0, Global.ComPort.BytesToRead);
+                Global.ComPort.Read(RecvBuf, 0, RecvBuf.Length);
 
                 // Cut the first byte CA ot the array
                 if (Global.VFD_Model_ID != 255)
@@ -1713,7 +1714,6 @@ namespace VFD_Soft
                 if (!wait_for_ready(false))
                 {
                     Thread.Sleep(100);
-                    Send_Data(0xff, 0x08, 0x1234, 0x1234);
                     conn_cnt++;
                     if (conn_cnt > 10)
                     {
@@ -1998,7 +1998,6 @@ namespace VFD_Soft
                 if (!wait_for_ready(false))
                 {
                     Thread.Sleep(100);
-                    Send_Data(0xff, 0x08, 0x1234, 0x1234);
                     conn_cnt++;
                     if (conn_cnt > 10)
                     {
@@ -2159,7 +2158,6 @@ namespace VFD_Soft
                 if (!wait_for_ready(false))
                 {
                     Thread.Sleep(100);
-                    Send_Data(0xff, 0x08, 0x1234, 0x1234);
                     conn_cnt++;
                     if (conn_cnt > 10)
                     {
