@@ -39,13 +39,7 @@ public class ScopeTests
                 Pump(300);
                 dialogs.OnComPort = dialog =>
                 {
-                    dialog.protocol_cbo.SelectedItem = "Serial";
-                    dialog.cboPorts.SelectedItem = drive.Port;
-                    dialog.cboBaudRate.SelectedItem = "9600";
-                    dialog.cboDataBits.SelectedItem = "8";
-                    dialog.cboParity.SelectedItem = "NONE";
-                    dialog.cboStopBits.SelectedItem = "1 Stop bits";
-                    dialog.ASCII_RTU_cbo.SelectedItem = "RTU";
+                    SerialConnectTests.SerialLine(dialog, drive.Port);
                     Find<Button>(dialog, "btnComplete").PerformClick();
                 };
                 form.connect_btn.PerformClick();

@@ -20,6 +20,18 @@ using static Ui;
 /// </summary>
 public class SerialConnectTests
 {
+    /// <summary>In Com_Port: Serial, the given port, 9600 8N1 RTU.</summary>
+    public static void SerialLine(Com_Port dialog, string port)
+    {
+        dialog.protocol_cbo.SelectedItem = "Serial";
+        dialog.cboPorts.SelectedItem = port;
+        dialog.cboBaudRate.SelectedItem = "9600";
+        dialog.cboDataBits.SelectedItem = "8";
+        dialog.cboParity.SelectedItem = "NONE";
+        dialog.cboStopBits.SelectedItem = "1 Stop bits";
+        dialog.ASCII_RTU_cbo.SelectedItem = "RTU";
+    }
+
     /// <summary>
     /// Connect (button or menu) → in Com_Port: Serial, the stand-in's port, 9600 8N1 RTU, COM Test,
     /// then CONNECT. Returns what COM Test showed.
@@ -29,13 +41,7 @@ public class SerialConnectTests
         string comTest = null;
         boxes.OnComPort = dialog =>
         {
-            dialog.protocol_cbo.SelectedItem = "Serial";
-            dialog.cboPorts.SelectedItem = port;
-            dialog.cboBaudRate.SelectedItem = "9600";
-            dialog.cboDataBits.SelectedItem = "8";
-            dialog.cboParity.SelectedItem = "NONE";
-            dialog.cboStopBits.SelectedItem = "1 Stop bits";
-            dialog.ASCII_RTU_cbo.SelectedItem = "RTU";
+            SerialLine(dialog, port);
             Find<Button>(dialog, "btnComTest").PerformClick();
             comTest = Find<Label>(dialog, "fault_lbl").Text;
             Find<Button>(dialog, "btnComplete").PerformClick();
@@ -383,14 +389,7 @@ public class SerialConnectTests
                 try
                 {
                     dialog.Show();
-                    dialog.protocol_cbo.SelectedItem = "Serial";
-                    dialog.cboPorts.Items.Clear();
-                    dialog.cboPorts.SelectedIndex = dialog.cboPorts.Items.Add(DrivePort);
-                    dialog.cboBaudRate.SelectedItem = "9600";
-                    dialog.cboDataBits.SelectedItem = "8";
-                    dialog.cboParity.SelectedItem = "NONE";
-                    dialog.cboStopBits.SelectedItem = "1 Stop bits";
-                    dialog.ASCII_RTU_cbo.SelectedItem = "RTU";
+                    SerialLine(dialog, DrivePort);
                     dialog.VFD_ID.Text = "1";
                     Find<Button>(dialog, "btnComTest").PerformClick();
                     Assert.Equal("OK", Find<Label>(dialog, "fault_lbl").Text);
