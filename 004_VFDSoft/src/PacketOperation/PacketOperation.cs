@@ -213,7 +213,7 @@ namespace PacketOperation
             uint check = this.Sum(array);
             // XOR with all ones is a bitwise NOT. E.g. bytes 01 02 sum to 3, which becomes
             // 0xFFFFFFFC.
-            check = check ^ (uint)0xFFFFFFFF;
+            check = check ^ 0xFFFFFFFF;
             return check;
         }
 
