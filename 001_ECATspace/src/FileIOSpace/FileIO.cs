@@ -39,13 +39,11 @@ namespace FileIOSpace
         }
 
 
-        //Func1
         public void BCBMsgSync(BindingList<Object> UI_BCBMsgColc)
         {
             Lgc_BCBMsgColc = UI_BCBMsgColc;
         }
 
-        //Func2
         public Tuple<Status, Byte[]> ReadPrdcID()
         {          
             try
@@ -93,7 +91,6 @@ namespace FileIOSpace
         }
 
 
-        //Func3
         public Status WrtPrdcRslt(String strWrt)
         {
             // The result file is overwritten on each call; a write error returns Fail.
@@ -116,7 +113,6 @@ namespace FileIOSpace
         }
 
 
-        //Func4
         public void LogFault(String strWrt)
         {
             try
@@ -158,7 +154,6 @@ namespace FileIOSpace
             return Convert.ToBase64String(encode.GetBytes(input));
         }
 
-        //Func5
         public void GetBinFileInfo(string path)
         {
             FileStream binFile = null;
