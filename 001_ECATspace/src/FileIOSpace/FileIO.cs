@@ -121,7 +121,7 @@ namespace FileIOSpace
                 String directoryPath = Environment.CurrentDirectory + "\\Log";
                 if (!Directory.Exists(directoryPath))
                 {
-                    DirectoryInfo directoryInfo = Directory.CreateDirectory(directoryPath);
+                    Directory.CreateDirectory(directoryPath);
                 }
 
                 //WriteFileStream
@@ -156,16 +156,13 @@ namespace FileIOSpace
 
         public void GetBinFileInfo(string path)
         {
-            FileStream binFile = null;
-            BinaryReader sr = null;
-            byte[] bytearr = null;
             // Errors propagate to the caller; each call appends one whole-file array to
             // lstBinInfo.
-            binFile = File.Open(path, FileMode.Open, FileAccess.Read);
-            sr = new BinaryReader(binFile);
+            FileStream binFile = File.Open(path, FileMode.Open, FileAccess.Read);
+            BinaryReader sr = new BinaryReader(binFile);
             // Convert.ToInt32 throws OverflowException for files of 2 GB or more.
             int num = Convert.ToInt32(binFile.Length);
-            bytearr = sr.ReadBytes(num);
+            byte[] bytearr = sr.ReadBytes(num);
             lstBinInfo.Add(bytearr);
             sr.Close();
             binFile.Close();
