@@ -62,8 +62,8 @@ namespace FileIOSpace
                 {
                     // Short IDs are padded with 'F' to 64 chars, so "1A2B" becomes 0x1A, 0x2B and
                     // then thirty 0xFF bytes.
-                    int i = strProdID.Length;
-                    for (Byte index = 0; index < (ProdIDLeng - i); index++)
+                    int orgLength = strProdID.Length;
+                    for (Byte index = 0; index < (ProdIDLeng - orgLength); index++)
                     {
                         strProdID += "F";
                     }
@@ -161,8 +161,8 @@ namespace FileIOSpace
             FileStream binFile = File.Open(path, FileMode.Open, FileAccess.Read);
             BinaryReader sr = new BinaryReader(binFile);
             // Convert.ToInt32 throws OverflowException for files of 2 GB or more.
-            int num = Convert.ToInt32(binFile.Length);
-            byte[] bytearr = sr.ReadBytes(num);
+            int fileLength = Convert.ToInt32(binFile.Length);
+            byte[] bytearr = sr.ReadBytes(fileLength);
             lstBinInfo.Add(bytearr);
             sr.Close();
             binFile.Close();
