@@ -414,8 +414,7 @@ namespace ECATspace
             /// </summary>
             UInt16 CombineByte(byte Hbyte, byte Lbyte)
             {
-                UInt16 tmp = (ushort)((Hbyte << 8) + Lbyte);
-                return tmp;
+                return (ushort)((Hbyte << 8) + Lbyte);
             }
 
             /// <summary>
@@ -1061,7 +1060,7 @@ namespace ECATspace
         #region Normal Bytes Obj
         public (bool, byte[]) GetObj(ushort objInd, byte subObjInd)
         {
-            bool oSuccess = new bool();
+            bool oSuccess;
 
             oSuccess = SDO_Upload(objInd, subObjInd, new byte[4], SDOHeader.TranType.NormalTran);
             byte[] value = new byte[0];
@@ -1844,8 +1843,7 @@ namespace ECATspace
                         }
                         break;
                     case UpdateSM.sta2:
-                        UpdateSta temp=UpdateVer2Process(fwList, fwPackLen, PackNum);
-                        return temp;
+                        return UpdateVer2Process(fwList, fwPackLen, PackNum);
                     default:
                         break;
                 }

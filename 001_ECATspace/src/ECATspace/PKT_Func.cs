@@ -14,8 +14,7 @@ namespace ECATspace
         {
             // Each byte is shifted in int arithmetic before the cast, so nothing overflows: 0x12
             // and 0x34 give 0x1234.
-            UInt16 combBytes = (UInt16)((Hbyte << 8) + Lbyte);
-            return combBytes;
+            return (UInt16)((Hbyte << 8) + Lbyte);
         }
 
         /// <summary>
