@@ -377,7 +377,7 @@ namespace ECATspace
                     // loop skips this one (12 + Length bytes) and parses the next.
                     if (this.GetECAT_Indicator(Datagram[7]) == 0x01)
                     {
-                        Datagram.RemoveRange(0, (int)(12 + tmp.header.Length));                  
+                        Datagram.RemoveRange(0, 12 + tmp.header.Length);                  
                     }
                     else
                     {
