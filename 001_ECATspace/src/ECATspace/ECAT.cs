@@ -1531,10 +1531,10 @@ namespace ECATspace
                             // the first of those four words, and compared. Example: at i2 = 6 the
                             // read starts at word 0 and is compared to data[0..7]. Words after the
                             // last full group of four are not read back.
-                            var ind = ReadEEPROM((Int16)((i2 / 2) - (writeCheck - 1)), 8);
+                            var readBack = ReadEEPROM((Int16)((i2 / 2) - (writeCheck - 1)), 8);
                             byte[] writedData = new byte[8];
                             Array.Copy(data, (i2 / 2 - 3) * 2, writedData, 0, 8);
-                            if (ind.Item1 != CommStatus.PASS || !ind.Item2.SequenceEqual(writedData))
+                            if (readBack.Item1 != CommStatus.PASS || !readBack.Item2.SequenceEqual(writedData))
                             {
                                 EEPLockSta -= 1;
                                 break;
@@ -1614,10 +1614,10 @@ namespace ECATspace
                         writeCheck++;
                         if (writeCheck == 4)
                         {
-                            var ind = ReadEEPROM((Int16)((j / 2) - (writeCheck - 1)), 8);
+                            var readBack = ReadEEPROM((Int16)((j / 2) - (writeCheck - 1)), 8);
                             byte[] writedData = new byte[8];
                             Array.Copy(data, (j / 2 - 3) * 2, writedData, 0, 8);
-                            if (ind.Item1 != CommStatus.PASS || !ind.Item2.SequenceEqual(writedData))
+                            if (readBack.Item1 != CommStatus.PASS || !readBack.Item2.SequenceEqual(writedData))
                             {
                                 EEPUnlockSta -= 1;
                                 break;
@@ -1765,11 +1765,11 @@ namespace ECATspace
                 else if (ScanDevSta == ScanDeviceSta.EEP_APRD)
                 {
                     //檢查SLAVE位置
-                    var C = ReadEEPROM(pos, 4);
+                    var readResult = ReadEEPROM(pos, 4);
 
-                    if (C.Item1 == CommStatus.PASS)
+                    if (readResult.Item1 == CommStatus.PASS)
                     {
-                        if (C.Item2.SequenceEqual(compareVal))
+                        if (readResult.Item2.SequenceEqual(compareVal))
                         {
                             ScanDevSta = ScanDeviceSta.PASS;
                         }
