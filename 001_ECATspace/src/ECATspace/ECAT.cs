@@ -1959,17 +1959,17 @@ namespace ECATspace
                             // behind the remainder.
                             Array.Copy(fwData, fwData.Length - fwDataRemains, data = new byte[fwDataPackLen], 0, fwDataRemains);
                         }
-                        bool tmp = false;
+                        bool pktSuccess = false;
                         for (int RetryTime = 0; RetryTime < MAXRetry; RetryTime++)
                         {
                             if (SDO_Down(0x2210, 0x00, data, SDOHeader.TranType.NormalTran))
                             {
-                                tmp = true;
+                                pktSuccess = true;
                                 break;
                             }
                             Debug.WriteLine("SDO_Down fail:" + i.ToString());
                         }
-                        if (!tmp)
+                        if (!pktSuccess)
                         {
                             Success = false;
                             break;
