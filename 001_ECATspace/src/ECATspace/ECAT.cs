@@ -2020,16 +2020,16 @@ namespace ECATspace
 
         #region Function
         /// <summary>
-        /// WriteAddr starts at Send_ChkEEP_Config, so each call sends the fixed frame once and
+        /// WriteStatus starts at Send_ChkEEP_Config, so each call sends the fixed frame once and
         /// returns without capturing a reply.
         /// </summary>
         public void EEP_Config()
         {
             string SendPktArry;
-            var WriteAddr = CommStatus2.Send_ChkEEP_Config;
-            if (WriteAddr == CommStatus2.Send_ChkEEP_Config ||
-                WriteAddr == CommStatus2.Recv_Fail ||
-                WriteAddr == CommStatus2.Out_Of_Range)
+            var WriteStatus = CommStatus2.Send_ChkEEP_Config;
+            if (WriteStatus == CommStatus2.Send_ChkEEP_Config ||
+                WriteStatus == CommStatus2.Recv_Fail ||
+                WriteStatus == CommStatus2.Out_Of_Range)
             {
                 //Before Write Ctrl Reg,Please Check EEPROM PDI Control & PDI Read Addr Reg
                 //寫入EEP Config設定檔
@@ -2041,16 +2041,16 @@ namespace ECATspace
                 SendPktArry = "ff ff ff ff ff ff 00 18 23 75 c1 57 88 a4 30 10 02 00 00 00 00 05 01 80 00 00 00 00 00 00 00 00 00 00 00 17 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00";
                 PktSend.Build(SendPktArry);
                 SendEthPacket(PktSend.All_Data);
-                WriteAddr = CommStatus2.Recv_ChkEEP_Config;
+                WriteStatus = CommStatus2.Recv_ChkEEP_Config;
             }
-            else if (WriteAddr == CommStatus2.Recv_ChkEEP_Config)
+            else if (WriteStatus == CommStatus2.Recv_ChkEEP_Config)
             {
                 PKT_Capture();
                 if (RecvFlag)
                 {
                     if (PktRecv.datagram[0].Data[0] == 0x00)
                     {
-                        WriteAddr = CommStatus2.PASS;
+                        WriteStatus = CommStatus2.PASS;
                     }
                 }
             }
