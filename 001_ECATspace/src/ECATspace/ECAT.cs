@@ -1422,8 +1422,8 @@ namespace ECATspace
                     // EtherCAT + 10 datagram header bytes. Bit 3 of this SM1 status byte set means
                     // a message is waiting in the mailbox.
                     var mbxStatus = PktRecv.All_Data[26];
-                    int Empty = (mbxStatus >> 3) & 0x1;
-                    if (Empty == 0)
+                    int mbxFull = (mbxStatus >> 3) & 0x1;
+                    if (mbxFull == 0)
                     {
                         mailBoxStatus = MailBoxStatus.Empty;
                     }
