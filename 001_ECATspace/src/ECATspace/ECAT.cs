@@ -377,7 +377,7 @@ namespace ECATspace
                     // loop skips this one (12 + Length bytes) and parses the next.
                     if (this.GetECAT_Indicator(Datagram[7]) == 0x01)
                     {
-                        Datagram.RemoveRange(0, (int)(12 + tmp.header.Length));                  
+                        Datagram.RemoveRange(0, 12 + tmp.header.Length);                  
                     }
                     else
                     {
@@ -414,8 +414,7 @@ namespace ECATspace
             /// </summary>
             UInt16 CombineByte(byte Hbyte, byte Lbyte)
             {
-                UInt16 tmp = (ushort)((Hbyte << 8) + Lbyte);
-                return tmp;
+                return (ushort)((Hbyte << 8) + Lbyte);
             }
 
             /// <summary>
@@ -1061,7 +1060,7 @@ namespace ECATspace
         #region Normal Bytes Obj
         public (bool, byte[]) GetObj(ushort objInd, byte subObjInd)
         {
-            bool oSuccess = new bool();
+            bool oSuccess;
 
             oSuccess = SDO_Upload(objInd, subObjInd, new byte[4], SDOHeader.TranType.NormalTran);
             byte[] value = new byte[0];
@@ -1423,8 +1422,8 @@ namespace ECATspace
                     // EtherCAT + 10 datagram header bytes. Bit 3 of this SM1 status byte set means
                     // a message is waiting in the mailbox.
                     var mbxStatus = PktRecv.All_Data[26];
-                    int Empty = (mbxStatus >> 3) & 0x1;
-                    if (Empty == 0)
+                    int mbxFull = (mbxStatus >> 3) & 0x1;
+                    if (mbxFull == 0)
                     {
                         mailBoxStatus = MailBoxStatus.Empty;
                     }
@@ -1532,10 +1531,10 @@ namespace ECATspace
                             // the first of those four words, and compared. Example: at i2 = 6 the
                             // read starts at word 0 and is compared to data[0..7]. Words after the
                             // last full group of four are not read back.
-                            var ind = ReadEEPROM((Int16)((i2 / 2) - (writeCheck - 1)), 8);
+                            var readBack = ReadEEPROM((Int16)((i2 / 2) - (writeCheck - 1)), 8);
                             byte[] writedData = new byte[8];
                             Array.Copy(data, (i2 / 2 - 3) * 2, writedData, 0, 8);
-                            if (ind.Item1 != CommStatus.PASS || !ind.Item2.SequenceEqual(writedData))
+                            if (readBack.Item1 != CommStatus.PASS || !readBack.Item2.SequenceEqual(writedData))
                             {
                                 EEPLockSta -= 1;
                                 break;
@@ -1615,10 +1614,10 @@ namespace ECATspace
                         writeCheck++;
                         if (writeCheck == 4)
                         {
-                            var ind = ReadEEPROM((Int16)((j / 2) - (writeCheck - 1)), 8);
+                            var readBack = ReadEEPROM((Int16)((j / 2) - (writeCheck - 1)), 8);
                             byte[] writedData = new byte[8];
                             Array.Copy(data, (j / 2 - 3) * 2, writedData, 0, 8);
-                            if (ind.Item1 != CommStatus.PASS || !ind.Item2.SequenceEqual(writedData))
+                            if (readBack.Item1 != CommStatus.PASS || !readBack.Item2.SequenceEqual(writedData))
                             {
                                 EEPUnlockSta -= 1;
                                 break;
@@ -1766,11 +1765,11 @@ namespace ECATspace
                 else if (ScanDevSta == ScanDeviceSta.EEP_APRD)
                 {
                     //檢查SLAVE位置
-                    var C = ReadEEPROM(pos, 4);
+                    var readResult = ReadEEPROM(pos, 4);
 
-                    if (C.Item1 == CommStatus.PASS)
+                    if (readResult.Item1 == CommStatus.PASS)
                     {
-                        if (C.Item2.SequenceEqual(compareVal))
+                        if (readResult.Item2.SequenceEqual(compareVal))
                         {
                             ScanDevSta = ScanDeviceSta.PASS;
                         }
@@ -1844,8 +1843,7 @@ namespace ECATspace
                         }
                         break;
                     case UpdateSM.sta2:
-                        UpdateSta temp=UpdateVer2Process(fwList, fwPackLen, PackNum);
-                        return temp;
+                        return UpdateVer2Process(fwList, fwPackLen, PackNum);
                     default:
                         break;
                 }
@@ -1961,17 +1959,17 @@ namespace ECATspace
                             // behind the remainder.
                             Array.Copy(fwData, fwData.Length - fwDataRemains, data = new byte[fwDataPackLen], 0, fwDataRemains);
                         }
-                        bool tmp = false;
+                        bool pktSuccess = false;
                         for (int RetryTime = 0; RetryTime < MAXRetry; RetryTime++)
                         {
                             if (SDO_Down(0x2210, 0x00, data, SDOHeader.TranType.NormalTran))
                             {
-                                tmp = true;
+                                pktSuccess = true;
                                 break;
                             }
                             Debug.WriteLine("SDO_Down fail:" + i.ToString());
                         }
-                        if (!tmp)
+                        if (!pktSuccess)
                         {
                             Success = false;
                             break;
@@ -2022,16 +2020,16 @@ namespace ECATspace
 
         #region Function
         /// <summary>
-        /// WriteAddr starts at Send_ChkEEP_Config, so each call sends the fixed frame once and
+        /// WriteStatus starts at Send_ChkEEP_Config, so each call sends the fixed frame once and
         /// returns without capturing a reply.
         /// </summary>
         public void EEP_Config()
         {
             string SendPktArry;
-            var WriteAddr = CommStatus2.Send_ChkEEP_Config;
-            if (WriteAddr == CommStatus2.Send_ChkEEP_Config ||
-                WriteAddr == CommStatus2.Recv_Fail ||
-                WriteAddr == CommStatus2.Out_Of_Range)
+            var WriteStatus = CommStatus2.Send_ChkEEP_Config;
+            if (WriteStatus == CommStatus2.Send_ChkEEP_Config ||
+                WriteStatus == CommStatus2.Recv_Fail ||
+                WriteStatus == CommStatus2.Out_Of_Range)
             {
                 //Before Write Ctrl Reg,Please Check EEPROM PDI Control & PDI Read Addr Reg
                 //寫入EEP Config設定檔
@@ -2043,16 +2041,16 @@ namespace ECATspace
                 SendPktArry = "ff ff ff ff ff ff 00 18 23 75 c1 57 88 a4 30 10 02 00 00 00 00 05 01 80 00 00 00 00 00 00 00 00 00 00 00 17 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00";
                 PktSend.Build(SendPktArry);
                 SendEthPacket(PktSend.All_Data);
-                WriteAddr = CommStatus2.Recv_ChkEEP_Config;
+                WriteStatus = CommStatus2.Recv_ChkEEP_Config;
             }
-            else if (WriteAddr == CommStatus2.Recv_ChkEEP_Config)
+            else if (WriteStatus == CommStatus2.Recv_ChkEEP_Config)
             {
                 PKT_Capture();
                 if (RecvFlag)
                 {
                     if (PktRecv.datagram[0].Data[0] == 0x00)
                     {
-                        WriteAddr = CommStatus2.PASS;
+                        WriteStatus = CommStatus2.PASS;
                     }
                 }
             }

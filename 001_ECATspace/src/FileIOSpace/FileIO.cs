@@ -39,13 +39,11 @@ namespace FileIOSpace
         }
 
 
-        //Func1
         public void BCBMsgSync(BindingList<Object> UI_BCBMsgColc)
         {
             Lgc_BCBMsgColc = UI_BCBMsgColc;
         }
 
-        //Func2
         public Tuple<Status, Byte[]> ReadPrdcID()
         {          
             try
@@ -64,8 +62,8 @@ namespace FileIOSpace
                 {
                     // Short IDs are padded with 'F' to 64 chars, so "1A2B" becomes 0x1A, 0x2B and
                     // then thirty 0xFF bytes.
-                    int i = strProdID.Length;
-                    for (Byte index = 0; index < (ProdIDLeng - i); index++)
+                    int orgLength = strProdID.Length;
+                    for (Byte index = 0; index < (ProdIDLeng - orgLength); index++)
                     {
                         strProdID += "F";
                     }
@@ -93,7 +91,6 @@ namespace FileIOSpace
         }
 
 
-        //Func3
         public Status WrtPrdcRslt(String strWrt)
         {
             // The result file is overwritten on each call; a write error returns Fail.
@@ -116,7 +113,6 @@ namespace FileIOSpace
         }
 
 
-        //Func4
         public void LogFault(String strWrt)
         {
             try
@@ -125,7 +121,7 @@ namespace FileIOSpace
                 String directoryPath = Environment.CurrentDirectory + "\\Log";
                 if (!Directory.Exists(directoryPath))
                 {
-                    DirectoryInfo directoryInfo = Directory.CreateDirectory(directoryPath);
+                    Directory.CreateDirectory(directoryPath);
                 }
 
                 //WriteFileStream
@@ -158,19 +154,15 @@ namespace FileIOSpace
             return Convert.ToBase64String(encode.GetBytes(input));
         }
 
-        //Func5
         public void GetBinFileInfo(string path)
         {
-            FileStream binFile = null;
-            BinaryReader sr = null;
-            byte[] bytearr = null;
             // Errors propagate to the caller; each call appends one whole-file array to
             // lstBinInfo.
-            binFile = File.Open(path, FileMode.Open, FileAccess.Read);
-            sr = new BinaryReader(binFile);
+            FileStream binFile = File.Open(path, FileMode.Open, FileAccess.Read);
+            BinaryReader sr = new BinaryReader(binFile);
             // Convert.ToInt32 throws OverflowException for files of 2 GB or more.
-            int num = Convert.ToInt32(binFile.Length);
-            bytearr = sr.ReadBytes(num);
+            int fileLength = Convert.ToInt32(binFile.Length);
+            byte[] bytearr = sr.ReadBytes(fileLength);
             lstBinInfo.Add(bytearr);
             sr.Close();
             binFile.Close();
