@@ -84,9 +84,9 @@ namespace FW_Update_Tool
             var xt = new EncryptedMethods.XTEA();
             var rand = new System.Security.Cryptography.RNGCryptoServiceProvider();
             uint[] orgVal = new uint[2];
-            uint[] decVal = new uint[4];
+            uint[] key = new uint[4];
             // Six random words: the first two are the plaintext, the last four are the XTEA key.
-            for (int i = 0; i < (orgVal.Length + decVal.Length); i++)
+            for (int i = 0; i < (orgVal.Length + key.Length); i++)
             {
                 var arr = new byte[4];
                 rand.GetBytes(arr);
@@ -98,20 +98,20 @@ namespace FW_Update_Tool
                 }
                 else
                 {
-                    decVal[i - 2] = val;
+                    key[i - 2] = val;
                 }
             }
             // Copied before Encrypt receives orgVal, so originVal keeps the plaintext that
             // RecvDecryptedValue compares against.
             originVal = orgVal.ToArray();
-            keyVal = decVal.ToArray();
+            keyVal = key.ToArray();
 
-            xt.Encrypt(32, orgVal, decVal);
+            xt.Encrypt(32, orgVal, key);
             encVal = orgVal;
 
             // Payload is 24 bytes: the four key words first, then the two words in encVal.
             var encList = new List<byte>();
-            foreach (var b in decVal)
+            foreach (var b in key)
             {
                 encList.AddRange(PacketOperation.BytesOperation.split(b));
             }
@@ -197,14 +197,14 @@ namespace FW_Update_Tool
         {
             // For example, 1000 bytes give 7 full packets plus 104 bytes padded with 24 0xFF, for
             // 8 packets of 128.
-            int credit = 128;
-            int PackCount = fwData.Length / credit;
-            var mod = (fwData.Length % credit);
+            int fwPackLen = 128;
+            int PackCount = fwData.Length / fwPackLen;
+            var mod = (fwData.Length % fwPackLen);
             fwList = fwData.ToList();
 
             if (mod > 0)
             {
-                FillRemainFWData(fwList, credit, mod);
+                FillRemainFWData(fwList, fwPackLen, mod);
                 ++PackCount;
             }
 
@@ -226,8 +226,8 @@ namespace FW_Update_Tool
 
         private bool ReadBurningFinishAck()
         {
-            ushort enterBootCMD = 0x2200;
-            (var isSuccess, var ackBytes) = ecat.GetObj(enterBootCMD, 0, 1, 4);
+            ushort finishAckObjIndex = 0x2200;
+            (var isSuccess, var ackBytes) = ecat.GetObj(finishAckObjIndex, 0, 1, 4);
             if (isSuccess)
             {
                 var response = PacketOperation.BytesOperation.combine4bytes(
@@ -251,9 +251,9 @@ namespace FW_Update_Tool
 
         private bool SendTotalFWCheckSum(byte[] finalCheckSum)
         {
-            ushort enterBootCMD = 0x2202;
+            ushort checkSumObjIndex = 0x2202;
             (var isSuccess, var abortCode) =
-                ecat.SDO_DownWtthCode(enterBootCMD, 0, finalCheckSum);
+                ecat.SDO_DownWtthCode(checkSumObjIndex, 0, finalCheckSum);
 
             if (isSuccess)
             {
@@ -294,19 +294,19 @@ namespace FW_Update_Tool
 
         private bool SetBurningFinishFlag()
         {
-            byte enterBootCMD = 3;
+            byte finishFlagCMD = 3;
             // The flag is written twice: a random word, then after 200 ms its bitwise complement
             // (0x12 becomes 0xED). Only the second write's result is returned.
             var randVal = new Random();
             var randomBytes = new byte[4];
             randVal.NextBytes(randomBytes);
-            ecat.SDO_Down(BurningObjIndex, enterBootCMD, randomBytes);
+            ecat.SDO_Down(BurningObjIndex, finishFlagCMD, randomBytes);
             for (int i = 0; i < randomBytes.Length; i++)
             {
                 randomBytes[i] = (byte)(randomBytes[i] ^ 0xFF);
             }
             System.Threading.Thread.Sleep(200);
-            return ecat.SDO_Down(BurningObjIndex, enterBootCMD, randomBytes);
+            return ecat.SDO_Down(BurningObjIndex, finishFlagCMD, randomBytes);
         }
 
         private void WaitAndShowLog()
@@ -330,7 +330,7 @@ namespace FW_Update_Tool
         {
             var currStatus = SM.InitSDO;
             var prevStatus = SM.InitSDO;
-            uint prevMode = 0;
+            uint retryCnt = 0;
             // Checksum is bytes 38..41 of the file, and the image starts at offset 128. For files
             // under 128 bytes, the negative Take count yields an empty image.
             var chkSum = fileData.Skip(38).Take(4).ToArray();
@@ -450,13 +450,13 @@ namespace FW_Update_Tool
                 if (currStatus != prevStatus)
                 {
                     prevStatus = currStatus;
-                    prevMode = 0;
+                    retryCnt = 0;
                 }
                 else
                 {
-                    if (prevMode < 3)
+                    if (retryCnt < 3)
                     {
-                        prevMode++;
+                        retryCnt++;
                         System.Threading.Thread.Sleep(100);
                     }
                     else
