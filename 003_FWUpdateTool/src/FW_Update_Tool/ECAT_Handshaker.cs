@@ -88,9 +88,9 @@ namespace FW_Update_Tool
             // Six random words: the first two are the plaintext, the last four are the XTEA key.
             for (int i = 0; i < (orgVal.Length + key.Length); i++)
             {
-                var arr = new byte[4];
-                rand.GetBytes(arr);
-                uint val = PacketOperation.BytesOperation.combine4bytes(arr);
+                var randomBytes = new byte[4];
+                rand.GetBytes(randomBytes);
+                uint val = PacketOperation.BytesOperation.combine4bytes(randomBytes);
 
                 if (i < 2)
                 {
@@ -362,10 +362,10 @@ namespace FW_Update_Tool
                         }
                         break;
                     case SM.AskVersion:
-                        var vs = AskVersion();
-                        if (vs != 0)
+                        var version = AskVersion();
+                        if (version != 0)
                         {
-                            Configure.BCBMsgColc.Add(String.Format("Update Protocol Ver:{0}", vs));
+                            Configure.BCBMsgColc.Add(String.Format("Update Protocol Ver:{0}", version));
                             currStatus++;
                         }
                         break;

@@ -55,8 +55,8 @@ namespace FileIOSpace
                 {   // 部分填充小於64的長度補F
                     // Short IDs are right-padded with F. For example, 60 digits get four F's, so
                     // bytes 30 and 31 become 0xFF.
-                    var x1 = strProdID.Length;
-                    for (byte i = 0; i < (64 - x1); i++)
+                    var readLeng = strProdID.Length;
+                    for (byte i = 0; i < (64 - readLeng); i++)
                     {
                         strProdID += "F";
                     }
@@ -173,8 +173,8 @@ namespace FileIOSpace
             fs = System.IO.File.Open(path, FileMode.Open, FileAccess.Read);
             br = new BinaryReader(fs);
             int length = Convert.ToInt32(fs.Length);
-            byte[] da = br.ReadBytes(length);
-            lstBinInfo.Add(da);
+            byte[] binData = br.ReadBytes(length);
+            lstBinInfo.Add(binData);
             br.Close();
             fs.Close();
         }
