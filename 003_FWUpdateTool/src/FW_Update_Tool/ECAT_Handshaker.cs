@@ -120,8 +120,7 @@ namespace FW_Update_Tool
                 encList.AddRange(PacketOperation.BytesOperation.split(b));
             }
 
-            var isSuccess = ecat.SDO_Down(BurningObjIndex, enterMode, encList.ToArray());
-            return isSuccess;
+            return ecat.SDO_Down(BurningObjIndex, enterMode, encList.ToArray());
         }
 
         private bool RecvDecryptedValue()
@@ -154,8 +153,7 @@ namespace FW_Update_Tool
                                                 0x01, 0x01, 0x00, 0x01, 0x00, 0x06,
                                                 0x55, 0x55, 0x55, 0x55, 0x00, 0x01
                                             };
-            var isSuccess = ecat.SDO_Down(BurningObjIndex, enterBootCMD, enterBootMode);
-            return isSuccess;
+            return ecat.SDO_Down(BurningObjIndex, enterBootCMD, enterBootMode);
         }
 
         private VFD_Mode PollingBootStatus()
@@ -289,7 +287,7 @@ namespace FW_Update_Tool
                 checkSum += item;
             }
 
-            return ~((uint)checkSum) + 1;
+            return ~checkSum + 1;
         }
 
         private bool SetBurningFinishFlag()

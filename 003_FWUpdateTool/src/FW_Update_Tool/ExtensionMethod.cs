@@ -19,8 +19,7 @@ namespace FW_Update_Tool
                 // EndInvoke blocks until the UI thread has run call, so this behaves like a
                 // synchronous Invoke.
                 var result = isi.BeginInvoke(call, new object[] { isi });
-                object endResult = isi.EndInvoke(result);
-                return (TResult)endResult;
+                return (TResult)isi.EndInvoke(result);
             }
             else
                 return call(isi);

@@ -129,7 +129,7 @@ namespace FileIOSpace
                 string path = Environment.CurrentDirectory + @"\Log";
                 if (!Directory.Exists(path))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(path);
+                    Directory.CreateDirectory(path);
                 }
                 // One log file per month, opened in append mode. The invariant culture keeps the
                 // name in the form LogFaultYYYY_MM.txt.
@@ -168,10 +168,8 @@ namespace FileIOSpace
         /// </summary>
         public void GetBinFileInfo(string path)
         {
-            FileStream fs = null;
-            BinaryReader br = null;
-            fs = System.IO.File.Open(path, FileMode.Open, FileAccess.Read);
-            br = new BinaryReader(fs);
+            FileStream fs = System.IO.File.Open(path, FileMode.Open, FileAccess.Read);
+            BinaryReader br = new BinaryReader(fs);
             int length = Convert.ToInt32(fs.Length);
             byte[] binData = br.ReadBytes(length);
             lstBinInfo.Add(binData);
