@@ -208,7 +208,7 @@ namespace FW_Update_Tool
 
             // The result stays in Configure.UpdateStatus, so it also holds the last transfer
             // status after a success.
-            Configure.UpdateStatus = ecat.UpdateVer2(fwList, 128, PackCount);
+            Configure.UpdateStatus = ecat.UpdateVer2(fwList, fwPackLen, PackCount);
 
             if (Configure.UpdateStatus != ECATspace.ECAT.UpdateSta.Update_Ok)
             {

@@ -48,15 +48,15 @@ namespace FileIOSpace
                 string strProdID = txtFileRead.ReadLine();
                 byte[] pID = new byte[ProdIDByteLeng];
                 // The line must hold 64 hex digits, two per byte, giving the 32-byte ID.
-                if (strProdID.Length == 64)
+                if (strProdID.Length == ProdIDLeng)
                 {   // 正確長度，不須更動
                 }
-                else if (strProdID.Length < 64)
+                else if (strProdID.Length < ProdIDLeng)
                 {   // 部分填充小於64的長度補F
                     // Short IDs are right-padded with F. For example, 60 digits get four F's, so
                     // bytes 30 and 31 become 0xFF.
                     var readLeng = strProdID.Length;
-                    for (byte i = 0; i < (64 - readLeng); i++)
+                    for (byte i = 0; i < (ProdIDLeng - readLeng); i++)
                     {
                         strProdID += "F";
                     }
