@@ -48,15 +48,15 @@ namespace FileIOSpace
                 string strProdID = txtFileRead.ReadLine();
                 byte[] pID = new byte[ProdIDByteLeng];
                 // The line must hold 64 hex digits, two per byte, giving the 32-byte ID.
-                if (strProdID.Length == 64)
+                if (strProdID.Length == ProdIDLeng)
                 {   // 正確長度，不須更動
                 }
-                else if (strProdID.Length < 64)
+                else if (strProdID.Length < ProdIDLeng)
                 {   // 部分填充小於64的長度補F
                     // Short IDs are right-padded with F. For example, 60 digits get four F's, so
                     // bytes 30 and 31 become 0xFF.
-                    var x1 = strProdID.Length;
-                    for (byte i = 0; i < (64 - x1); i++)
+                    var readLeng = strProdID.Length;
+                    for (byte i = 0; i < (ProdIDLeng - readLeng); i++)
                     {
                         strProdID += "F";
                     }
@@ -129,7 +129,7 @@ namespace FileIOSpace
                 string path = Environment.CurrentDirectory + @"\Log";
                 if (!Directory.Exists(path))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(path);
+                    Directory.CreateDirectory(path);
                 }
                 // One log file per month, opened in append mode. The invariant culture keeps the
                 // name in the form LogFaultYYYY_MM.txt.
@@ -168,13 +168,11 @@ namespace FileIOSpace
         /// </summary>
         public void GetBinFileInfo(string path)
         {
-            FileStream fs = null;
-            BinaryReader br = null;
-            fs = System.IO.File.Open(path, FileMode.Open, FileAccess.Read);
-            br = new BinaryReader(fs);
+            FileStream fs = System.IO.File.Open(path, FileMode.Open, FileAccess.Read);
+            BinaryReader br = new BinaryReader(fs);
             int length = Convert.ToInt32(fs.Length);
-            byte[] da = br.ReadBytes(length);
-            lstBinInfo.Add(da);
+            byte[] binData = br.ReadBytes(length);
+            lstBinInfo.Add(binData);
             br.Close();
             fs.Close();
         }
