@@ -1233,7 +1233,7 @@ namespace VFD_Soft
             {
                 // This is exact double equality, so Get_FW_Version must produce the same value as
                 // the table entry, e.g. 1.05 and not 1.0499999.
-                if (fwVersion == (double)data)
+                if (fwVersion == data)
                 {
                     return true;
                 }

@@ -484,10 +484,10 @@ namespace VFD_Soft
             Global.monitor_address.A_211D = (ushort)(buffer[17] << 8 | buffer[18]);
             Global.monitor_address.A_211E = (ushort)(buffer[19] << 8 | buffer[20]);
             Global.monitor_address.A_211F = (ushort)(buffer[21] << 8 | buffer[22]);
-            Global.VFD_status = (byte)(buffer[10]);
+            Global.VFD_status = buffer[10];
             // inverter enable/disable to edit parameter (1 = edit prohibited)
             lock_parameter = (byte)(buffer[9] & 0x08);
-            Error_code_now = (((ushort)(Global.monitor_address.A_2118)) & 0x00ff);
+            Error_code_now = (Global.monitor_address.A_2118 & 0x00ff);
             if ((Error_code_now != Error_code_old) && (Error_code_now !=0))
             {
                 if (Global.ErrorRecord_IndexCnt < Global.ErroeRecordNumMax)
@@ -791,43 +791,43 @@ namespace VFD_Soft
                     if(Global.VFD_Model_ID == 0)
                     {
                         //GS2 Series
-                        prtb[(int)(9), (int)(0x30)].DataContent = (ushort)((buffer[3] << 8) | buffer[4]); // IP a1a2
-                        prtb[(int)(9), (int)(0x31)].DataContent = (ushort)((buffer[5] << 8) | buffer[6]); // IP a3a4
-                        prtb[(int)(9), (int)(0x32)].DataContent = (ushort)((buffer[7] << 8) | buffer[8]); // Sub a1a2
-                        prtb[(int)(9), (int)(0x33)].DataContent = (ushort)((buffer[9] << 8) | buffer[10]); // Sub a3a4
-                        prtb[(int)(9), (int)(0x34)].DataContent = (ushort)((buffer[11] << 8) | buffer[12]); // Gateway a1a2
-                        prtb[(int)(9), (int)(0x35)].DataContent = (ushort)((buffer[13] << 8) | buffer[14]); // Gateway a3a4
-                        prtb[(int)(9), (int)(0x36)].DataContent = (ushort)((buffer[15] << 8) | buffer[16]); // DNS server 1(a1a2)
-                        prtb[(int)(9), (int)(0x37)].DataContent = (ushort)((buffer[17] << 8) | buffer[18]); // DNS server 1(a3a4)
-                        prtb[(int)(9), (int)(0x38)].DataContent = (ushort)((buffer[19] << 8) | buffer[20]); // DNS server 2(a1a2)
-                        prtb[(int)(9), (int)(0x39)].DataContent = (ushort)((buffer[21] << 8) | buffer[22]); // DNS server 2(a3a4)
-                        prtb[(int)(9), (int)(0x3a)].DataContent = (ushort)((buffer[23] << 8) | buffer[24]); // Data 1 (a1a2)
-                        prtb[(int)(9), (int)(0x3b)].DataContent = (ushort)((buffer[25] << 8) | buffer[26]); // Data 1 (a3a4)
-                        prtb[(int)(9), (int)(0x3c)].DataContent = (ushort)((buffer[27] << 8) | buffer[28]); // Data 2 (a1a2)
+                        prtb[9, 0x30].DataContent = (ushort)((buffer[3] << 8) | buffer[4]); // IP a1a2
+                        prtb[9, 0x31].DataContent = (ushort)((buffer[5] << 8) | buffer[6]); // IP a3a4
+                        prtb[9, 0x32].DataContent = (ushort)((buffer[7] << 8) | buffer[8]); // Sub a1a2
+                        prtb[9, 0x33].DataContent = (ushort)((buffer[9] << 8) | buffer[10]); // Sub a3a4
+                        prtb[9, 0x34].DataContent = (ushort)((buffer[11] << 8) | buffer[12]); // Gateway a1a2
+                        prtb[9, 0x35].DataContent = (ushort)((buffer[13] << 8) | buffer[14]); // Gateway a3a4
+                        prtb[9, 0x36].DataContent = (ushort)((buffer[15] << 8) | buffer[16]); // DNS server 1(a1a2)
+                        prtb[9, 0x37].DataContent = (ushort)((buffer[17] << 8) | buffer[18]); // DNS server 1(a3a4)
+                        prtb[9, 0x38].DataContent = (ushort)((buffer[19] << 8) | buffer[20]); // DNS server 2(a1a2)
+                        prtb[9, 0x39].DataContent = (ushort)((buffer[21] << 8) | buffer[22]); // DNS server 2(a3a4)
+                        prtb[9, 0x3a].DataContent = (ushort)((buffer[23] << 8) | buffer[24]); // Data 1 (a1a2)
+                        prtb[9, 0x3b].DataContent = (ushort)((buffer[25] << 8) | buffer[26]); // Data 1 (a3a4)
+                        prtb[9, 0x3c].DataContent = (ushort)((buffer[27] << 8) | buffer[28]); // Data 2 (a1a2)
                     }
                     else
                     {
                         //GS3 Series
-                        prtb[(int)(9), (int)(0x4b)].DataContent = (ushort)((buffer[3] << 8) | buffer[4]); // IP a1a2
-                        prtb[(int)(9), (int)(0x4c)].DataContent = (ushort)((buffer[5] << 8) | buffer[6]); // IP a3a4
-                        prtb[(int)(9), (int)(0x4d)].DataContent = (ushort)((buffer[7] << 8) | buffer[8]); // Sub a1a2
-                        prtb[(int)(9), (int)(0x4e)].DataContent = (ushort)((buffer[9] << 8) | buffer[10]); // Sub a3a4
-                        prtb[(int)(9), (int)(0x4f)].DataContent = (ushort)((buffer[11] << 8) | buffer[12]); // Gateway a1a2
-                        prtb[(int)(9), (int)(0x50)].DataContent = (ushort)((buffer[13] << 8) | buffer[14]); // Gateway a3a4
-                        prtb[(int)(9), (int)(0x51)].DataContent = (ushort)((buffer[15] << 8) | buffer[16]); // DNS server 1(a1a2)
-                        prtb[(int)(9), (int)(0x52)].DataContent = (ushort)((buffer[17] << 8) | buffer[18]); // DNS server 1(a3a4)
-                        prtb[(int)(9), (int)(0x53)].DataContent = (ushort)((buffer[19] << 8) | buffer[20]); // DNS server 2(a1a2)
-                        prtb[(int)(9), (int)(0x54)].DataContent = (ushort)((buffer[21] << 8) | buffer[22]); // DNS server 2(a3a4)
-                        prtb[(int)(9), (int)(0x55)].DataContent = (ushort)((buffer[23] << 8) | buffer[24]); // Data 1 (a1a2)
-                        prtb[(int)(9), (int)(0x56)].DataContent = (ushort)((buffer[25] << 8) | buffer[26]); // Data 1 (a3a4)
-                        prtb[(int)(9), (int)(0x57)].DataContent = (ushort)((buffer[27] << 8) | buffer[28]); // Data 2 (a1a2)
+                        prtb[9, 0x4b].DataContent = (ushort)((buffer[3] << 8) | buffer[4]); // IP a1a2
+                        prtb[9, 0x4c].DataContent = (ushort)((buffer[5] << 8) | buffer[6]); // IP a3a4
+                        prtb[9, 0x4d].DataContent = (ushort)((buffer[7] << 8) | buffer[8]); // Sub a1a2
+                        prtb[9, 0x4e].DataContent = (ushort)((buffer[9] << 8) | buffer[10]); // Sub a3a4
+                        prtb[9, 0x4f].DataContent = (ushort)((buffer[11] << 8) | buffer[12]); // Gateway a1a2
+                        prtb[9, 0x50].DataContent = (ushort)((buffer[13] << 8) | buffer[14]); // Gateway a3a4
+                        prtb[9, 0x51].DataContent = (ushort)((buffer[15] << 8) | buffer[16]); // DNS server 1(a1a2)
+                        prtb[9, 0x52].DataContent = (ushort)((buffer[17] << 8) | buffer[18]); // DNS server 1(a3a4)
+                        prtb[9, 0x53].DataContent = (ushort)((buffer[19] << 8) | buffer[20]); // DNS server 2(a1a2)
+                        prtb[9, 0x54].DataContent = (ushort)((buffer[21] << 8) | buffer[22]); // DNS server 2(a3a4)
+                        prtb[9, 0x55].DataContent = (ushort)((buffer[23] << 8) | buffer[24]); // Data 1 (a1a2)
+                        prtb[9, 0x56].DataContent = (ushort)((buffer[25] << 8) | buffer[26]); // Data 1 (a3a4)
+                        prtb[9, 0x57].DataContent = (ushort)((buffer[27] << 8) | buffer[28]); // Data 2 (a1a2)
                     }
                 }
                 else if ( (buffer[0] == 0xFF) && (buffer[1] == 0x03) )
                 {
                     if ( buffer[2] == 0x02 )
                     {
-                        prtb[(int)(9), (int)(0x0)].DataContent = (ushort)((buffer[3] << 8) | buffer[4]);
+                        prtb[9, 0x0].DataContent = (ushort)((buffer[3] << 8) | buffer[4]);
                     }
                 }
             }
@@ -851,7 +851,7 @@ namespace VFD_Soft
                     { // For convenience, we directly cut out values using fixed offset.
                         Global.sMntrPrAtr[(Global.MntrPrCnt)].RowNumber = buffer[2];
                         Global.sMntrPrAtr[(Global.MntrPrCnt)].Address = (UInt16)((buffer[3] << 8) | buffer[4]);
-                        Global.sMntrPrAtr[(Global.MntrPrCnt)].AddressPage = (Byte)buffer[5];
+                        Global.sMntrPrAtr[(Global.MntrPrCnt)].AddressPage = buffer[5];
                         Global.sMntrPrAtr[(Global.MntrPrCnt)].ParameterDescription = System.Text.Encoding.ASCII.GetString(buffer).Substring(6, 25);
                         Global.sMntrPrAtr[(Global.MntrPrCnt)].DataType = buffer[31];
 
@@ -1815,12 +1815,12 @@ namespace VFD_Soft
                                     // Read value and maximum only
                                     if (prtb[idx, j].ReadOnly == false)
                                     {
-                                        Send_Data(0xff, 0x03, (UInt16)((256 * (int)(idx)) + j), 0x0F);
+                                        Send_Data(0xff, 0x03, (UInt16)((256 * idx) + j), 0x0F);
                                     }
                                 }
                                 else
                                 {
-                                    Send_Data(0xff, 0x03, (UInt16)((256 * (int)(idx)) + j), 0x0F);
+                                    Send_Data(0xff, 0x03, (UInt16)((256 * idx) + j), 0x0F);
                                 }
 
                                 conn_cnt = 0;
@@ -1829,7 +1829,7 @@ namespace VFD_Soft
                                     if (!wait_for_ready(false))
                                     {
                                         Thread.Sleep(50);
-                                        Send_Data(0xff, 0x03, (UInt16)((256 * (int)(idx)) + j), 0x0F);
+                                        Send_Data(0xff, 0x03, (UInt16)((256 * idx) + j), 0x0F);
                                         conn_cnt++;
                                         if (conn_cnt > 10)
                                         {
@@ -1929,7 +1929,7 @@ namespace VFD_Soft
                                         for (int d_idx = DataTbItemMin; d_idx <= DataTbItemMax; d_idx++)
                                         {
                                             DataTbItemNo = (short)d_idx;
-                                            Send_Data(0xff, 0x03, (UInt16)((256 * (int)(idx)) + 0x5000 + j), (UInt16)((256 * d_idx) + 0x08));
+                                            Send_Data(0xff, 0x03, (UInt16)((256 * idx) + 0x5000 + j), (UInt16)((256 * d_idx) + 0x08));
 
                                             conn_cnt = 0;
                                             while (true)
@@ -1937,7 +1937,7 @@ namespace VFD_Soft
                                                 if (!wait_for_ready(false))
                                                 {
                                                     Thread.Sleep(50);
-                                                    Send_Data(0xff, 0x03, (UInt16)((256 * (int)(idx)) + 0x5000 + j), (UInt16)((256 * d_idx) + 0x08));
+                                                    Send_Data(0xff, 0x03, (UInt16)((256 * idx) + 0x5000 + j), (UInt16)((256 * d_idx) + 0x08));
                                                     conn_cnt++;
                                                     if (conn_cnt > 10)
                                                     {
@@ -2184,11 +2184,11 @@ namespace VFD_Soft
                             prcnt_pbr.Minimum = 1;
                             if((DataTbItem_compelete == 0) && ((DataTbItem_compelete_wizard & (Byte)Math.Pow(2, page)) == 0))
                             {
-                                prcnt_pbr.Maximum = (int)(index_tmpmax) * 2;
+                                prcnt_pbr.Maximum = index_tmpmax * 2;
                             }
                             else
                             {
-                                prcnt_pbr.Maximum = (int)(index_tmpmax);
+                                prcnt_pbr.Maximum = index_tmpmax;
                             }
                             
                             prcnt_pbr.Step = 1;
