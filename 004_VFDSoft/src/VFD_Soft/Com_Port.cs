@@ -1241,11 +1241,10 @@ namespace VFD_Soft
             }
 
             /*Check Max version*/
-            double[] releaseDataList = getReleaseFw_List;
             // Last() is treated as the newest release, so each DriveReleaseFw list must be in
             // ascending order. Above it the user gets the download hint, and below it only the
             // unsupported message.
-            if (fwVersion > releaseDataList.Last())
+            if (fwVersion > getReleaseFw_List.Last())
             {
                 string warning_message = "GSoft2 does not support connected drive model/rev";
                 warning_message += System.Environment.NewLine;

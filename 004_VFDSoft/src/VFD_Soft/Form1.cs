@@ -303,9 +303,7 @@ namespace VFD_Soft
         public bool wait_for_ready(Boolean msg_show)
         {
             Boolean recv = true;
-            UInt32 timeout_10us = 0;
-
-            timeout_10us = 500000;//5 sec for timeout
+            UInt32 timeout_10us = 500000;//5 sec for timeout
 
             mystopwatch.Start();
             _timerIntervalInMicroSec_start = (long)((((double)mystopwatch.ElapsedTicks) * Global._microSecPerTick));
@@ -722,14 +720,12 @@ namespace VFD_Soft
             if (recvStatus != Connector.Status.Pass) return;
 
             // Check modbus response is 3(or MNTR) or others or routing packet.
-            Byte tmp_buffer_1 = _buffer[1];
-            if (tmp_buffer_1 == 99) // MNTR routing
+            if (_buffer[1] == 99) // MNTR routing
             {
                 _buffer[1] = 3;
             }
 
-            MNTR_TCP_RoutineTask.MNTR_Routine_Decode_Status decode_status;
-            decode_status = MNTR_TCP_RoutineTask.DecodeRoutinePacket(_buffer);
+            MNTR_TCP_RoutineTask.MNTR_Routine_Decode_Status decode_status = MNTR_TCP_RoutineTask.DecodeRoutinePacket(_buffer);
 
             if (decode_status == MNTR_TCP_RoutineTask.MNTR_Routine_Decode_Status.NotDecode)
             {// no PRM Ack packet and normal modbus response(address=(0x01/0x02/0x07))
