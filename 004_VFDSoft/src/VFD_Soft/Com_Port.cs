@@ -1419,21 +1419,21 @@ namespace VFD_Soft
         {
             // Maps the high byte of register 0x2110 to the model ID that later picks the serial
             // speed. Any code not listed falls back to 2.
-            if (input == 0x01)
+            if (input == (byte)VFD_Soft.DataMapper.VFD_Type.GS4)
             {
                 Global.VFD_Model_ID = 0;
             }
-            else if (input == 0x20)
+            else if (input == (byte)VFD_Soft.DataMapper.VFD_Type.GS20)
             {
                 Global.VFD_Model_ID = 1;
             }
-            else if (input == 0x21)
+            else if (input == (byte)VFD_Soft.DataMapper.VFD_Type.Model255)
             {
                 // 255 is the value ComPort_Connect tests to take the 0x0901/0x0904 register path
                 // and to skip the monitor-mode command.
                 Global.VFD_Model_ID = 255;
             }
-            else if (input == 0x1F)
+            else if (input == (byte)VFD_Soft.DataMapper.VFD_Type.GS30)
             {
                 Global.VFD_Model_ID = 4;
             }
