@@ -456,10 +456,10 @@ namespace VFD_Soft
                 }
                 // Only device index 0 is opened. A return of 255 is retried with no delay, up to
                 // 3000 times. Any other non-zero return fails at once.
-                int flag = CSepSIChipWrap.open(0, ref handle);
-                if (0 != flag)
+                int openStatus = CSepSIChipWrap.open(0, ref handle);
+                if (0 != openStatus)
                 {
-                    if (255 == flag)
+                    if (255 == openStatus)
                     {
                         cntLine++;
                         if (cntLine < 3000)
