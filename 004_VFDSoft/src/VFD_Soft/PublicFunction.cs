@@ -450,16 +450,16 @@ namespace VFD_Soft
             while (true)
             {
                 // A failed count only shows a message, once, and does not stop the loop.
-                if (0 != CSepSIChipWrap.getNumberOfDevices(ref pNumDevices) && cntLine == 0)
+                if (Global.SI_SUCCESS != CSepSIChipWrap.getNumberOfDevices(ref pNumDevices) && cntLine == 0)
                 {
                     MessageBox.Show("Change_CP2103_Setting-->getNumberOfDevices Fail " + mode.ToString());
                 }
                 // Only device index 0 is opened. A return of 255 is retried with no delay, up to
                 // 3000 times. Any other non-zero return fails at once.
                 int openStatus = CSepSIChipWrap.open(0, ref handle);
-                if (0 != openStatus)
+                if (Global.SI_SUCCESS != openStatus)
                 {
-                    if (255 == openStatus)
+                    if (Global.SI_DEVICE_NOT_FOUND == openStatus)
                     {
                         cntLine++;
                         if (cntLine < 3000)
@@ -509,7 +509,7 @@ namespace VFD_Soft
                         break;
                 }
 
-                if (0 != CSepSIChipWrap.Reset(handle))
+                if (Global.SI_SUCCESS != CSepSIChipWrap.Reset(handle))
                 {
                     MessageBox.Show("CP210x Reset Fail " + mode.ToString());
                     CSepSIChipWrap.close(handle);
@@ -541,7 +541,7 @@ namespace VFD_Soft
             }
 
             // A close failure returns false even when the setting itself was applied.
-            if (0 != CSepSIChipWrap.close(handle))
+            if (Global.SI_SUCCESS != CSepSIChipWrap.close(handle))
             {
                 MessageBox.Show("CP210x Close Fail " + mode.ToString());
                 return false;
