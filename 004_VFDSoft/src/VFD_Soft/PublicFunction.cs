@@ -195,13 +195,13 @@ namespace VFD_Soft
             String txt = null;
             switch (number)
             {
-                case 1: txt = "U8"; break;
-                case 2: txt = "I8"; break;
-                case 3: txt = "U16"; break;
-                case 4: txt = "I16"; break;
-                case 5: txt = "U32"; break;
-                case 6: txt = "I32"; break;
-                case 7: txt = "SGL"; break;
+                case (uint)Data_Type.UNSIGNED_8_bits: txt = "U8"; break;
+                case (uint)Data_Type.SIGNED_8_bits: txt = "I8"; break;
+                case (uint)Data_Type.UNSIGNED_16_bits: txt = "U16"; break;
+                case (uint)Data_Type.SIGNED_16_bits: txt = "I16"; break;
+                case (uint)Data_Type.UNSIGNED_32_bits: txt = "U32"; break;
+                case (uint)Data_Type.SIGNED_32_bits: txt = "I32"; break;
+                case (uint)Data_Type.SINGLE_FLOAT: txt = "SGL"; break;
             }
             return txt;
         }
