@@ -1233,7 +1233,7 @@ namespace VFD_Soft
             {
                 // This is exact double equality, so Get_FW_Version must produce the same value as
                 // the table entry, e.g. 1.05 and not 1.0499999.
-                if (fwVersion == (double)data)
+                if (fwVersion == data)
                 {
                     return true;
                 }
@@ -1241,11 +1241,10 @@ namespace VFD_Soft
             }
 
             /*Check Max version*/
-            double[] releaseDataList = getReleaseFw_List;
             // Last() is treated as the newest release, so each DriveReleaseFw list must be in
             // ascending order. Above it the user gets the download hint, and below it only the
             // unsupported message.
-            if (fwVersion > releaseDataList.Last())
+            if (fwVersion > getReleaseFw_List.Last())
             {
                 string warning_message = "GSoft2 does not support connected drive model/rev";
                 warning_message += System.Environment.NewLine;
@@ -1420,21 +1419,21 @@ namespace VFD_Soft
         {
             // Maps the high byte of register 0x2110 to the model ID that later picks the serial
             // speed. Any code not listed falls back to 2.
-            if (input == 0x01)
+            if (input == (byte)VFD_Soft.DataMapper.VFD_Type.GS4)
             {
                 Global.VFD_Model_ID = 0;
             }
-            else if (input == 0x20)
+            else if (input == (byte)VFD_Soft.DataMapper.VFD_Type.GS20)
             {
                 Global.VFD_Model_ID = 1;
             }
-            else if (input == 0x21)
+            else if (input == (byte)VFD_Soft.DataMapper.VFD_Type.Model255)
             {
                 // 255 is the value ComPort_Connect tests to take the 0x0901/0x0904 register path
                 // and to skip the monitor-mode command.
                 Global.VFD_Model_ID = 255;
             }
-            else if (input == 0x1F)
+            else if (input == (byte)VFD_Soft.DataMapper.VFD_Type.GS30)
             {
                 Global.VFD_Model_ID = 4;
             }

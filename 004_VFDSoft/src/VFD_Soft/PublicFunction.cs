@@ -195,13 +195,13 @@ namespace VFD_Soft
             String txt = null;
             switch (number)
             {
-                case 1: txt = "U8"; break;
-                case 2: txt = "I8"; break;
-                case 3: txt = "U16"; break;
-                case 4: txt = "I16"; break;
-                case 5: txt = "U32"; break;
-                case 6: txt = "I32"; break;
-                case 7: txt = "SGL"; break;
+                case (uint)Data_Type.UNSIGNED_8_bits: txt = "U8"; break;
+                case (uint)Data_Type.SIGNED_8_bits: txt = "I8"; break;
+                case (uint)Data_Type.UNSIGNED_16_bits: txt = "U16"; break;
+                case (uint)Data_Type.SIGNED_16_bits: txt = "I16"; break;
+                case (uint)Data_Type.UNSIGNED_32_bits: txt = "U32"; break;
+                case (uint)Data_Type.SIGNED_32_bits: txt = "I32"; break;
+                case (uint)Data_Type.SINGLE_FLOAT: txt = "SGL"; break;
             }
             return txt;
         }
@@ -450,16 +450,16 @@ namespace VFD_Soft
             while (true)
             {
                 // A failed count only shows a message, once, and does not stop the loop.
-                if (0 != CSepSIChipWrap.getNumberOfDevices(ref pNumDevices) && cntLine == 0)
+                if (Global.SI_SUCCESS != CSepSIChipWrap.getNumberOfDevices(ref pNumDevices) && cntLine == 0)
                 {
                     MessageBox.Show("Change_CP2103_Setting-->getNumberOfDevices Fail " + mode.ToString());
                 }
                 // Only device index 0 is opened. A return of 255 is retried with no delay, up to
                 // 3000 times. Any other non-zero return fails at once.
-                int flag = CSepSIChipWrap.open(0, ref handle);
-                if (0 != flag)
+                int openStatus = CSepSIChipWrap.open(0, ref handle);
+                if (Global.SI_SUCCESS != openStatus)
                 {
-                    if (255 == flag)
+                    if (Global.SI_DEVICE_NOT_FOUND == openStatus)
                     {
                         cntLine++;
                         if (cntLine < 3000)
@@ -509,7 +509,7 @@ namespace VFD_Soft
                         break;
                 }
 
-                if (0 != CSepSIChipWrap.Reset(handle))
+                if (Global.SI_SUCCESS != CSepSIChipWrap.Reset(handle))
                 {
                     MessageBox.Show("CP210x Reset Fail " + mode.ToString());
                     CSepSIChipWrap.close(handle);
@@ -541,7 +541,7 @@ namespace VFD_Soft
             }
 
             // A close failure returns false even when the setting itself was applied.
-            if (0 != CSepSIChipWrap.close(handle))
+            if (Global.SI_SUCCESS != CSepSIChipWrap.close(handle))
             {
                 MessageBox.Show("CP210x Close Fail " + mode.ToString());
                 return false;
