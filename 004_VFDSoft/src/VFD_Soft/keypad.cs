@@ -173,11 +173,11 @@ namespace VFD_Soft
         /// </summary>
         private void kp_screen_update()
         {
-            byte num = (byte) (Global.monitor_address.A_2118 & 0xff);
-            int length = Global.faultTb[num].FaultDescription.Length;
-            if (num != 0)
+            byte fault_index = (byte) (Global.monitor_address.A_2118 & 0xff);
+            int length = Global.faultTb[fault_index].FaultDescription.Length;
+            if (fault_index != 0)
             {
-                this.kp_value_tb1.Text = Global.faultTb[num].FaultDescription.Substring(length - 4);
+                this.kp_value_tb1.Text = Global.faultTb[fault_index].FaultDescription.Substring(length - 4);
             }
             else if ((Global.monitor_address.A_2118 >> 8) != 0)
             {
@@ -186,8 +186,8 @@ namespace VFD_Soft
             }
             else
             {
-                byte num4;
-                double num3;
+                byte n_digit;
+                double value;
                 // Every block below writes kp_value_tb1. Set_kp_value_index keeps exactly one flag
                 // true, so only one block writes per tick. The F block is skipped while the user
                 // is typing, so the tick does not overwrite the entry.
@@ -196,9 +196,9 @@ namespace VFD_Soft
                     // The decimal-place count comes from bits 8-9 of A_211D for this value and
                     // from bits 10-11 for the H value. For example, A_211D = 0x0600 gives 2 digits
                     // here and 1 digit for H.
-                    num4 = (byte) ((Global.monitor_address.A_211D >> 8) & 3);
-                    num3 = Global.monitor_address.A_211A;
-                    this.kp_value_tb1.Text = Global.fun.n_digit_show(num4, num3, true);
+                    n_digit = (byte) ((Global.monitor_address.A_211D >> 8) & 3);
+                    value = Global.monitor_address.A_211A;
+                    this.kp_value_tb1.Text = Global.fun.n_digit_show(n_digit, value, true);
                     this.kp_title_lbl.Text = "Reference Frequency";
                     this.kp_F_lbl.ForeColor = Color.Red;
                 }
@@ -208,9 +208,9 @@ namespace VFD_Soft
                 }
                 if (H_label_flag)
                 {
-                    num4 = (byte) (((Global.monitor_address.A_211D >> 8) & 12) >> 2);
-                    num3 = Global.monitor_address.A_211C;
-                    this.kp_value_tb1.Text = Global.fun.n_digit_show(num4, num3, true);
+                    n_digit = (byte) (((Global.monitor_address.A_211D >> 8) & 12) >> 2);
+                    value = Global.monitor_address.A_211C;
+                    this.kp_value_tb1.Text = Global.fun.n_digit_show(n_digit, value, true);
                     this.kp_title_lbl.Text = "Output Frequency";
                     this.kp_H_lbl.ForeColor = Color.Red;
                 }
@@ -223,15 +223,15 @@ namespace VFD_Soft
                     // Bits 8-9 of A_2117 give the digit count. Bit 15 sends the value through a
                     // short cast first, so it is formatted as a signed 16-bit number.
                     byte digit = (byte) (((Global.monitor_address.A_2117 & 0xff00) >> 8) & 3);
-                    byte num6 = (byte) (((Global.monitor_address.A_2117 & 0xff00) >> 15) & 1);
-                    num3 = Global.monitor_address.A_2116;
-                    if (num6 == 0)
+                    byte sign_bit = (byte) (((Global.monitor_address.A_2117 & 0xff00) >> 15) & 1);
+                    value = Global.monitor_address.A_2116;
+                    if (sign_bit == 0)
                     {
-                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, num3, true);
+                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, value, true);
                     }
                     else
                     {
-                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, (short) num3, true);
+                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, (short) value, true);
                     }
                     this.kp_title_lbl.Text = "User Defined";
                     this.kp_U_lbl.ForeColor = Color.Red;
@@ -242,9 +242,9 @@ namespace VFD_Soft
                 }
                 if (A_label_flag)
                 {
-                    byte num7 = (byte) (((Global.monitor_address.A_211F & 0xff00) >> 8) & 3);
-                    num3 = Global.monitor_address.A_211E;
-                    this.kp_value_tb1.Text = Global.fun.n_digit_show(num7, num3, true);
+                    byte digit = (byte) (((Global.monitor_address.A_211F & 0xff00) >> 8) & 3);
+                    value = Global.monitor_address.A_211E;
+                    this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, value, true);
                     this.kp_title_lbl.Text = "Output Current";
                     this.kp_A_lbl.ForeColor = Color.Red;
                 }
@@ -263,9 +263,9 @@ namespace VFD_Soft
         /// </summary>
         public void Set_Run_Stop_Label_Color(byte value)
         {
-            byte num = (byte) (value & 3);
-            byte num2 = (byte) ((value & 0x18) >> 3);
-            switch (num)
+            byte run_state = (byte) (value & 3);
+            byte dir_state = (byte) ((value & 0x18) >> 3);
+            switch (run_state)
             {
                 case 0:
                     this.run_led.Value = false;
@@ -301,7 +301,7 @@ namespace VFD_Soft
                     this.stp_rst_led.Value = false;
                     break;
             }
-            switch (num2)
+            switch (dir_state)
             {
                 case 0:
                     this.fwd_rev_led.Value = false;
@@ -402,7 +402,7 @@ namespace VFD_Soft
         private void kp_stp_rst_btn_Click(object sender, EventArgs e)
         {
             bool lockTaken = false;
-            bool flag2 = false;
+            bool stopLockTaken = false;
             object key = null;
             if (Global.communication_flag)
             {
@@ -427,12 +427,12 @@ namespace VFD_Soft
                 {
                     try
                     {
-                        Monitor.Enter(key = Global.btnStopLocker, ref flag2);
+                        Monitor.Enter(key = Global.btnStopLocker, ref stopLockTaken);
                         Global.btnStop_flag = true;
                     }
                     finally
                     {
-                        if (flag2)
+                        if (stopLockTaken)
                         {
                             Monitor.Exit(key);
                         }
@@ -444,7 +444,7 @@ namespace VFD_Soft
         private void kp_fwd_rev_btn_Click(object sender, EventArgs e)
         {
             bool lockTaken = false;
-            bool flag2 = false;
+            bool revLockTaken = false;
             object key = null;
             if (Global.communication_flag)
             {
@@ -469,12 +469,12 @@ namespace VFD_Soft
                 {
                     try
                     {
-                        Monitor.Enter(key = Global.btnRevLocker, ref flag2);
+                        Monitor.Enter(key = Global.btnRevLocker, ref revLockTaken);
                         Global.btnRev_flag = true;
                     }
                     finally
                     {
-                        if (flag2)
+                        if (revLockTaken)
                         {
                             Monitor.Exit(key);
                         }
@@ -755,7 +755,7 @@ namespace VFD_Soft
         /// </summary>
         private void kp_value_tb1_KeyDown(object sender, KeyEventArgs e)
         {
-            byte index = (byte) ((Global.monitor_address.A_211D & 0x300) >> 8);
+            byte n_digit = (byte) ((Global.monitor_address.A_211D & 0x300) >> 8);
             if (this.menu_status != 0)
             {
                 return;
@@ -767,18 +767,18 @@ namespace VFD_Soft
             {
                 this.kp_value_tb1_edit = true;
             }
-            decimal num2;
+            decimal value;
             if (e.KeyData == Keys.Return)
             {
                 if (Global.fun.Ckeck_input(1, this.kp_value_tb1.Text))
                 {
-                    if (decimal.TryParse(this.kp_value_tb1.Text, out num2))
+                    if (decimal.TryParse(this.kp_value_tb1.Text, out value))
                     {
-                        num2 *= (decimal) Math.Pow(10.0, (double) index);
-                        if ((num2 >= 0) && (num2 <= 0xffff))
+                        value *= (decimal) Math.Pow(10.0, (double) n_digit);
+                        if ((value >= 0) && (value <= 0xffff))
                         {
                             bool lockTaken = false;
-                            Global.f_cmd_value = (ushort) num2;
+                            Global.f_cmd_value = (ushort) value;
                             object fcmdLocker = Global.fcmdLocker;
                             try
                             {
