@@ -820,11 +820,8 @@ namespace VFD_Soft
                 }
                 else
                 {
-                    bool lockTaken;
-                    object key;
                     if ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 8) == 0)
                     {
-                        ushort num = 0;
                         if ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x80) != 0)
                         {
                             // Attribute bit 7 puts DataContent through a short cast, so a signed
@@ -833,13 +830,13 @@ namespace VFD_Soft
                         }
                         // Bits 8-9 of Attribute give the decimal places. For example, "12.5" with
                         // 1 digit is written as 125.
-                        num = (ushort) (Convert.ToDouble(box.Text) * Math.Pow(10.0, (double) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8)));
+                        ushort value = (ushort) (Convert.ToDouble(box.Text) * Math.Pow(10.0, (double) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8)));
                         // The address packs the group in the high byte and the parameter in the
                         // low byte. For example, group 1 parameter 5 becomes 0x0105.
                         Global.keypad_Parameter_Address = (ushort) ((this.kp_pr_group_index << 8) | this.kp_pr_index);
-                        Global.keypad_Parameter_Value = num;
-                        lockTaken = false;
-                        key = Global.keypad_Parameter_WRLocker;
+                        Global.keypad_Parameter_Value = value;
+                        bool lockTaken = false;
+                        object key = Global.keypad_Parameter_WRLocker;
                         try
                         {
                             Monitor.Enter(key, ref lockTaken);
@@ -875,7 +872,7 @@ namespace VFD_Soft
                             }
                             else
                             {
-                                this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent = num;
+                                this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent = value;
                             }
                         }
                     }
@@ -894,7 +891,6 @@ namespace VFD_Soft
         /// </summary>
         private void kp_enter_btn_Click(object sender, EventArgs e)
         {
-            string text;
             if (this.menu_status == 1)
             {
                 this.menu_status = 2;
@@ -922,20 +918,20 @@ namespace VFD_Soft
                 {
                     this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent = (short) this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent;
                 }
-                text = Global.fun.n_digit_show((byte) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8), this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent, true);
+                string value_text = Global.fun.n_digit_show((byte) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8), this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent, true);
                 if (this.row_index == 0)
                 {
-                    this.kp_value_tb0.Text = text;
+                    this.kp_value_tb0.Text = value_text;
                     this.kp_value_tb0.Focus();
                 }
                 else if (this.row_index == 1)
                 {
-                    this.kp_value_tb1.Text = text;
+                    this.kp_value_tb1.Text = value_text;
                     this.kp_value_tb1.Focus();
                 }
                 else if (this.row_index == 2)
                 {
-                    this.kp_value_tb2.Text = text;
+                    this.kp_value_tb2.Text = value_text;
                     this.kp_value_tb2.Focus();
                 }
             }
