@@ -1023,7 +1023,7 @@ namespace VFD_Soft
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager manager = new ComponentResourceManager(typeof (VFD_Soft.KeyPad));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof (VFD_Soft.KeyPad));
             this.run_led = new NationalInstruments.UI.WindowsForms.Led();
             this.fwd_rev_led = new NationalInstruments.UI.WindowsForms.Led();
             this.stp_rst_led = new NationalInstruments.UI.WindowsForms.Led();
@@ -1114,7 +1114,7 @@ namespace VFD_Soft
             this.kp_value_tb1.Size = new Size(0x8d, 0x19);
             this.kp_value_tb1.TabIndex = 0x2f;
             this.kp_value_tb1.TabStop = false;
-            this.up_down_pbx.Image = (Image) manager.GetObject("up_down_pbx.Image");
+            this.up_down_pbx.Image = (Image) resources.GetObject("up_down_pbx.Image");
             this.up_down_pbx.Location = new Point(1, 0x18);
             this.up_down_pbx.Name = "up_down_pbx";
             this.up_down_pbx.Size = new Size(0x18, 0x18);
@@ -1231,7 +1231,7 @@ namespace VFD_Soft
             this.button10.BackColor = Color.Black;
             this.button10.Enabled = false;
             this.button10.FlatStyle = FlatStyle.Popup;
-            this.button10.Image = (Image) manager.GetObject("button10.Image");
+            this.button10.Image = (Image) resources.GetObject("button10.Image");
             this.button10.Location = new Point(0x1b, 270);
             this.button10.Name = "button10";
             this.button10.Size = new Size(0x33, 0x24);
@@ -1241,7 +1241,7 @@ namespace VFD_Soft
             this.button8.BackColor = Color.Black;
             this.button8.Enabled = false;
             this.button8.FlatStyle = FlatStyle.Popup;
-            this.button8.Image = (Image) manager.GetObject("button8.Image");
+            this.button8.Image = (Image) resources.GetObject("button8.Image");
             this.button8.Location = new Point(0xbc, 0x10d);
             this.button8.Name = "button8";
             this.button8.Size = new Size(0x30, 40);
@@ -1250,7 +1250,7 @@ namespace VFD_Soft
             this.button8.UseVisualStyleBackColor = false;
             this.kp_up_bt.BackColor = Color.Black;
             this.kp_up_bt.FlatStyle = FlatStyle.Popup;
-            this.kp_up_bt.Image = (Image) manager.GetObject("kp_up_bt.Image");
+            this.kp_up_bt.Image = (Image) resources.GetObject("kp_up_bt.Image");
             this.kp_up_bt.Location = new Point(0x6a, 0xd6);
             this.kp_up_bt.Name = "kp_up_bt";
             this.kp_up_bt.Size = new Size(0x38, 0x26);
@@ -1260,7 +1260,7 @@ namespace VFD_Soft
             this.kp_up_bt.Click += new EventHandler(this.kp_up_bt_Click);
             this.kp_down_bt.BackColor = Color.Black;
             this.kp_down_bt.FlatStyle = FlatStyle.Popup;
-            this.kp_down_bt.Image = (Image) manager.GetObject("kp_down_bt.Image");
+            this.kp_down_bt.Image = (Image) resources.GetObject("kp_down_bt.Image");
             this.kp_down_bt.Location = new Point(0x6a, 0x146);
             this.kp_down_bt.Name = "kp_down_bt";
             this.kp_down_bt.Size = new Size(0x38, 0x2a);
@@ -1270,7 +1270,7 @@ namespace VFD_Soft
             this.kp_down_bt.Click += new EventHandler(this.kp_down_bt_Click);
             this.kp_enter_btn.BackColor = Color.Black;
             this.kp_enter_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_enter_btn.Image = (Image) manager.GetObject("kp_enter_btn.Image");
+            this.kp_enter_btn.Image = (Image) resources.GetObject("kp_enter_btn.Image");
             this.kp_enter_btn.Location = new Point(0x5f, 0x10b);
             this.kp_enter_btn.Name = "kp_enter_btn";
             this.kp_enter_btn.Size = new Size(0x51, 0x2b);
@@ -1281,7 +1281,7 @@ namespace VFD_Soft
             this.kp_esc_btn.BackColor = Color.Black;
             this.kp_esc_btn.Enabled = false;
             this.kp_esc_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_esc_btn.Image = (Image) manager.GetObject("kp_esc_btn.Image");
+            this.kp_esc_btn.Image = (Image) resources.GetObject("kp_esc_btn.Image");
             this.kp_esc_btn.Location = new Point(20, 0xd6);
             this.kp_esc_btn.Name = "kp_esc_btn";
             this.kp_esc_btn.Size = new Size(0x42, 50);
@@ -1292,7 +1292,7 @@ namespace VFD_Soft
             this.kp_menu_btn.BackColor = Color.Black;
             this.kp_menu_btn.Enabled = false;
             this.kp_menu_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_menu_btn.Image = (Image) manager.GetObject("kp_menu_btn.Image");
+            this.kp_menu_btn.Image = (Image) resources.GetObject("kp_menu_btn.Image");
             this.kp_menu_btn.Location = new Point(0xb9, 0xd6);
             this.kp_menu_btn.Name = "kp_menu_btn";
             this.kp_menu_btn.Size = new Size(0x41, 0x30);
@@ -1302,7 +1302,7 @@ namespace VFD_Soft
             this.kp_menu_btn.Click += new EventHandler(this.kp_menu_btn_Click);
             this.kp_stp_rst_btn.BackColor = Color.Black;
             this.kp_stp_rst_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_stp_rst_btn.Image = (Image) manager.GetObject("kp_stp_rst_btn.Image");
+            this.kp_stp_rst_btn.Image = (Image) resources.GetObject("kp_stp_rst_btn.Image");
             this.kp_stp_rst_btn.Location = new Point(0xb2, 0x180);
             this.kp_stp_rst_btn.Name = "kp_stp_rst_btn";
             this.kp_stp_rst_btn.Size = new Size(70, 0x2a);
@@ -1312,7 +1312,7 @@ namespace VFD_Soft
             this.kp_stp_rst_btn.Click += new EventHandler(this.kp_stp_rst_btn_Click);
             this.kp_fwd_rev_btn.BackColor = Color.Black;
             this.kp_fwd_rev_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_fwd_rev_btn.Image = (Image) manager.GetObject("kp_fwd_rev_btn.Image");
+            this.kp_fwd_rev_btn.Image = (Image) resources.GetObject("kp_fwd_rev_btn.Image");
             this.kp_fwd_rev_btn.Location = new Point(0x6b, 0x180);
             this.kp_fwd_rev_btn.Name = "kp_fwd_rev_btn";
             this.kp_fwd_rev_btn.Size = new Size(0x39, 0x2c);
@@ -1322,7 +1322,7 @@ namespace VFD_Soft
             this.kp_fwd_rev_btn.Click += new EventHandler(this.kp_fwd_rev_btn_Click);
             this.kp_run_btn.BackColor = Color.Black;
             this.kp_run_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_run_btn.Image = (Image) manager.GetObject("kp_run_btn.Image");
+            this.kp_run_btn.Image = (Image) resources.GetObject("kp_run_btn.Image");
             this.kp_run_btn.ImageAlign = ContentAlignment.BottomCenter;
             this.kp_run_btn.Location = new Point(0x17, 0x17f);
             this.kp_run_btn.Name = "kp_run_btn";
@@ -1332,7 +1332,7 @@ namespace VFD_Soft
             this.kp_run_btn.UseVisualStyleBackColor = false;
             this.kp_run_btn.Click += new EventHandler(this.kp_run_btn_Click);
             this.pictureBox1.BorderStyle = BorderStyle.Fixed3D;
-            this.pictureBox1.Image = (Image) manager.GetObject("pictureBox1.Image");
+            this.pictureBox1.Image = (Image) resources.GetObject("pictureBox1.Image");
             this.pictureBox1.Location = new Point(3, 2);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new Size(0x106, 0x1b4);
@@ -1367,7 +1367,7 @@ namespace VFD_Soft
             base.Controls.Add(this.pictureBox1);
             this.Font = new Font("Times New Roman", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             base.FormBorderStyle = FormBorderStyle.FixedSingle;
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.MaximizeBox = false;
             base.MinimizeBox = false;
             base.Name = "KeyPad";
