@@ -81,7 +81,7 @@ namespace VFD_Soft
             this.Load += new EventHandler(this.KeyPad_Load);
             // Activated fires every time the window regains focus, so the timer restarts then too.
             // Ticks only refresh the display while menu_status is 0.
-            this.Activated += new EventHandler(this.KeyPadForm_Shown);
+            this.Activated += new EventHandler(this.KeyPadForm_Activated);
             if (Global.VFD_Model_ID != 0)
             {
                 this.Text = "KeyPad(GSx)";
@@ -92,7 +92,7 @@ namespace VFD_Soft
             this.kp_value_tb2.KeyPress += new KeyPressEventHandler(this.kp_value_tb_KeyPress);
             // Key handling runs on key release. KeyPreview lets the form see keys before the
             // focused control does.
-            this.KeyUp += new KeyEventHandler(this.Form1_KeyDown);
+            this.KeyUp += new KeyEventHandler(this.KeyPad_KeyUp);
             this.KeyPreview = true;
             // Only direct children of the form get this handler. The text boxes inside panel1 do
             // not.
@@ -116,7 +116,7 @@ namespace VFD_Soft
             }
         }
 
-        private void Form1_KeyDown(object sender, KeyEventArgs e)
+        private void KeyPad_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Up)
             {
@@ -149,7 +149,7 @@ namespace VFD_Soft
             Global.fun.Form_Resize(this);
         }
 
-        private void KeyPadForm_Shown(object sender, EventArgs e)
+        private void KeyPadForm_Activated(object sender, EventArgs e)
         {
             this.kp_timer.Start();
         }
