@@ -290,7 +290,7 @@ namespace VFD_Soft
             /* Read File info 0x2150*/
 
             byte[] read_buffer;
-            int i;
+            int read_length;
             retry_count = 0;
             while (true)
             {
@@ -305,8 +305,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 11)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 11)
                     {
                         MessageBox.Show("STEP1 cc01 read length is wrong");
                         ComPort.Close();
@@ -383,7 +383,7 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
                     if ((read_buffer[1] & 0x80) == 0)
                     {
                         if (Global.fun.CheckResponse(read_buffer) == false)
@@ -428,8 +428,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 7)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 7)
                     {
                         MessageBox.Show("STEP3 cc01 read length is wrong");
                         ComPort.Close();
@@ -496,8 +496,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 19)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 19)
                     {
                         MessageBox.Show("STEP4 cc01 read length is wrong");
                         ComPort.Close();
@@ -586,8 +586,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 41)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 41)
                     {
                         MessageBox.Show("STEP5 cc01 read length is wrong");
                         ComPort.Close();
@@ -670,7 +670,7 @@ namespace VFD_Soft
                     if (ComPort.BytesToRead > 0)
                     {
                         read_buffer = new byte[ComPort.BytesToRead];
-                        i = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                        read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
                         if (Global.fun.CheckResponse(read_buffer) == true)
                         {
                             for (int w = 0; w < 10; w++)
@@ -701,7 +701,7 @@ namespace VFD_Soft
                     if (ComPort.BytesToRead > 0)
                     {
                         read_buffer = new byte[ComPort.BytesToRead];
-                        i = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                        read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
                         if (Global.fun.CheckResponse(read_buffer) == true)
                         {
                             for (int w = 0; w < (cc01_gp_num[k] % 10); w++)
@@ -734,8 +734,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 8)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 8)
                     {
                         MessageBox.Show("STEP6 cc01 read length is wrong");
                         ComPort.Close();
