@@ -163,7 +163,7 @@ namespace VFD_Soft
                     tmp[1] = i.ToString("X02") + j.ToString("X02") + "H";
                     tmp[2] = "Pr." + i.ToString("00") + "." + j.ToString("00");
                     // DataUint is never filled by the read, so this column stays empty.
-                    tmp[3] = (string)cc01_prtb[i, j].DataUint;
+                    tmp[3] = cc01_prtb[i, j].DataUint;
                     
                     // Bit 0x80 marks a signed value: the raw 16-bit word is reinterpreted, so
                     // 65535 shows as -1. Default, Min and Max are never read and stay 0.
@@ -261,13 +261,13 @@ namespace VFD_Soft
             this.progressBar1.Maximum = 26;
             this.progressBar1.Step = 1;
 
-            ComPort.PortName = Convert.ToString(this.cc01_com_cb.Text);
+            ComPort.PortName = this.cc01_com_cb.Text;
             ComPort.BaudRate = Convert.ToInt32(this.cc01_baudrate_cb.Text);
             ComPort.DataBits = Convert.ToInt16(this.cc01_databit_cb.Text);
             // Parity and stop bits are fixed to None and Two. Only port, baud rate and data bits
             // come from the combo boxes.
-            ComPort.Parity = (Parity)Enum.Parse(typeof(Parity), (string)"None");
-            ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), (string)"Two");
+            ComPort.Parity = (Parity)Enum.Parse(typeof(Parity), "None");
+            ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), "Two");
             ComPort.WriteTimeout = 100;
             ComPort.ReadTimeout = 100;
             ComPort.DtrEnable = true;
