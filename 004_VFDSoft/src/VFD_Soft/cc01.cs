@@ -163,7 +163,7 @@ namespace VFD_Soft
                     tmp[1] = i.ToString("X02") + j.ToString("X02") + "H";
                     tmp[2] = "Pr." + i.ToString("00") + "." + j.ToString("00");
                     // DataUint is never filled by the read, so this column stays empty.
-                    tmp[3] = (string)cc01_prtb[i, j].DataUint;
+                    tmp[3] = cc01_prtb[i, j].DataUint;
                     
                     // Bit 0x80 marks a signed value: the raw 16-bit word is reinterpreted, so
                     // 65535 shows as -1. Default, Min and Max are never read and stay 0.
@@ -261,13 +261,13 @@ namespace VFD_Soft
             this.progressBar1.Maximum = 26;
             this.progressBar1.Step = 1;
 
-            ComPort.PortName = Convert.ToString(this.cc01_com_cb.Text);
+            ComPort.PortName = this.cc01_com_cb.Text;
             ComPort.BaudRate = Convert.ToInt32(this.cc01_baudrate_cb.Text);
             ComPort.DataBits = Convert.ToInt16(this.cc01_databit_cb.Text);
             // Parity and stop bits are fixed to None and Two. Only port, baud rate and data bits
             // come from the combo boxes.
-            ComPort.Parity = (Parity)Enum.Parse(typeof(Parity), (string)"None");
-            ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), (string)"Two");
+            ComPort.Parity = (Parity)Enum.Parse(typeof(Parity), "None");
+            ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), "Two");
             ComPort.WriteTimeout = 100;
             ComPort.ReadTimeout = 100;
             ComPort.DtrEnable = true;
@@ -290,7 +290,7 @@ namespace VFD_Soft
             /* Read File info 0x2150*/
 
             byte[] read_buffer;
-            int i;
+            int read_length;
             retry_count = 0;
             while (true)
             {
@@ -305,8 +305,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 11)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 11)
                     {
                         MessageBox.Show("STEP1 cc01 read length is wrong");
                         ComPort.Close();
@@ -383,7 +383,7 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
                     if ((read_buffer[1] & 0x80) == 0)
                     {
                         if (Global.fun.CheckResponse(read_buffer) == false)
@@ -428,8 +428,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 7)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 7)
                     {
                         MessageBox.Show("STEP3 cc01 read length is wrong");
                         ComPort.Close();
@@ -496,8 +496,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 19)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 19)
                     {
                         MessageBox.Show("STEP4 cc01 read length is wrong");
                         ComPort.Close();
@@ -586,8 +586,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 41)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 41)
                     {
                         MessageBox.Show("STEP5 cc01 read length is wrong");
                         ComPort.Close();
@@ -670,7 +670,7 @@ namespace VFD_Soft
                     if (ComPort.BytesToRead > 0)
                     {
                         read_buffer = new byte[ComPort.BytesToRead];
-                        i = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                        read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
                         if (Global.fun.CheckResponse(read_buffer) == true)
                         {
                             for (int w = 0; w < 10; w++)
@@ -701,7 +701,7 @@ namespace VFD_Soft
                     if (ComPort.BytesToRead > 0)
                     {
                         read_buffer = new byte[ComPort.BytesToRead];
-                        i = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                        read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
                         if (Global.fun.CheckResponse(read_buffer) == true)
                         {
                             for (int w = 0; w < (cc01_gp_num[k] % 10); w++)
@@ -734,8 +734,8 @@ namespace VFD_Soft
                 if (ComPort.BytesToRead > 0)
                 {
                     read_buffer = new byte[ComPort.BytesToRead];
-                    i = ComPort.Read(read_buffer, 0, read_buffer.Length);
-                    if (i < 8)
+                    read_length = ComPort.Read(read_buffer, 0, read_buffer.Length);
+                    if (read_length < 8)
                     {
                         MessageBox.Show("STEP6 cc01 read length is wrong");
                         ComPort.Close();

@@ -81,7 +81,7 @@ namespace VFD_Soft
             this.Load += new EventHandler(this.KeyPad_Load);
             // Activated fires every time the window regains focus, so the timer restarts then too.
             // Ticks only refresh the display while menu_status is 0.
-            this.Activated += new EventHandler(this.KeyPadForm_Shown);
+            this.Activated += new EventHandler(this.KeyPadForm_Activated);
             if (Global.VFD_Model_ID != 0)
             {
                 this.Text = "KeyPad(GSx)";
@@ -92,7 +92,7 @@ namespace VFD_Soft
             this.kp_value_tb2.KeyPress += new KeyPressEventHandler(this.kp_value_tb_KeyPress);
             // Key handling runs on key release. KeyPreview lets the form see keys before the
             // focused control does.
-            this.KeyUp += new KeyEventHandler(this.Form1_KeyDown);
+            this.KeyUp += new KeyEventHandler(this.KeyPad_KeyUp);
             this.KeyPreview = true;
             // Only direct children of the form get this handler. The text boxes inside panel1 do
             // not.
@@ -116,7 +116,7 @@ namespace VFD_Soft
             }
         }
 
-        private void Form1_KeyDown(object sender, KeyEventArgs e)
+        private void KeyPad_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Up)
             {
@@ -149,7 +149,7 @@ namespace VFD_Soft
             Global.fun.Form_Resize(this);
         }
 
-        private void KeyPadForm_Shown(object sender, EventArgs e)
+        private void KeyPadForm_Activated(object sender, EventArgs e)
         {
             this.kp_timer.Start();
         }
@@ -173,11 +173,11 @@ namespace VFD_Soft
         /// </summary>
         private void kp_screen_update()
         {
-            byte num = (byte) (Global.monitor_address.A_2118 & 0xff);
-            int length = Global.faultTb[num].FaultDescription.Length;
-            if (num != 0)
+            byte fault_index = (byte) (Global.monitor_address.A_2118 & 0xff);
+            int length = Global.faultTb[fault_index].FaultDescription.Length;
+            if (fault_index != 0)
             {
-                this.kp_value_tb1.Text = Global.faultTb[num].FaultDescription.Substring(length - 4);
+                this.kp_value_tb1.Text = Global.faultTb[fault_index].FaultDescription.Substring(length - 4);
             }
             else if ((Global.monitor_address.A_2118 >> 8) != 0)
             {
@@ -186,8 +186,8 @@ namespace VFD_Soft
             }
             else
             {
-                byte num4;
-                double num3;
+                byte n_digit;
+                double value;
                 // Every block below writes kp_value_tb1. Set_kp_value_index keeps exactly one flag
                 // true, so only one block writes per tick. The F block is skipped while the user
                 // is typing, so the tick does not overwrite the entry.
@@ -196,9 +196,9 @@ namespace VFD_Soft
                     // The decimal-place count comes from bits 8-9 of A_211D for this value and
                     // from bits 10-11 for the H value. For example, A_211D = 0x0600 gives 2 digits
                     // here and 1 digit for H.
-                    num4 = (byte) ((Global.monitor_address.A_211D >> 8) & 3);
-                    num3 = Global.monitor_address.A_211A;
-                    this.kp_value_tb1.Text = Global.fun.n_digit_show(num4, num3, true);
+                    n_digit = (byte) ((Global.monitor_address.A_211D >> 8) & 3);
+                    value = Global.monitor_address.A_211A;
+                    this.kp_value_tb1.Text = Global.fun.n_digit_show(n_digit, value, true);
                     this.kp_title_lbl.Text = "Reference Frequency";
                     this.kp_F_lbl.ForeColor = Color.Red;
                 }
@@ -208,9 +208,9 @@ namespace VFD_Soft
                 }
                 if (H_label_flag)
                 {
-                    num4 = (byte) (((Global.monitor_address.A_211D >> 8) & 12) >> 2);
-                    num3 = Global.monitor_address.A_211C;
-                    this.kp_value_tb1.Text = Global.fun.n_digit_show(num4, num3, true);
+                    n_digit = (byte) (((Global.monitor_address.A_211D >> 8) & 12) >> 2);
+                    value = Global.monitor_address.A_211C;
+                    this.kp_value_tb1.Text = Global.fun.n_digit_show(n_digit, value, true);
                     this.kp_title_lbl.Text = "Output Frequency";
                     this.kp_H_lbl.ForeColor = Color.Red;
                 }
@@ -223,15 +223,15 @@ namespace VFD_Soft
                     // Bits 8-9 of A_2117 give the digit count. Bit 15 sends the value through a
                     // short cast first, so it is formatted as a signed 16-bit number.
                     byte digit = (byte) (((Global.monitor_address.A_2117 & 0xff00) >> 8) & 3);
-                    byte num6 = (byte) (((Global.monitor_address.A_2117 & 0xff00) >> 15) & 1);
-                    num3 = Global.monitor_address.A_2116;
-                    if (num6 == 0)
+                    byte sign_bit = (byte) (((Global.monitor_address.A_2117 & 0xff00) >> 15) & 1);
+                    value = Global.monitor_address.A_2116;
+                    if (sign_bit == 0)
                     {
-                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, num3, true);
+                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, value, true);
                     }
                     else
                     {
-                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, (short) num3, true);
+                        this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, (short) value, true);
                     }
                     this.kp_title_lbl.Text = "User Defined";
                     this.kp_U_lbl.ForeColor = Color.Red;
@@ -242,9 +242,9 @@ namespace VFD_Soft
                 }
                 if (A_label_flag)
                 {
-                    byte num7 = (byte) (((Global.monitor_address.A_211F & 0xff00) >> 8) & 3);
-                    num3 = Global.monitor_address.A_211E;
-                    this.kp_value_tb1.Text = Global.fun.n_digit_show(num7, num3, true);
+                    byte digit = (byte) (((Global.monitor_address.A_211F & 0xff00) >> 8) & 3);
+                    value = Global.monitor_address.A_211E;
+                    this.kp_value_tb1.Text = Global.fun.n_digit_show(digit, value, true);
                     this.kp_title_lbl.Text = "Output Current";
                     this.kp_A_lbl.ForeColor = Color.Red;
                 }
@@ -263,9 +263,9 @@ namespace VFD_Soft
         /// </summary>
         public void Set_Run_Stop_Label_Color(byte value)
         {
-            byte num = (byte) (value & 3);
-            byte num2 = (byte) ((value & 0x18) >> 3);
-            switch (num)
+            byte run_state = (byte) (value & 3);
+            byte dir_state = (byte) ((value & 0x18) >> 3);
+            switch (run_state)
             {
                 case 0:
                     this.run_led.Value = false;
@@ -301,7 +301,7 @@ namespace VFD_Soft
                     this.stp_rst_led.Value = false;
                     break;
             }
-            switch (num2)
+            switch (dir_state)
             {
                 case 0:
                     this.fwd_rev_led.Value = false;
@@ -402,7 +402,7 @@ namespace VFD_Soft
         private void kp_stp_rst_btn_Click(object sender, EventArgs e)
         {
             bool lockTaken = false;
-            bool flag2 = false;
+            bool stopLockTaken = false;
             object key = null;
             if (Global.communication_flag)
             {
@@ -427,12 +427,12 @@ namespace VFD_Soft
                 {
                     try
                     {
-                        Monitor.Enter(key = Global.btnStopLocker, ref flag2);
+                        Monitor.Enter(key = Global.btnStopLocker, ref stopLockTaken);
                         Global.btnStop_flag = true;
                     }
                     finally
                     {
-                        if (flag2)
+                        if (stopLockTaken)
                         {
                             Monitor.Exit(key);
                         }
@@ -444,7 +444,7 @@ namespace VFD_Soft
         private void kp_fwd_rev_btn_Click(object sender, EventArgs e)
         {
             bool lockTaken = false;
-            bool flag2 = false;
+            bool revLockTaken = false;
             object key = null;
             if (Global.communication_flag)
             {
@@ -469,12 +469,12 @@ namespace VFD_Soft
                 {
                     try
                     {
-                        Monitor.Enter(key = Global.btnRevLocker, ref flag2);
+                        Monitor.Enter(key = Global.btnRevLocker, ref revLockTaken);
                         Global.btnRev_flag = true;
                     }
                     finally
                     {
-                        if (flag2)
+                        if (revLockTaken)
                         {
                             Monitor.Exit(key);
                         }
@@ -755,7 +755,7 @@ namespace VFD_Soft
         /// </summary>
         private void kp_value_tb1_KeyDown(object sender, KeyEventArgs e)
         {
-            byte index = (byte) ((Global.monitor_address.A_211D & 0x300) >> 8);
+            byte n_digit = (byte) ((Global.monitor_address.A_211D & 0x300) >> 8);
             if (this.menu_status != 0)
             {
                 return;
@@ -767,18 +767,18 @@ namespace VFD_Soft
             {
                 this.kp_value_tb1_edit = true;
             }
-            decimal num2;
+            decimal value;
             if (e.KeyData == Keys.Return)
             {
                 if (Global.fun.Ckeck_input(1, this.kp_value_tb1.Text))
                 {
-                    if (decimal.TryParse(this.kp_value_tb1.Text, out num2))
+                    if (decimal.TryParse(this.kp_value_tb1.Text, out value))
                     {
-                        num2 *= (decimal) Math.Pow(10.0, (double) index);
-                        if ((num2 >= 0) && (num2 <= 0xffff))
+                        value *= (decimal) Math.Pow(10.0, (double) n_digit);
+                        if ((value >= 0) && (value <= 0xffff))
                         {
                             bool lockTaken = false;
-                            Global.f_cmd_value = (ushort) num2;
+                            Global.f_cmd_value = (ushort) value;
                             object fcmdLocker = Global.fcmdLocker;
                             try
                             {
@@ -820,11 +820,8 @@ namespace VFD_Soft
                 }
                 else
                 {
-                    bool lockTaken;
-                    object key;
                     if ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 8) == 0)
                     {
-                        ushort num = 0;
                         if ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x80) != 0)
                         {
                             // Attribute bit 7 puts DataContent through a short cast, so a signed
@@ -833,13 +830,13 @@ namespace VFD_Soft
                         }
                         // Bits 8-9 of Attribute give the decimal places. For example, "12.5" with
                         // 1 digit is written as 125.
-                        num = (ushort) (Convert.ToDouble(box.Text) * Math.Pow(10.0, (double) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8)));
+                        ushort value = (ushort) (Convert.ToDouble(box.Text) * Math.Pow(10.0, (double) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8)));
                         // The address packs the group in the high byte and the parameter in the
                         // low byte. For example, group 1 parameter 5 becomes 0x0105.
                         Global.keypad_Parameter_Address = (ushort) ((this.kp_pr_group_index << 8) | this.kp_pr_index);
-                        Global.keypad_Parameter_Value = num;
-                        lockTaken = false;
-                        key = Global.keypad_Parameter_WRLocker;
+                        Global.keypad_Parameter_Value = value;
+                        bool lockTaken = false;
+                        object key = Global.keypad_Parameter_WRLocker;
                         try
                         {
                             Monitor.Enter(key, ref lockTaken);
@@ -875,7 +872,7 @@ namespace VFD_Soft
                             }
                             else
                             {
-                                this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent = num;
+                                this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent = value;
                             }
                         }
                     }
@@ -894,7 +891,6 @@ namespace VFD_Soft
         /// </summary>
         private void kp_enter_btn_Click(object sender, EventArgs e)
         {
-            string text;
             if (this.menu_status == 1)
             {
                 this.menu_status = 2;
@@ -922,20 +918,20 @@ namespace VFD_Soft
                 {
                     this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent = (short) this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent;
                 }
-                text = Global.fun.n_digit_show((byte) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8), this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent, true);
+                string value_text = Global.fun.n_digit_show((byte) ((this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].Attribute & 0x300) >> 8), this.frm1.prtb[this.kp_pr_group_index, this.kp_pr_index].DataContent, true);
                 if (this.row_index == 0)
                 {
-                    this.kp_value_tb0.Text = text;
+                    this.kp_value_tb0.Text = value_text;
                     this.kp_value_tb0.Focus();
                 }
                 else if (this.row_index == 1)
                 {
-                    this.kp_value_tb1.Text = text;
+                    this.kp_value_tb1.Text = value_text;
                     this.kp_value_tb1.Focus();
                 }
                 else if (this.row_index == 2)
                 {
-                    this.kp_value_tb2.Text = text;
+                    this.kp_value_tb2.Text = value_text;
                     this.kp_value_tb2.Focus();
                 }
             }
@@ -1027,7 +1023,7 @@ namespace VFD_Soft
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager manager = new ComponentResourceManager(typeof (VFD_Soft.KeyPad));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof (VFD_Soft.KeyPad));
             this.run_led = new NationalInstruments.UI.WindowsForms.Led();
             this.fwd_rev_led = new NationalInstruments.UI.WindowsForms.Led();
             this.stp_rst_led = new NationalInstruments.UI.WindowsForms.Led();
@@ -1118,7 +1114,7 @@ namespace VFD_Soft
             this.kp_value_tb1.Size = new Size(0x8d, 0x19);
             this.kp_value_tb1.TabIndex = 0x2f;
             this.kp_value_tb1.TabStop = false;
-            this.up_down_pbx.Image = (Image) manager.GetObject("up_down_pbx.Image");
+            this.up_down_pbx.Image = (Image) resources.GetObject("up_down_pbx.Image");
             this.up_down_pbx.Location = new Point(1, 0x18);
             this.up_down_pbx.Name = "up_down_pbx";
             this.up_down_pbx.Size = new Size(0x18, 0x18);
@@ -1235,7 +1231,7 @@ namespace VFD_Soft
             this.button10.BackColor = Color.Black;
             this.button10.Enabled = false;
             this.button10.FlatStyle = FlatStyle.Popup;
-            this.button10.Image = (Image) manager.GetObject("button10.Image");
+            this.button10.Image = (Image) resources.GetObject("button10.Image");
             this.button10.Location = new Point(0x1b, 270);
             this.button10.Name = "button10";
             this.button10.Size = new Size(0x33, 0x24);
@@ -1245,7 +1241,7 @@ namespace VFD_Soft
             this.button8.BackColor = Color.Black;
             this.button8.Enabled = false;
             this.button8.FlatStyle = FlatStyle.Popup;
-            this.button8.Image = (Image) manager.GetObject("button8.Image");
+            this.button8.Image = (Image) resources.GetObject("button8.Image");
             this.button8.Location = new Point(0xbc, 0x10d);
             this.button8.Name = "button8";
             this.button8.Size = new Size(0x30, 40);
@@ -1254,7 +1250,7 @@ namespace VFD_Soft
             this.button8.UseVisualStyleBackColor = false;
             this.kp_up_bt.BackColor = Color.Black;
             this.kp_up_bt.FlatStyle = FlatStyle.Popup;
-            this.kp_up_bt.Image = (Image) manager.GetObject("kp_up_bt.Image");
+            this.kp_up_bt.Image = (Image) resources.GetObject("kp_up_bt.Image");
             this.kp_up_bt.Location = new Point(0x6a, 0xd6);
             this.kp_up_bt.Name = "kp_up_bt";
             this.kp_up_bt.Size = new Size(0x38, 0x26);
@@ -1264,7 +1260,7 @@ namespace VFD_Soft
             this.kp_up_bt.Click += new EventHandler(this.kp_up_bt_Click);
             this.kp_down_bt.BackColor = Color.Black;
             this.kp_down_bt.FlatStyle = FlatStyle.Popup;
-            this.kp_down_bt.Image = (Image) manager.GetObject("kp_down_bt.Image");
+            this.kp_down_bt.Image = (Image) resources.GetObject("kp_down_bt.Image");
             this.kp_down_bt.Location = new Point(0x6a, 0x146);
             this.kp_down_bt.Name = "kp_down_bt";
             this.kp_down_bt.Size = new Size(0x38, 0x2a);
@@ -1274,7 +1270,7 @@ namespace VFD_Soft
             this.kp_down_bt.Click += new EventHandler(this.kp_down_bt_Click);
             this.kp_enter_btn.BackColor = Color.Black;
             this.kp_enter_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_enter_btn.Image = (Image) manager.GetObject("kp_enter_btn.Image");
+            this.kp_enter_btn.Image = (Image) resources.GetObject("kp_enter_btn.Image");
             this.kp_enter_btn.Location = new Point(0x5f, 0x10b);
             this.kp_enter_btn.Name = "kp_enter_btn";
             this.kp_enter_btn.Size = new Size(0x51, 0x2b);
@@ -1285,7 +1281,7 @@ namespace VFD_Soft
             this.kp_esc_btn.BackColor = Color.Black;
             this.kp_esc_btn.Enabled = false;
             this.kp_esc_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_esc_btn.Image = (Image) manager.GetObject("kp_esc_btn.Image");
+            this.kp_esc_btn.Image = (Image) resources.GetObject("kp_esc_btn.Image");
             this.kp_esc_btn.Location = new Point(20, 0xd6);
             this.kp_esc_btn.Name = "kp_esc_btn";
             this.kp_esc_btn.Size = new Size(0x42, 50);
@@ -1296,7 +1292,7 @@ namespace VFD_Soft
             this.kp_menu_btn.BackColor = Color.Black;
             this.kp_menu_btn.Enabled = false;
             this.kp_menu_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_menu_btn.Image = (Image) manager.GetObject("kp_menu_btn.Image");
+            this.kp_menu_btn.Image = (Image) resources.GetObject("kp_menu_btn.Image");
             this.kp_menu_btn.Location = new Point(0xb9, 0xd6);
             this.kp_menu_btn.Name = "kp_menu_btn";
             this.kp_menu_btn.Size = new Size(0x41, 0x30);
@@ -1306,7 +1302,7 @@ namespace VFD_Soft
             this.kp_menu_btn.Click += new EventHandler(this.kp_menu_btn_Click);
             this.kp_stp_rst_btn.BackColor = Color.Black;
             this.kp_stp_rst_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_stp_rst_btn.Image = (Image) manager.GetObject("kp_stp_rst_btn.Image");
+            this.kp_stp_rst_btn.Image = (Image) resources.GetObject("kp_stp_rst_btn.Image");
             this.kp_stp_rst_btn.Location = new Point(0xb2, 0x180);
             this.kp_stp_rst_btn.Name = "kp_stp_rst_btn";
             this.kp_stp_rst_btn.Size = new Size(70, 0x2a);
@@ -1316,7 +1312,7 @@ namespace VFD_Soft
             this.kp_stp_rst_btn.Click += new EventHandler(this.kp_stp_rst_btn_Click);
             this.kp_fwd_rev_btn.BackColor = Color.Black;
             this.kp_fwd_rev_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_fwd_rev_btn.Image = (Image) manager.GetObject("kp_fwd_rev_btn.Image");
+            this.kp_fwd_rev_btn.Image = (Image) resources.GetObject("kp_fwd_rev_btn.Image");
             this.kp_fwd_rev_btn.Location = new Point(0x6b, 0x180);
             this.kp_fwd_rev_btn.Name = "kp_fwd_rev_btn";
             this.kp_fwd_rev_btn.Size = new Size(0x39, 0x2c);
@@ -1326,7 +1322,7 @@ namespace VFD_Soft
             this.kp_fwd_rev_btn.Click += new EventHandler(this.kp_fwd_rev_btn_Click);
             this.kp_run_btn.BackColor = Color.Black;
             this.kp_run_btn.FlatStyle = FlatStyle.Popup;
-            this.kp_run_btn.Image = (Image) manager.GetObject("kp_run_btn.Image");
+            this.kp_run_btn.Image = (Image) resources.GetObject("kp_run_btn.Image");
             this.kp_run_btn.ImageAlign = ContentAlignment.BottomCenter;
             this.kp_run_btn.Location = new Point(0x17, 0x17f);
             this.kp_run_btn.Name = "kp_run_btn";
@@ -1336,7 +1332,7 @@ namespace VFD_Soft
             this.kp_run_btn.UseVisualStyleBackColor = false;
             this.kp_run_btn.Click += new EventHandler(this.kp_run_btn_Click);
             this.pictureBox1.BorderStyle = BorderStyle.Fixed3D;
-            this.pictureBox1.Image = (Image) manager.GetObject("pictureBox1.Image");
+            this.pictureBox1.Image = (Image) resources.GetObject("pictureBox1.Image");
             this.pictureBox1.Location = new Point(3, 2);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new Size(0x106, 0x1b4);
@@ -1371,7 +1367,7 @@ namespace VFD_Soft
             base.Controls.Add(this.pictureBox1);
             this.Font = new Font("Times New Roman", 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             base.FormBorderStyle = FormBorderStyle.FixedSingle;
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.MaximizeBox = false;
             base.MinimizeBox = false;
             base.Name = "KeyPad";
