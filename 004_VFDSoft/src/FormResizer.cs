@@ -8,15 +8,12 @@ public class FormResizer
 
     public void ResizeForm(Form ObjForm, int DesignerHeight, int DesignerWidth)
     {
-        int f_DesignerHeight = DesignerHeight;
-        int f_DesginerWidth = DesignerWidth;
-
         int f_MachineHeight = Screen.PrimaryScreen.Bounds.Height;
         int f_MachineWidth = Screen.PrimaryScreen.Bounds.Width;
 
         // For example, 1080 / 768 gives 1.40625.
-        f_HeightRatio = (float)f_MachineHeight / (float)f_DesignerHeight;
-        f_WidthRatio = (float)f_MachineWidth / (float)f_DesginerWidth;
+        f_HeightRatio = (float)f_MachineHeight / (float)DesignerHeight;
+        f_WidthRatio = (float)f_MachineWidth / (float)DesignerWidth;
 
         // Turns off automatic scaling so WinForms does not rescale the form on top of the manual
         // Scale call.
@@ -24,7 +21,7 @@ public class FormResizer
         ObjForm.Scale(new SizeF(f_WidthRatio, f_HeightRatio));
     }    
     
-    public void ResizeControlStore(Control objCtl, float ratio)
+    public void ResizeControlStore(Control objCtl, float dpi)
     {
         // Children get explicit fonts before the parent changes, so they stop inheriting its font
         // and are not scaled twice.
@@ -35,22 +32,22 @@ public class FormResizer
             {
                 if (child.HasChildren)
                 {
-                    ResizeControlStore(child, ratio);
+                    ResizeControlStore(child, dpi);
                 }
                 else
                 {
-                    // A ratio of 96 keeps the size; 120 turns 9pt into 7.2pt.
-                    child.Font = new System.Drawing.Font(child.Font.FontFamily, (child.Font.Size) * 96 / ratio, child.Font.Style, child.Font.Unit, 0);
+                    // A dpi of 96 keeps the size; 120 turns 9pt into 7.2pt.
+                    child.Font = new System.Drawing.Font(child.Font.FontFamily, (child.Font.Size) * 96 / dpi, child.Font.Style, child.Font.Unit, 0);
                 }
             }
             
             //Now adjust font size of parent container
-            objCtl.Font = new System.Drawing.Font(objCtl.Font.FontFamily, (objCtl.Font.Size) * 96 / ratio, objCtl.Font.Style, objCtl.Font.Unit, 0);
+            objCtl.Font = new System.Drawing.Font(objCtl.Font.FontFamily, (objCtl.Font.Size) * 96 / dpi, objCtl.Font.Style, objCtl.Font.Unit, 0);
         }
         else
         {
             //No children, adjust font size of control
-            objCtl.Font = new System.Drawing.Font(objCtl.Font.FontFamily, (objCtl.Font.Size) * 96 / ratio, objCtl.Font.Style, objCtl.Font.Unit, 0);
+            objCtl.Font = new System.Drawing.Font(objCtl.Font.FontFamily, (objCtl.Font.Size) * 96 / dpi, objCtl.Font.Style, objCtl.Font.Unit, 0);
         }
     }    
 }
