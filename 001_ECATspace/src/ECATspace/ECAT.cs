@@ -1869,7 +1869,7 @@ namespace ECATspace
             return UpdateSta.Fail;
         }
         /// <summary>
-        /// Each packet is split(petCnt), then up to fwPackLen firmware bytes from petCnt *
+        /// Each packet is split(pktIdx), then up to fwPackLen firmware bytes from pktIdx *
         /// fwPackLen, then the checksum of just those bytes. The last chunk may be shorter, and
         /// packets past the end carry no firmware bytes. Each packet gets up to five attempts. A
         /// packet that fails all of them ends the update with Fail, and earlier packets are not
@@ -1882,13 +1882,13 @@ namespace ECATspace
             int FailCnt = 0;
             int MAXRetry = 5;//MAX Retry times
             bool Success = false;
-            for (int petCnt = 0; petCnt < PackNum; petCnt++)
+            for (int pktIdx = 0; pktIdx < PackNum; pktIdx++)
             {
                 // Progress is 1-based, so Now reaches PackNum on the last packet.
-                Configure.UpdateVer2.Now = petCnt + 1;
+                Configure.UpdateVer2.Now = pktIdx + 1;
                 List<byte> fwPkt = new List<byte>();
-                fwPkt.AddRange(PacketOperation.BytesOperation.split(petCnt));
-                byte[] data = fwList.Skip(petCnt * fwPackLen).Take(fwPackLen).ToArray();
+                fwPkt.AddRange(PacketOperation.BytesOperation.split(pktIdx));
+                byte[] data = fwList.Skip(pktIdx * fwPackLen).Take(fwPackLen).ToArray();
                 fwPkt.AddRange(data);
                 fwPkt.AddRange(CalcCheckSum(data));
 
@@ -1904,7 +1904,7 @@ namespace ECATspace
                         Success = true;
                         break;
                     }
-                    Debug.WriteLine("Pkg:" + petCnt.ToString() + "Retry");
+                    Debug.WriteLine("Pkg:" + pktIdx.ToString() + "Retry");
                 }
                 if (!Success)
                 {
