@@ -66,9 +66,9 @@ namespace FW_Update_Tool
 
         private uint AskVersion()
         {
-            byte enterMode = 2;
+            byte versionCMD = 2;
             (var isSuccess, var ackBytes) =
-                ecat.GetObj(BurningObjIndex, enterMode, 1, 4);
+                ecat.GetObj(BurningObjIndex, versionCMD, 1, 4);
             if (isSuccess)
             {
                 // Zero also means failure, so a drive reporting version 0 is retried like a failed
@@ -80,7 +80,7 @@ namespace FW_Update_Tool
 
         private bool SendEncryptedValue()
         {
-            byte enterMode = 4;
+            byte encryptedCMD = 4;
             var xt = new EncryptedMethods.XTEA();
             var rand = new System.Security.Cryptography.RNGCryptoServiceProvider();
             uint[] orgVal = new uint[2];
@@ -120,14 +120,14 @@ namespace FW_Update_Tool
                 encList.AddRange(PacketOperation.BytesOperation.split(b));
             }
 
-            return ecat.SDO_Down(BurningObjIndex, enterMode, encList.ToArray());
+            return ecat.SDO_Down(BurningObjIndex, encryptedCMD, encList.ToArray());
         }
 
         private bool RecvDecryptedValue()
         {
-            byte enterMode = 5;
+            byte decryptedCMD = 5;
             var ecatObj = (ECATspace.ECAT)ecat;
-            (var isSuccess, var ackBytes) = ecatObj.GetVariousLenObj(BurningObjIndex, enterMode);
+            (var isSuccess, var ackBytes) = ecatObj.GetVariousLenObj(BurningObjIndex, decryptedCMD);
             if (isSuccess)
             {
                 for (int i = 0; i < 2; i++)
