@@ -9,10 +9,10 @@
 //                parameter writes; exception 0x86
 //                for a refused write (Form1.cs:966-969)
 //   fc 70/71/72  high-speed mode, scope stream start/stop (Com_Port.cs:947-988, Form1.cs:946-964,
-//                Scope.2.cs:657-662, MNTR_Cmd.cs:13-21)
+//                Scope.CursorsAndMonitorLoop.cs, MNTR_Cmd.cs:13-21)
 //   fc 74/75     monitor-channel rows and scope channel assignment (Form1.cs:843-859, 1052-1085)
 // The scope samples are 16-bit words read from the drive's monitor memory (page, byte address),
-// 100 samples of 4 channels every 20 ms (Scope.3.cs:31-380).
+// 100 samples of 4 channels every 20 ms (Scope.Monitor.cs).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -216,7 +216,7 @@ namespace DriveStandIn
             ushort address = (ushort)(pdu[2] << 8 | pdu[3]), value = (ushort)(pdu[4] << 8 | pdu[5]);
             Advance();
             lastRequest = now;
-            holdFramesUntil = now + 0.005;   // the reply reaches the PC alone (Scope.3.cs:85-104 reads it apart from frames)
+            holdFramesUntil = now + 0.005;   // the reply reaches the PC alone (Scope.Monitor.cs reads it apart from frames)
             switch (fc)
             {
                 case 0x08: return pdu;                                     // diagnostic echo
@@ -494,7 +494,7 @@ namespace DriveStandIn
 
         // ---- simulation -------------------------------------------------------------------
 
-        const double SamplePeriod = 0.0002;   // 200 us (Scope.6.cs:214)
+        const double SamplePeriod = 0.0002;   // 200 us (Scope.SaveFile.cs)
 
         /// <summary>
         /// Brings the drive up to the present in 200 us steps; a running stream takes one sample each

@@ -7,9 +7,9 @@
 //   fc 70                      high-speed mode; the 6-byte ack ends in the mode the card was in,
 //                              1 high speed or 0 low speed (Com_Port.cs:524-541, MNTR_TCP_RoutineTask)
 //   fc 79 (4-byte PDU)         echoed (Com_Port.cs:394, Form1.cs:430-439)
-// From fc 71 on, every 100 ms the 100 samples of 1 ms (times_mutiple 5, Scope.4.cs:501-506; the
+// From fc 71 on, every 100 ms the 100 samples of 1 ms (times_mutiple 5, Scope.Record.cs; the
 // drive samples every 200 us, so every fifth sample) go out as one 800-byte frame in five UDP
-// datagrams of 160 bytes to the PC's address and port (Scope.3.cs:377-455).
+// datagrams of 160 bytes to the PC's address and port (Scope.Monitor.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

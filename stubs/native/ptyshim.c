@@ -8,7 +8,7 @@
  *
  * 2. The Windows meaning of FIONREAD (Socket.Available) on a datagram socket. Windows answers
  * with all the bytes queued on the socket, Linux with the size of the next datagram only. The
- * Scope's Ethernet path (Scope.3.cs, DoMonitor_Network_Step1) reads only when Available is more
+ * Scope's Ethernet path (Scope.Monitor.cs, DoMonitor_Network_Step1) reads only when Available is more
  * than one 160-byte datagram, so under Linux it never read the drive's stream. For FIONREAD on a
  * socket of type SOCK_DGRAM the shim moves the datagrams waiting in the kernel (MSG_DONTWAIT, up
  * to the socket's SO_RCVBUF) into a queue of its own for that descriptor and answers the total of
