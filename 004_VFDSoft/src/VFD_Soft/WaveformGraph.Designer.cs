@@ -294,9 +294,8 @@ namespace VFD_Soft
                 return;
             }
 
-            // The cases below read xDataMax as where the data starts and xDataMin as where it ends.
-            double xDataMax = xData.Min();
-            double xDataMin = xData.Max();
+            double xDataMin = xData.Min();
+            double xDataMax = xData.Max();
 
             // Now we've got boundary data and can turn on the scroll bar
             if (hScroll.Enabled == false)
@@ -305,12 +304,12 @@ namespace VFD_Soft
             int largeChange;
             int value;
 
-            if (scaleMinimum <= xDataMax)
+            if (scaleMinimum <= xDataMin)
             {
-                if (scaleMaximum < xDataMin)
+                if (scaleMaximum < xDataMax)
                 {
                     // The scroll box starts at the left end of the bar
-                    largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (xDataMin - scaleMinimum)));
+                    largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (xDataMax - scaleMinimum)));
                     value = 0;
 
                     // If we are zoomed into more than 50 times the data scale
@@ -327,7 +326,7 @@ namespace VFD_Soft
                             hScroll.Maximum = newMax;
 
                         // Update the large change with new maximum
-                        largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (xDataMin - scaleMinimum)));
+                        largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (xDataMax - scaleMinimum)));
                     }
 
                     hScroll.LargeChange = largeChange;
@@ -344,11 +343,11 @@ namespace VFD_Soft
             }
             else
             {
-                if (scaleMaximum < xDataMin)
+                if (scaleMaximum < xDataMax)
                 {
-                    double deltaMax = xDataMin - xDataMax;
+                    double deltaMax = xDataMax - xDataMin;
                     largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / deltaMax));
-                    value = System.Convert.ToInt32(hScroll.Maximum * ((scaleMinimum - xDataMax) / deltaMax));
+                    value = System.Convert.ToInt32(hScroll.Maximum * ((scaleMinimum - xDataMin) / deltaMax));
 
                     // If we are zoomed into more than 50 times the data scale
 
@@ -365,7 +364,7 @@ namespace VFD_Soft
 
                         // Update the large change and value with new maximum
                         largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / deltaMax));
-                        value = System.Convert.ToInt32(hScroll.Maximum * ((scaleMinimum - xDataMax) / deltaMax));
+                        value = System.Convert.ToInt32(hScroll.Maximum * ((scaleMinimum - xDataMin) / deltaMax));
                     }
 
                     hScroll.LargeChange = largeChange;
@@ -373,8 +372,8 @@ namespace VFD_Soft
                 }
                 else
                 {
-                    largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (scaleMaximum - xDataMax)));
-                    value = System.Convert.ToInt32(hScroll.Maximum * (1.0 - (scaleSize / (scaleMaximum - xDataMax))));
+                    largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (scaleMaximum - xDataMin)));
+                    value = System.Convert.ToInt32(hScroll.Maximum * (1.0 - (scaleSize / (scaleMaximum - xDataMin))));
 
                     //If we are zoomed into more than 50 times the data scale
 
@@ -390,8 +389,8 @@ namespace VFD_Soft
                             hScroll.Maximum = newMax;
 
                         // Update the large change and value with new maximum
-                        largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (scaleMaximum - xDataMax)));
-                        value = System.Convert.ToInt32(hScroll.Maximum * (1.0 - (scaleSize / (scaleMaximum - xDataMax))));
+                        largeChange = System.Convert.ToInt32(hScroll.Maximum * (scaleSize / (scaleMaximum - xDataMin)));
+                        value = System.Convert.ToInt32(hScroll.Maximum * (1.0 - (scaleSize / (scaleMaximum - xDataMin))));
                     }
 
                     hScroll.LargeChange = largeChange;
@@ -423,11 +422,11 @@ namespace VFD_Soft
 
             // Get the extent of the data set
             double[] xData = waveformPlot1.GetXData();
-            double xDataMax = xData.Min();   // the data's start, as in UpdateScrollBox
-            double xDataMin = xData.Max();
-            double xDataSize = xDataMin - xDataMax;
+            double xDataMin = xData.Min();
+            double xDataMax = xData.Max();
+            double xDataSize = xDataMax - xDataMin;
 
-            double newMinimum = xDataMax + (hScroll.Value * xDataSize / hScroll.Maximum);
+            double newMinimum = xDataMin + (hScroll.Value * xDataSize / hScroll.Maximum);
             double newMaximum = newMinimum + scaleSize;
 
             xAxis.Range = new NationalInstruments.UI.Range(newMinimum, newMaximum);
