@@ -30,11 +30,11 @@ namespace VFD_Soft
             {
                 if (e.TabPage.Name == tabPage2.Name && Address_cbo0.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                     // Max and Min throw on an empty sequence, and the average divides by the
                     // length, so nothing is computed without history. The "#0.##" format shows at
                     // most two decimals, for example 3.14159 shows 3.14.
-                    if (((Plot)waveformGraph1.waveformPlot1).HistoryCount > 0)
+                    if (waveformGraph1.waveformPlot1.HistoryCount > 0)
                     {
                         ch1_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch1_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -47,8 +47,8 @@ namespace VFD_Soft
                 }
                 else if (e.TabPage.Name == tabPage3.Name && Address_cbo1.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
-                    if (((Plot)waveformGraph1.waveformPlot2).HistoryCount > 0)
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
+                    if (waveformGraph1.waveformPlot2.HistoryCount > 0)
                     {
                         ch2_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch2_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -61,8 +61,8 @@ namespace VFD_Soft
                 }
                 else if (e.TabPage.Name == tabPage4.Name && Address_cbo2.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
-                    if (((Plot)waveformGraph1.waveformPlot3).HistoryCount > 0)
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
+                    if (waveformGraph1.waveformPlot3.HistoryCount > 0)
                     {
                         ch3_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch3_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -75,8 +75,8 @@ namespace VFD_Soft
                 }
                 else if (e.TabPage.Name == tabPage5.Name && Address_cbo3.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
-                    if (((Plot)waveformGraph1.waveformPlot4).HistoryCount > 0)
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
+                    if (waveformGraph1.waveformPlot4.HistoryCount > 0)
                     {
                         ch4_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch4_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -214,29 +214,29 @@ namespace VFD_Soft
                 // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
                 var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
                 var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
-                tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
+                tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                 // Cursor 2 past the data and cursor 1 inside: the missing cursor counts as 0, so
                 // each delta is 0 minus the value at cursor 1.
                 if (xCursorH > tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
                 {
                     value_0.Text = Convert.ToString(tmp_History_Data[xCursorV]);
                     delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
                     value_1.Text = Convert.ToString(tmp_History_Data[xCursorV]);
                     delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
                     value_2.Text = Convert.ToString(tmp_History_Data[xCursorV]);
                     delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
                     value_3.Text = Convert.ToString(tmp_History_Data[xCursorV]);
                     delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
                     // Plots 6 to 9 are read only when they hold history; an empty plot leaves its
                     // readout text as it was. A raw 0 is shown as "0" rather than being scaled.
                     // Any other value becomes (raw - offset) / gain, for example (150 - 100) / 10
                     // = 5. Offset slots 5 to 8 belong to plots 6 to 9.
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_4.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[5]) / vfdstatus_valuegain);
@@ -246,9 +246,9 @@ namespace VFD_Soft
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_5.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[6]) / vfdstatus_valuegain);
@@ -258,9 +258,9 @@ namespace VFD_Soft
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_6.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[7]) / vfdstatus_valuegain);
@@ -270,9 +270,9 @@ namespace VFD_Soft
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_7.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[8]) / vfdstatus_valuegain);
@@ -286,13 +286,13 @@ namespace VFD_Soft
                 else if (xCursorV > tmp_History_Data.Length && xCursorH < tmp_History_Data.Length)
                 {
                     delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
                     delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
                     delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
                     delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     value_0.Text = "0";
@@ -309,21 +309,21 @@ namespace VFD_Soft
                     value_0.Text = Convert.ToString(tmp_History_Data[xCursorV]);
 
                     delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
                     value_1.Text = Convert.ToString(tmp_History_Data[xCursorV]);
                     delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
                     value_2.Text = Convert.ToString(tmp_History_Data[xCursorV]);
                     delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
                     value_3.Text = Convert.ToString(tmp_History_Data[xCursorV]);
                     delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_4.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[5]) / vfdstatus_valuegain);
@@ -333,9 +333,9 @@ namespace VFD_Soft
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_5.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[6]) / vfdstatus_valuegain);
@@ -345,9 +345,9 @@ namespace VFD_Soft
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_6.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[7]) / vfdstatus_valuegain);
@@ -357,9 +357,9 @@ namespace VFD_Soft
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
                         if (!(tmp_History_Data[xCursorV] == 0))
                         {
                             value_7.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[8]) / vfdstatus_valuegain);
@@ -422,20 +422,20 @@ namespace VFD_Soft
                 // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
                 var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
                 var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
-                tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
+                tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                 // Same cases as the cursor 1 handler, but here the readouts follow cursor 2. In
                 // every branch each delta is still the value at cursor 2 minus the value at cursor
                 // 1, with an out-of-range cursor counted as 0.
                 if (xCursorH > tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
                 {
                     delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
                     delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
                     delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
                     delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
                     value_0.Text = "0";
@@ -451,21 +451,21 @@ namespace VFD_Soft
                 {
                     value_0.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
                     value_1.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
                     value_2.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
                     value_3.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_4.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[5]) / vfdstatus_valuegain);
@@ -475,9 +475,9 @@ namespace VFD_Soft
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_5.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[6]) / vfdstatus_valuegain);
@@ -487,9 +487,9 @@ namespace VFD_Soft
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_6.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[7]) / vfdstatus_valuegain);
@@ -499,9 +499,9 @@ namespace VFD_Soft
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_7.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[8]) / vfdstatus_valuegain);
@@ -517,21 +517,21 @@ namespace VFD_Soft
                     value_0.Text = Convert.ToString(tmp_History_Data[xCursorH]);
 
                     delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
                     value_1.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
                     value_2.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
                     value_3.Text = Convert.ToString(tmp_History_Data[xCursorH]);
                     delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_4.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[5]) / vfdstatus_valuegain);
@@ -541,9 +541,9 @@ namespace VFD_Soft
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_5.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[6]) / vfdstatus_valuegain);
@@ -553,9 +553,9 @@ namespace VFD_Soft
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_6.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[7]) / vfdstatus_valuegain);
@@ -565,9 +565,9 @@ namespace VFD_Soft
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
                         if (!(tmp_History_Data[xCursorH] == 0))
                         {
                             value_7.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[8]) / vfdstatus_valuegain);
