@@ -198,9 +198,8 @@ namespace VFD_Soft
                 // Converts the cursor's X position to time as X * 200 / 1,000,000 * times_mutiple;
                 // for example X = 5000 with times_mutiple = 1 gives 1.0, which is shown with at
                 // most two decimals and thousands separators.
-                var temp = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
-                time_Cursor1 = temp;
-                time_sec_tb.Text = string.Format("{0:#,0.##}", temp);
+                time_Cursor1 = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
+                time_sec_tb.Text = string.Format("{0:#,0.##}", time_Cursor1);
                 delta_time_sec_tb.Text = string.Format("{0:#,0.##}", (time_Cursor2 - time_Cursor1));
                 // Equal cursor times would make the reciprocal a division by zero, so the text
                 // "INF" is shown instead. Otherwise, for example, a 0.5 difference shows 2.
@@ -408,9 +407,8 @@ namespace VFD_Soft
             {
                 SetHexDecimalType();
                 string[] s = new string[8];
-                var temp = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
-                time_Cursor2 = temp;
-                time_sec_tb.Text = string.Format("{0:#,0.##}", temp);
+                time_Cursor2 = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
+                time_sec_tb.Text = string.Format("{0:#,0.##}", time_Cursor2);
                 delta_time_sec_tb.Text = string.Format("{0:#,0.##}", (time_Cursor2 - time_Cursor1));
                 if (!(time_Cursor2 == time_Cursor1))
                     delta_time_sec_divid1_tb.Text = string.Format("{0:#,0.##}", (1 / (time_Cursor2 - time_Cursor1)));

@@ -558,10 +558,9 @@ namespace VFD_Soft
                     break;
 
             }
-            byte FaultList;
             // The low byte of A_2118 is the fault code. A nonzero code indexes Global.faultTb for
             // its text.
-            FaultList = (byte)((byte)(Global.monitor_address.A_2118) & 0xff);
+            byte FaultList = (byte)((byte)(Global.monitor_address.A_2118) & 0xff);
 
             if (FaultList != 0)
             {

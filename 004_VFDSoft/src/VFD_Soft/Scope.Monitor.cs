@@ -92,12 +92,10 @@ namespace VFD_Soft
                     }
                     #endregion Read Bytes
 
-                    int braw_len_tmp_disable_scope_data_temp = braw_len_tmp_disable_scope_data;
-
                     // Any reply at least one frame long is treated as scope data mixed with the
                     // acknowledgement. It is kept in remain_scope_data and parsed after the main
                     // block.
-                    if ((braw_len_tmp_disable_scope_data_temp % (802)) == 0 || braw_len_tmp_disable_scope_data_temp >= (802))
+                    if ((braw_len_tmp_disable_scope_data % (802)) == 0 || braw_len_tmp_disable_scope_data >= (802))
                     {
                         // Byte 0 is skipped and the acknowledgement is checked from byte 1. If it
                         // verifies, the first ModbusAckLen bytes are dropped. Otherwise the whole
@@ -106,14 +104,14 @@ namespace VFD_Soft
                         Array.Copy(tmp_disable_scope_data, 1, checktmp, 0, ModbusAckLen - 1);
                         if (Global.fun.CheckResponse(checktmp))
                         {
-                            int temp = braw_len_tmp_disable_scope_data_temp - ModbusAckLen;
+                            int temp = braw_len_tmp_disable_scope_data - ModbusAckLen;
                             remain_scope_data = new byte[temp];
                             Array.Copy(tmp_disable_scope_data, ModbusAckLen, remain_scope_data, 0, temp);
                         }
                         else
                         {
-                            remain_scope_data = new byte[braw_len_tmp_disable_scope_data_temp];
-                            Array.Copy(tmp_disable_scope_data, 0, remain_scope_data, 0, braw_len_tmp_disable_scope_data_temp);
+                            remain_scope_data = new byte[braw_len_tmp_disable_scope_data];
+                            Array.Copy(tmp_disable_scope_data, 0, remain_scope_data, 0, braw_len_tmp_disable_scope_data);
                         }
                         spare_data_enable = true;
                     }
@@ -121,7 +119,7 @@ namespace VFD_Soft
                     {
                         // Byte 0 counts the bytes that follow it, so a 26-byte reply starts with
                         // 25. Replies no longer than the acknowledgement are also decoded here.
-                        if (((braw_len_tmp_disable_scope_data_temp - 1) == tmp_disable_scope_data[0]) || braw_len_tmp_disable_scope_data_temp <= ModbusAckLen)
+                        if (((braw_len_tmp_disable_scope_data - 1) == tmp_disable_scope_data[0]) || braw_len_tmp_disable_scope_data <= ModbusAckLen)
                         {
                             if ((tmp_disable_scope_data[1] == 255 && tmp_disable_scope_data[2] == 3) || (tmp_disable_scope_data[1] == 255 && tmp_disable_scope_data[2] == 6))
                             {
@@ -775,9 +773,7 @@ namespace VFD_Soft
                         // all.
                         if (rData.Length == 23)
                         {
-                            byte[] data_temp = rData;
-
-                            frm1.A2116_to_A211F_Process(data_temp);
+                            frm1.A2116_to_A211F_Process(rData);
                         }
                     }
                 }

@@ -374,10 +374,8 @@ namespace VFD_Soft
             // resource_release disposes every slot.
             for (int i = 0; i < 16; i++)
             {
-                Led led = this.Controls.Find("led_" + (i + 1), true).FirstOrDefault() as Led;
-                ledArray[i] = led;
-                Led led_ = this.Controls.Find("led_0" + (i + 1), true).FirstOrDefault() as Led;
-                ledArray[i + 16] = led_;
+                ledArray[i] = this.Controls.Find("led_" + (i + 1), true).FirstOrDefault() as Led;
+                ledArray[i + 16] = this.Controls.Find("led_0" + (i + 1), true).FirstOrDefault() as Led;
             }
             // Every slot of the 2000-entry frame arrays is allocated here; they hold null until
             // this loop runs. The Modbus-side buffers are 802 bytes, two more than the 800-byte
