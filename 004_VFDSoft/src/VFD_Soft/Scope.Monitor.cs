@@ -104,9 +104,9 @@ namespace VFD_Soft
                         Array.Copy(tmp_disable_scope_data, 1, checktmp, 0, ModbusAckLen - 1);
                         if (Global.fun.CheckResponse(checktmp))
                         {
-                            int temp = braw_len_tmp_disable_scope_data - ModbusAckLen;
-                            remain_scope_data = new byte[temp];
-                            Array.Copy(tmp_disable_scope_data, ModbusAckLen, remain_scope_data, 0, temp);
+                            int remain_len = braw_len_tmp_disable_scope_data - ModbusAckLen;
+                            remain_scope_data = new byte[remain_len];
+                            Array.Copy(tmp_disable_scope_data, ModbusAckLen, remain_scope_data, 0, remain_len);
                         }
                         else
                         {
@@ -210,8 +210,8 @@ namespace VFD_Soft
                     Array.Copy(tmp_Rx, temp_point, scope_data_buffer, 0, braw_len);
                 }
 
-                int tmp_32byte = braw_len / 802;
-                for (int loop = 0; loop < tmp_32byte; loop++)
+                int frame_cnt = braw_len / 802;
+                for (int loop = 0; loop < frame_cnt; loop++)
                 {
                     Array.Copy(scope_data_buffer, loop * 802, ScopeData_Modbus_tmp[DoMonitor_Modbus_Count], 0, 802);
 
@@ -295,9 +295,9 @@ namespace VFD_Soft
                         }
                     }
                     int spare_braw_len = remain_scope_data.Length - temp_point;
-                    int tmp_32byte_spare = spare_braw_len / 802;
+                    int spare_frame_cnt = spare_braw_len / 802;
 
-                    for (int loop = 0; loop < tmp_32byte_spare; loop++)
+                    for (int loop = 0; loop < spare_frame_cnt; loop++)
                     {
                         Array.Copy(remain_scope_data, temp_point + loop * 802, ScopeData_Modbus_tmp[DoMonitor_Modbus_Count], 0, 802);
 
@@ -350,7 +350,7 @@ namespace VFD_Soft
                         {
                             crcerr_cnt++;
                         }
-                    }    //for (int loop = 0; loop < tmp_32byte_spare; loop++)
+                    }    //for (int loop = 0; loop < spare_frame_cnt; loop++)
                 }  //if (spare_data_enable) 
                 // Clear the receive error count under the watchdog lock to show that data arrived.
                 bool lockTaken = false;
@@ -905,10 +905,10 @@ namespace VFD_Soft
                         // Bits 0-1 of the drive status feed the first two traces, and bits 3-4
                         // feed the last two. Each trace sits at its offset, or at offset plus gain
                         // when its condition holds.
-                        byte Fwd_Cmd = (byte)((Global.VFD_status) & (0x3));
+                        byte Run_State = (byte)((Global.VFD_status) & (0x3));
                         byte Run_Dir = (byte)(((Global.VFD_status) & (0x18)) >> 3);
 
-                        if (Fwd_Cmd == 2 || Fwd_Cmd == 3)
+                        if (Run_State == 2 || Run_State == 3)
                         {
                             tmp_vfdstatus_WaveData[0, loop_4 * 25 + loop_25] = vfdstatus_valuegain + PlotData_offset[5];
                         }
@@ -916,7 +916,7 @@ namespace VFD_Soft
                         {
                             tmp_vfdstatus_WaveData[0, loop_4 * 25 + loop_25] = PlotData_offset[5];
                         }
-                        if (Fwd_Cmd == 1 || Fwd_Cmd == 3)
+                        if (Run_State == 1 || Run_State == 3)
                         {
 
                             tmp_vfdstatus_WaveData[1, loop_4 * 25 + loop_25] = vfdstatus_valuegain + PlotData_offset[6];
@@ -965,7 +965,7 @@ namespace VFD_Soft
                     }
 
                     /*Cal Data Here*/
-                    int loop_200 = 4;
+                    int ch_count = 4;
                     int z_index = 0;
 
                     for (int loop_4 = 0; loop_4 < 4; loop_4++)
@@ -980,7 +980,7 @@ namespace VFD_Soft
                             plotpointsizewithone = 800;
                             for (; z_index < plotpoints;)
                             {
-                                for (int loop_1 = 0; loop_1 < loop_200; loop_1 += 2)
+                                for (int loop_1 = 0; loop_1 < ch_count; loop_1 += 2)
                                 {
                                     // Types 5 and above join a channel pair into one 32-bit value,
                                     // low word first. For example, bytes 12 34 00 01 give
@@ -1018,7 +1018,7 @@ namespace VFD_Soft
                             {
                                 // Rows 5..8 take the four status traces from the first point of
                                 // status row drawcount.
-                                for (int loop_1 = 0; loop_1 < loop_200; loop_1 += 2)
+                                for (int loop_1 = 0; loop_1 < ch_count; loop_1 += 2)
                                 {
                                     tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index] = VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2] << 8 | VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2 + 1];
                                     Global.fun.Data_Type_Handler(4, ref tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index]);
