@@ -194,7 +194,7 @@ namespace VFD_Soft
             if (!frm1.monitor)
             {
                 SetHexDecimalType();
-                string[] s = new string[8];
+                string[] values_pack = new string[8];
                 // Converts the cursor's X position to time as X * 200 / 1,000,000 * times_mutiple;
                 // for example X = 5000 with times_mutiple = 1 gives 1.0, which is shown with at
                 // most two decimals and thousands separators.
@@ -211,24 +211,24 @@ namespace VFD_Soft
                 //以下計算可用的參考值及Y軸的delta值
 
                 // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
-                var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
-                var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
+                var xCursor1 = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
+                var xCursor2 = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
                 tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                 // Cursor 2 past the data and cursor 1 inside: the missing cursor counts as 0, so
                 // each delta is 0 minus the value at cursor 1.
-                if (xCursorH > tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                if (xCursor2 > tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     // Plots 6 to 9 are read only when they hold history; an empty plot leaves its
                     // readout text as it was. A raw 0 is shown as "0" rather than being scaled.
                     // Any other value becomes (raw - offset) / gain, for example (150 - 100) / 10
@@ -236,9 +236,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -248,9 +248,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -260,9 +260,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -272,9 +272,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -282,18 +282,18 @@ namespace VFD_Soft
                         }
                     }
                 }
-                else if (xCursorV > tmp_History_Data.Length && xCursorH < tmp_History_Data.Length)
+                else if (xCursor1 > tmp_History_Data.Length && xCursor2 < tmp_History_Data.Length)
                 {
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     value_0.Text = "0";
                     value_1.Text = "0";
                     value_2.Text = "0";
@@ -303,29 +303,29 @@ namespace VFD_Soft
                     value_6.Text = "0";
                     value_7.Text = "0";
                 }
-                else if (xCursorH < tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                else if (xCursor2 < tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorV]);
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor1]);
 
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -335,9 +335,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -347,9 +347,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -359,9 +359,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -386,15 +386,15 @@ namespace VFD_Soft
                 }
                 // The readouts are gathered only after every branch has set them, so SetValueText
                 // always receives the texts for the current cursor positions.
-                s[0] = value_0.Text;
-                s[1] = value_1.Text;
-                s[2] = value_2.Text;
-                s[3] = value_3.Text;
-                s[4] = value_4.Text;
-                s[5] = value_5.Text;
-                s[6] = value_6.Text;
-                s[7] = value_7.Text;
-                SetValueText(s);
+                values_pack[0] = value_0.Text;
+                values_pack[1] = value_1.Text;
+                values_pack[2] = value_2.Text;
+                values_pack[3] = value_3.Text;
+                values_pack[4] = value_4.Text;
+                values_pack[5] = value_5.Text;
+                values_pack[6] = value_6.Text;
+                values_pack[7] = value_7.Text;
+                SetValueText(values_pack);
             }
         }
 
@@ -406,7 +406,7 @@ namespace VFD_Soft
             if (!frm1.monitor)
             {
                 SetHexDecimalType();
-                string[] s = new string[8];
+                string[] values_pack = new string[8];
                 time_Cursor2 = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
                 time_sec_tb.Text = string.Format("{0:#,0.##}", time_Cursor2);
                 delta_time_sec_tb.Text = string.Format("{0:#,0.##}", (time_Cursor2 - time_Cursor1));
@@ -418,24 +418,24 @@ namespace VFD_Soft
                 //以下計算可用的參考值及Y軸的delta值
 
                 // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
-                var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
-                var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
+                var xCursor1 = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
+                var xCursor2 = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
                 tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                 // Same cases as the cursor 1 handler, but here the readouts follow cursor 2. In
                 // every branch each delta is still the value at cursor 2 minus the value at cursor
                 // 1, with an out-of-range cursor counted as 0.
-                if (xCursorH > tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                if (xCursor2 > tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     value_0.Text = "0";
                     value_1.Text = "0";
                     value_2.Text = "0";
@@ -445,28 +445,28 @@ namespace VFD_Soft
                     value_6.Text = "0";
                     value_7.Text = "0";
                 }
-                else if (xCursorV > tmp_History_Data.Length && xCursorH < tmp_History_Data.Length)
+                else if (xCursor1 > tmp_History_Data.Length && xCursor2 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -476,9 +476,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -488,9 +488,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -500,9 +500,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -510,29 +510,29 @@ namespace VFD_Soft
                         }
                     }
                 }
-                else if (xCursorH < tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                else if (xCursor2 < tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor2]);
 
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
                     if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -542,9 +542,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -554,9 +554,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -566,9 +566,9 @@ namespace VFD_Soft
                     if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
                         tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -591,15 +591,15 @@ namespace VFD_Soft
                     value_6.Text = "0";
                     value_7.Text = "0";
                 }
-                s[0] = value_0.Text;
-                s[1] = value_1.Text;
-                s[2] = value_2.Text;
-                s[3] = value_3.Text;
-                s[4] = value_4.Text;
-                s[5] = value_5.Text;
-                s[6] = value_6.Text;
-                s[7] = value_7.Text;
-                SetValueText(s);
+                values_pack[0] = value_0.Text;
+                values_pack[1] = value_1.Text;
+                values_pack[2] = value_2.Text;
+                values_pack[3] = value_3.Text;
+                values_pack[4] = value_4.Text;
+                values_pack[5] = value_5.Text;
+                values_pack[6] = value_6.Text;
+                values_pack[7] = value_7.Text;
+                SetValueText(values_pack);
             }
         }
 
