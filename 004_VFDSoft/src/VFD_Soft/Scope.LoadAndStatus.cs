@@ -28,37 +28,37 @@ namespace VFD_Soft
                     Global.scope_lastPath = Path.GetDirectoryName(openFileDialog1.FileName);
                     Properties.Settings.Default.scope_lastPath = Global.scope_lastPath;
                 }
-                string[] str1 = System.IO.File.ReadAllLines(openFileDialog1.FileName, Encoding.GetEncoding(1252));
-                string[] split_count;
+                string[] file_lines = System.IO.File.ReadAllLines(openFileDialog1.FileName, Encoding.GetEncoding(1252));
+                string[] split_ary;
                 Int32 range_num = 0;
                 bool valueReadFlag = false;
 
-                foreach (string eachline in str1)
+                foreach (string eachline in file_lines)
                 {
                     if (index == 0)
                     {
-                        split_count = str1[index].Split(new char[] { '\t' }, 2);
-                        Address_cbo0.Text = split_count[1];
+                        split_ary = file_lines[index].Split(new char[] { '\t' }, 2);
+                        Address_cbo0.Text = split_ary[1];
                     }
                     else if (index == 1)
                     {
-                        split_count = str1[index].Split(new char[] { '\t' }, 2);
-                        Address_cbo1.Text = split_count[1];
+                        split_ary = file_lines[index].Split(new char[] { '\t' }, 2);
+                        Address_cbo1.Text = split_ary[1];
                     }
                     else if (index == 2)
                     {
-                        split_count = str1[index].Split(new char[] { '\t' }, 2);
-                        Address_cbo2.Text = split_count[1];
+                        split_ary = file_lines[index].Split(new char[] { '\t' }, 2);
+                        Address_cbo2.Text = split_ary[1];
                     }
                     else if (index == 3)
                     {
-                        split_count = str1[index].Split(new char[] { '\t' }, 2);
-                        Address_cbo3.Text = split_count[1];
+                        split_ary = file_lines[index].Split(new char[] { '\t' }, 2);
+                        Address_cbo3.Text = split_ary[1];
                     }
                     else if (index == 6)
                     {
-                        split_count = str1[index].Split(new char[] { '#' }, 4);
-                        char[] strdata = split_count[2].ToCharArray();
+                        split_ary = file_lines[index].Split(new char[] { '#' }, 4);
+                        char[] strdata = split_ary[2].ToCharArray();
                         string DataSubstr = "";
                         foreach (char substr in strdata)
                         {
@@ -84,7 +84,7 @@ namespace VFD_Soft
                     {
                         if (index == 7)
                         {
-                             if (str1[index].ToString().Contains("EIP connect"))
+                             if (file_lines[index].ToString().Contains("EIP connect"))
                             {
                                 times_mutiple = 5;
                             }
@@ -96,7 +96,7 @@ namespace VFD_Soft
 
                         if (index >= 7)
                         {
-                            if (str1[index].ToUpper().Contains("= CONTROLLER =")) 	//mark the start index for scope data(data array)
+                            if (file_lines[index].ToUpper().Contains("= CONTROLLER =")) 	//mark the start index for scope data(data array)
                             {
                                 valueReadFlag = true;
                             }
@@ -108,46 +108,46 @@ namespace VFD_Soft
 
                         // The split is limited to 10 fields, and any extra separators stay in the
                         // last field. More than 6 fields means the row also carries channels 6–9.
-                        split_count = str1[index].Split(new char[] { ' ', ',' }, 10);
+                        split_ary = file_lines[index].Split(new char[] { ' ', ',' }, 10);
 
                         // The second field with all whitespace removed is compared to "SCOPE",
                         // which ends the data block.
-                        String str3 = System.Text.RegularExpressions.Regex.Replace(split_count[1], @"\s", "");
+                        String second_field = System.Text.RegularExpressions.Regex.Replace(split_ary[1], @"\s", "");
 
                         // A row is taken as a sample only if its first field matches, as text,
                         // Convert.ToString of the expected time (range_num + 1) * 0.0002 *
                         // times_mutiple under the current culture. For example, the third row must
                         // read "0.0006", or "0.003" when times_mutiple is 5. Any other first field
                         // sends the row to the SCOPE end check instead.
-                        if (String.Equals(split_count[0], Convert.ToString((range_num + 1) * 0.0002 * times_mutiple), StringComparison.OrdinalIgnoreCase))//time quit
+                        if (String.Equals(split_ary[0], Convert.ToString((range_num + 1) * 0.0002 * times_mutiple), StringComparison.OrdinalIgnoreCase))//time quit
 						{
-                            ch1_wave_Data[range_num] = Convert.ToDouble(split_count[1]);
+                            ch1_wave_Data[range_num] = Convert.ToDouble(split_ary[1]);
                             Global.fun.usigned_to_signed(ch_data_type[0], ref ch1_wave_Data[range_num]);
 
-                            ch2_wave_Data[range_num] = Convert.ToDouble(split_count[2]);
+                            ch2_wave_Data[range_num] = Convert.ToDouble(split_ary[2]);
                             Global.fun.usigned_to_signed(ch_data_type[1], ref ch2_wave_Data[range_num]);
 
-                            ch3_wave_Data[range_num] = Convert.ToDouble(split_count[3]);
+                            ch3_wave_Data[range_num] = Convert.ToDouble(split_ary[3]);
                             Global.fun.usigned_to_signed(ch_data_type[2], ref ch3_wave_Data[range_num]);
 
-                            ch4_wave_Data[range_num] = Convert.ToDouble(split_count[4]);
+                            ch4_wave_Data[range_num] = Convert.ToDouble(split_ary[4]);
                             Global.fun.usigned_to_signed(ch_data_type[3], ref ch4_wave_Data[range_num]);
 
                             // Channel 5 is never read from the file and stays zero.
                             ch5_wave_Data[range_num] = 0;
 
-                            if (split_count.Length > 6)//8ch scope
+                            if (split_ary.Length > 6)//8ch scope
                             {
-                                ch6_wave_Data[range_num] = Convert.ToDouble(split_count[5]);
+                                ch6_wave_Data[range_num] = Convert.ToDouble(split_ary[5]);
                                 Global.fun.usigned_to_signed(4, ref ch6_wave_Data[range_num]);
 
-                                ch7_wave_Data[range_num] = Convert.ToDouble(split_count[6]);
+                                ch7_wave_Data[range_num] = Convert.ToDouble(split_ary[6]);
                                 Global.fun.usigned_to_signed(4, ref ch7_wave_Data[range_num]);
 
-                                ch8_wave_Data[range_num] = Convert.ToDouble(split_count[7]);
+                                ch8_wave_Data[range_num] = Convert.ToDouble(split_ary[7]);
                                 Global.fun.usigned_to_signed(4, ref ch8_wave_Data[range_num]);
 
-                                ch9_wave_Data[range_num] = Convert.ToDouble(split_count[8]);
+                                ch9_wave_Data[range_num] = Convert.ToDouble(split_ary[8]);
                                 Global.fun.usigned_to_signed(4, ref ch9_wave_Data[range_num]);
 
                             }
@@ -163,7 +163,7 @@ namespace VFD_Soft
 						}
 						else 
 						{
-                            if (String.Equals(str3, "SCOPE", StringComparison.OrdinalIgnoreCase))
+                            if (String.Equals(second_field, "SCOPE", StringComparison.OrdinalIgnoreCase))
                             {
                                 // The arrays are trimmed to the number of rows read, so
                                 // PlotYAppend plots only real samples. Array.Resize copies into
