@@ -189,7 +189,7 @@ namespace VFD_Soft
             if (!ch2_wr_error)
             {
                 // Write channel 2 address and wait write operation complete
-                if (!ch1_wr_error && ((ch_data_type[0] == 5) || (ch_data_type[0] == 6) || (ch_data_type[0] == 7)))
+                if (!ch1_wr_error && ((ch_data_type[0] == (byte)Data_Type.UNSIGNED_32_bits) || (ch_data_type[0] == (byte)Data_Type.SIGNED_32_bits) || (ch_data_type[0] == (byte)Data_Type.SINGLE_FLOAT)))
                 {
                     Global.address_two_index = 255;
 
@@ -250,7 +250,7 @@ namespace VFD_Soft
             if (!ch4_wr_error)
             {
                 // Write channel 4 address and wait write operation complete
-                if (!ch3_wr_error && ((ch_data_type[2] == 5) || (ch_data_type[2] == 6) || (ch_data_type[2] == 7)))
+                if (!ch3_wr_error && ((ch_data_type[2] == (byte)Data_Type.UNSIGNED_32_bits) || (ch_data_type[2] == (byte)Data_Type.SIGNED_32_bits) || (ch_data_type[2] == (byte)Data_Type.SINGLE_FLOAT)))
                 {
                     Global.address_four_index = 255;
 
@@ -347,38 +347,38 @@ namespace VFD_Soft
             // Types 3 and 4 use "X02", so there are at least two digits: 10 gives "0A". Types 5 to
             // 7 use "X04": 10 gives "000A". A negative (signed) value shows its two's complement,
             // -2 as "FFFE".
-            if ((First_hexdecimal == 1) && ((ch_data_type[0] == 3) || (ch_data_type[0] == 4)))
+            if ((First_hexdecimal == 1) && ((ch_data_type[0] == (byte)Data_Type.UNSIGNED_16_bits) || (ch_data_type[0] == (byte)Data_Type.SIGNED_16_bits)))
             {
                 value_0.Text = ((ushort)int.Parse(value[0])).ToString("X02");
             }
-            else if ((First_hexdecimal == 1) && ((ch_data_type[0] == 5) || (ch_data_type[0] == 6) || (ch_data_type[0] == 7)))
+            else if ((First_hexdecimal == 1) && ((ch_data_type[0] == (byte)Data_Type.UNSIGNED_32_bits) || (ch_data_type[0] == (byte)Data_Type.SIGNED_32_bits) || (ch_data_type[0] == (byte)Data_Type.SINGLE_FLOAT)))
             {
                 value_0.Text = ((uint)long.Parse(value[0])).ToString("X04");
             }
 
-            if ((Second_hexdecimal == 1) && ((ch_data_type[1] == 3) || (ch_data_type[1] == 4)))
+            if ((Second_hexdecimal == 1) && ((ch_data_type[1] == (byte)Data_Type.UNSIGNED_16_bits) || (ch_data_type[1] == (byte)Data_Type.SIGNED_16_bits)))
             {
                 value_1.Text = ((ushort)int.Parse(value[1])).ToString("X02");
             }
-            else if ((Second_hexdecimal == 1) && ((ch_data_type[1] == 5) || (ch_data_type[1] == 6) || (ch_data_type[1] == 7)))
+            else if ((Second_hexdecimal == 1) && ((ch_data_type[1] == (byte)Data_Type.UNSIGNED_32_bits) || (ch_data_type[1] == (byte)Data_Type.SIGNED_32_bits) || (ch_data_type[1] == (byte)Data_Type.SINGLE_FLOAT)))
             {
                 value_1.Text = ((uint)long.Parse(value[1])).ToString("X04");
             }
 
-            if ((Third_hexdecimal == 1) && ((ch_data_type[2] == 3) || (ch_data_type[2] == 4)))
+            if ((Third_hexdecimal == 1) && ((ch_data_type[2] == (byte)Data_Type.UNSIGNED_16_bits) || (ch_data_type[2] == (byte)Data_Type.SIGNED_16_bits)))
             {
                 value_2.Text = ((ushort)int.Parse(value[2])).ToString("X02");
             }
-            else if ((Third_hexdecimal == 1) && ((ch_data_type[2] == 5) || (ch_data_type[2] == 6) || (ch_data_type[2] == 7)))
+            else if ((Third_hexdecimal == 1) && ((ch_data_type[2] == (byte)Data_Type.UNSIGNED_32_bits) || (ch_data_type[2] == (byte)Data_Type.SIGNED_32_bits) || (ch_data_type[2] == (byte)Data_Type.SINGLE_FLOAT)))
             {
                 value_2.Text = ((uint)long.Parse(value[2])).ToString("X04");
             }
 
-            if ((Fourth_hexdecimal == 1) && ((ch_data_type[3] == 3) || (ch_data_type[3] == 4)))
+            if ((Fourth_hexdecimal == 1) && ((ch_data_type[3] == (byte)Data_Type.UNSIGNED_16_bits) || (ch_data_type[3] == (byte)Data_Type.SIGNED_16_bits)))
             {
                 value_3.Text = ((ushort)int.Parse(value[3])).ToString("X02");
             }
-            else if ((Fourth_hexdecimal == 1) && ((ch_data_type[3] == 5) || (ch_data_type[3] == 6) || (ch_data_type[3] == 7)))
+            else if ((Fourth_hexdecimal == 1) && ((ch_data_type[3] == (byte)Data_Type.UNSIGNED_32_bits) || (ch_data_type[3] == (byte)Data_Type.SIGNED_32_bits) || (ch_data_type[3] == (byte)Data_Type.SINGLE_FLOAT)))
             {
                 value_3.Text = ((uint)long.Parse(value[3])).ToString("X04");
             }

@@ -71,9 +71,9 @@ namespace VFD_Soft
                         ch_data_type[3] = Convert.ToByte(DataSubstr.Substring(6, 2));
                         // Codes 5–7 for channels 1 and 3 disable the address box after them,
                         // matching the data-type handlers below, which use indices 4–6.
-                        if (ch_data_type[0] == 5 || ch_data_type[0] == 6 || ch_data_type[0] == 7)
+                        if (ch_data_type[0] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SINGLE_FLOAT)
                             Address_cbo1.Enabled = false;
-                        if (ch_data_type[2] == 5 || ch_data_type[2] == 6 || ch_data_type[2] == 7)
+                        if (ch_data_type[2] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SINGLE_FLOAT)
                             Address_cbo3.Enabled = false;
                         Data_Type_cb0.Text = Global.fun.Update_Data_Type_Text(Convert.ToUInt16(DataSubstr.Substring(0, 2)));
                         Data_Type_cb1.Text = Global.fun.Update_Data_Type_Text(Convert.ToUInt16(DataSubstr.Substring(2, 2)));
@@ -139,16 +139,16 @@ namespace VFD_Soft
                             if (split_ary.Length > 6)//8ch scope
                             {
                                 ch6_wave_Data[range_num] = Convert.ToDouble(split_ary[5]);
-                                Global.fun.usigned_to_signed(4, ref ch6_wave_Data[range_num]);
+                                Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref ch6_wave_Data[range_num]);
 
                                 ch7_wave_Data[range_num] = Convert.ToDouble(split_ary[6]);
-                                Global.fun.usigned_to_signed(4, ref ch7_wave_Data[range_num]);
+                                Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref ch7_wave_Data[range_num]);
 
                                 ch8_wave_Data[range_num] = Convert.ToDouble(split_ary[7]);
-                                Global.fun.usigned_to_signed(4, ref ch8_wave_Data[range_num]);
+                                Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref ch8_wave_Data[range_num]);
 
                                 ch9_wave_Data[range_num] = Convert.ToDouble(split_ary[8]);
-                                Global.fun.usigned_to_signed(4, ref ch9_wave_Data[range_num]);
+                                Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref ch9_wave_Data[range_num]);
 
                             }
 							else

@@ -221,11 +221,11 @@ namespace VFD_Soft
                         // become 0, types 3 and 4 become 1, and all others become 2.
                         for (int count_data_type = 0; count_data_type < 4; count_data_type++)
                         {
-                            if (ch_data_type[count_data_type] == 1 || ch_data_type[count_data_type] == 2)
+                            if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_8_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_8_bits)
                             {
                                 tmp_data_type[scope_count][count_data_type] = 0;
                             }
-                            else if (ch_data_type[count_data_type] == 3 || ch_data_type[count_data_type] == 4)
+                            else if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_16_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_16_bits)
                             {
                                 tmp_data_type[scope_count][count_data_type] = 1;
                             }
@@ -305,11 +305,11 @@ namespace VFD_Soft
                         {
                             for (int count_data_type = 0; count_data_type < 4; count_data_type++)
                             {
-                                if (ch_data_type[count_data_type] == 1 || ch_data_type[count_data_type] == 2)
+                                if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_8_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_8_bits)
                                 {
                                     tmp_data_type[scope_count][count_data_type] = 0;
                                 }
-                                else if (ch_data_type[count_data_type] == 3 || ch_data_type[count_data_type] == 4)
+                                else if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_16_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_16_bits)
                                 {
                                     tmp_data_type[scope_count][count_data_type] = 1;
                                 }
@@ -447,11 +447,11 @@ namespace VFD_Soft
 
             for (int count_data_type = 0; count_data_type < 4; count_data_type++)
             {
-                if (ch_data_type[count_data_type] == 1 || ch_data_type[count_data_type] == 2)
+                if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_8_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_8_bits)
                 {
                     tmp_data_type[scope_count][count_data_type] = 0;
                 }
-                else if (ch_data_type[count_data_type] == 3 || ch_data_type[count_data_type] == 4)
+                else if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_16_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_16_bits)
                 {
                     tmp_data_type[scope_count][count_data_type] = 1;
                 }
@@ -986,11 +986,11 @@ namespace VFD_Soft
                                     // low word first. For example, bytes 12 34 00 01 give
                                     // 0x00011234. The second channel of the pair is then plotted
                                     // as 0.
-                                    if (ch_data_type[loop_1] >= 5) // L
+                                    if (ch_data_type[loop_1] >= (byte)Data_Type.UNSIGNED_32_bits) // L
                                     {
                                         tmp_WaveData[loop_1, loop_4 * plotpoints + z_index] = ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2] << 8 | ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2 + 1] | ((ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2 + 2] << 8 | ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2 + 3]) << 16);
 
-                                        if (ch_data_type[loop_1] == 6)
+                                        if (ch_data_type[loop_1] == (byte)Data_Type.SIGNED_32_bits)
                                         {
                                             Global.fun.Data_Type_Handler(ch_data_type[loop_1], ref tmp_WaveData[loop_1, loop_4 * plotpoints + z_index]);
                                         }
@@ -1021,10 +1021,10 @@ namespace VFD_Soft
                                 for (int loop_1 = 0; loop_1 < ch_count; loop_1 += 2)
                                 {
                                     tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index] = VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2] << 8 | VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2 + 1];
-                                    Global.fun.Data_Type_Handler(4, ref tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index]);
+                                    Global.fun.Data_Type_Handler((byte)Data_Type.SIGNED_16_bits, ref tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index]);
 
                                     tmp_WaveData[loop_1 + 5 + 1, loop_4 * plotpoints + z_index] = VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2 + 2] << 8 | VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2 + 3];
-                                    Global.fun.Data_Type_Handler(4, ref tmp_WaveData[loop_1 + 5 + 1, loop_4 * plotpoints + z_index]);
+                                    Global.fun.Data_Type_Handler((byte)Data_Type.SIGNED_16_bits, ref tmp_WaveData[loop_1 + 5 + 1, loop_4 * plotpoints + z_index]);
                                 }
 
                             }
@@ -1060,11 +1060,11 @@ namespace VFD_Soft
                 double tmp_value = 0;
                 for (int loop_1 = 0; loop_1 < 4; loop_1 += 2)
                 {
-                    if (ch_data_type[loop_1] >= 5) // L
+                    if (ch_data_type[loop_1] >= (byte)Data_Type.UNSIGNED_32_bits) // L
                     {
                         // Column 3 is the newest of the four points and supplies the live values.
                         tmp_value = tmp_WaveData[loop_1, 3];
-                        if (ch_data_type[loop_1] == 6)
+                        if (ch_data_type[loop_1] == (byte)Data_Type.SIGNED_32_bits)
                         {
                             Global.fun.Data_Type_Handler(ch_data_type[loop_1], ref tmp_value);
                         }
@@ -1088,7 +1088,7 @@ namespace VFD_Soft
                     // Remove offset and gain from the status traces to show them as levels. A
                     // trace at gain plus offset shows 1, and one at the offset shows 0.
                     tmp_value = (tmp_WaveData[loop_1 + 1, 0] - PlotData_offset[loop_1 + 1]) / vfdstatus_valuegain;
-                    Global.fun.Data_Type_Handler(4, ref tmp_value);
+                    Global.fun.Data_Type_Handler((byte)Data_Type.SIGNED_16_bits, ref tmp_value);
                     values_pack[loop_1] = tmp_value.ToString();
                 }
                 #endregion

@@ -184,7 +184,7 @@ namespace VFD_Soft
                             // Rows 5-8 hold four 16-bit status words. They are always converted as
                             // type 4, whatever the channel settings are.
                             chData[index + 5, j + (count * 100)] = (VfdStatus_ChannelData[i / 4][j * 8 + k] << 8) | VfdStatus_ChannelData[i / 4][j * 8 + k + 1];//chData[5, s]
-                            Global.fun.usigned_to_signed((byte)4, ref chData[index + 5, j + (count * 100)]);
+                            Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref chData[index + 5, j + (count * 100)]);
                             index++;
                         }
                     }
@@ -244,7 +244,7 @@ namespace VFD_Soft
                         for (int k = 0; k < 8; k += 2)
                         {
                             chData[index + 5, j + (count * 100)] = (VfdStatus_ChannelData[i / 4][j * 8 + k] << 8) | VfdStatus_ChannelData[i / 4][j * 8 + k + 1];//chData[5, s]
-                            Global.fun.usigned_to_signed((byte)4, ref chData[index + 5, j + (count * 100)]);
+                            Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref chData[index + 5, j + (count * 100)]);
                             index++;
                         }
                     }
@@ -334,7 +334,7 @@ namespace VFD_Soft
                         for (int k = 0; k < 8; k += 2)
                         {
                             chData[index + 5, j + (count * 100)] = (VfdStatus_ChannelData[i / 4][j * 8 + k] << 8) | VfdStatus_ChannelData[i / 4][j * 8 + k + 1];//chData[5, s]
-                            Global.fun.usigned_to_signed((byte)4, ref chData[index + 5, j + (count * 100)]);
+                            Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref chData[index + 5, j + (count * 100)]);
                             index++;
                         }
                     }
@@ -637,7 +637,7 @@ namespace VFD_Soft
                 ComboBox cbo = this.Controls.Find("Address_cbo" + (channel + 1).ToString(), true).FirstOrDefault() as ComboBox;
                 if (cbo != null)
                 {
-                    if(Global.sMntrPrAtr[iFound].DataType >= 0x05)
+                    if(Global.sMntrPrAtr[iFound].DataType >= (byte)Data_Type.UNSIGNED_32_bits)
                         cbo.Enabled = false;
                     else
                         cbo.Enabled = true;

@@ -179,7 +179,7 @@ namespace VFD_Soft
                             // = 3, k = 4 and times_mutiple = 2 this gives (0.06 + 0.001) * 2 =
                             // 0.122. The "#0.####" format keeps at most four decimals.
                             Global.streamwriter.Write(string.Format("{0:#0.####}", (i * 0.02 + 0.0002 * (k + 1)) * times_mutiple) + ",");
-                            if (ch_data_type[0] == 5 || ch_data_type[0] == 6 || ch_data_type[0] == 7)
+                            if (ch_data_type[0] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SINGLE_FLOAT)
                             {
                                 // Types 5, 6 and 7 are read as one 32-bit value spread over the
                                 // slots of channels 0 and 1. Bytes 0-1 form the low word and bytes
@@ -215,7 +215,7 @@ namespace VFD_Soft
                             // Channels 2 and 3 follow the same 32-bit pairing as channels 0 and 1.
                             // The status words are written only after the last channel, in both
                             // branches.
-                            if (ch_data_type[2] == 5 || ch_data_type[2] == 6 || ch_data_type[2] == 7)
+                            if (ch_data_type[2] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SINGLE_FLOAT)
                             {
                                 data_sum = ChannelData[j][k * 8 + 4] << 8 | ChannelData[j][k * 8 + 5] | (ChannelData[j][k * 8 + 6] << 8 | ChannelData[j][k * 8 + 7]) << 16;
                                 if (!have_address[2])
@@ -233,7 +233,7 @@ namespace VFD_Soft
                                     // needs at least 500 status rows. Type 4 is passed for every
                                     // status word.
                                     data_sum = VfdStatus_ChannelData[j / 4][k * 8 + l] << 8 | VfdStatus_ChannelData[j / 4][k * 8 + l + 1];
-                                    Global.fun.usigned_to_signed(4, ref data_sum);
+                                    Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref data_sum);
                                     Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                                 }
                             }
@@ -256,7 +256,7 @@ namespace VFD_Soft
                                 for (int l = 0; l < 8; l += 2)
                                 {
                                     data_sum = VfdStatus_ChannelData[j / 4][k * 8 + l] << 8 | VfdStatus_ChannelData[j / 4][k * 8 + l + 1];
-                                    Global.fun.usigned_to_signed(4, ref data_sum);
+                                    Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref data_sum);
                                     Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                                 }
                             }
@@ -273,7 +273,7 @@ namespace VFD_Soft
                         for (int k = 0; k < 100; k++)
                         {
                             Global.streamwriter.Write(string.Format("{0:#0.####}", (i * 0.02 + 0.0002 * (k + 1)) * times_mutiple) + ",");
-                            if (ch_data_type[0] == 5 || ch_data_type[0] == 6 || ch_data_type[0] == 7)
+                            if (ch_data_type[0] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SINGLE_FLOAT)
                             {
                                 data_sum = ChannelData[j][k * 8 + 0] << 8 | ChannelData[j][k * 8 + 1] | (ChannelData[j][k * 8 + 2] << 8 | ChannelData[j][k * 8 + 3]) << 16;
                                 if (!have_address[0])
@@ -301,7 +301,7 @@ namespace VFD_Soft
                                 Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                             }
 
-                            if (ch_data_type[2] == 5 || ch_data_type[2] == 6 || ch_data_type[2] == 7)
+                            if (ch_data_type[2] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SINGLE_FLOAT)
                             {
                                 data_sum = ChannelData[j][k * 8 + 4] << 8 | ChannelData[j][k * 8 + 5] | (ChannelData[j][k * 8 + 6] << 8 | ChannelData[j][k * 8 + 7]) << 16;
                                 if (!have_address[2])
@@ -314,7 +314,7 @@ namespace VFD_Soft
                                 for (int l = 0; l < 8; l += 2)
                                 {
                                     data_sum = VfdStatus_ChannelData[j / 4][k * 8 + l] << 8 | VfdStatus_ChannelData[j / 4][k * 8 + l + 1];
-                                    Global.fun.usigned_to_signed(4, ref data_sum);
+                                    Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref data_sum);
                                     Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                                 }
                             }
@@ -337,7 +337,7 @@ namespace VFD_Soft
                                 for (int l = 0; l < 8; l += 2)
                                 {
                                     data_sum = VfdStatus_ChannelData[j / 4][k * 8 + l] << 8 | VfdStatus_ChannelData[j / 4][k * 8 + l + 1];
-                                    Global.fun.usigned_to_signed(4, ref data_sum);
+                                    Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref data_sum);
                                     Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                                 }
                             }
@@ -355,7 +355,7 @@ namespace VFD_Soft
                         for (int k = 0; k < 100; k++)
                         {
                             Global.streamwriter.Write(string.Format("{0:#0.####}", (j * 0.02 + 0.0002 * (k + 1)) * times_mutiple) + ",");
-                            if (ch_data_type[0] == 5 || ch_data_type[0] == 6 || ch_data_type[0] == 7)
+                            if (ch_data_type[0] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[0] == (byte)Data_Type.SINGLE_FLOAT)
                             {
                                 data_sum = ChannelData[j][k * 8 + 0] << 8 | ChannelData[j][k * 8 + 1] | (ChannelData[j][k * 8 + 2] << 8 | ChannelData[j][k * 8 + 3]) << 16;
                                 if (!have_address[0])
@@ -383,7 +383,7 @@ namespace VFD_Soft
                                 Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                             }
 
-                            if (ch_data_type[2] == 5 || ch_data_type[2] == 6 || ch_data_type[2] == 7)
+                            if (ch_data_type[2] == (byte)Data_Type.UNSIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SIGNED_32_bits || ch_data_type[2] == (byte)Data_Type.SINGLE_FLOAT)
                             {
                                 data_sum = ChannelData[j][k * 8 + 4] << 8 | ChannelData[j][k * 8 + 5] | (ChannelData[j][k * 8 + 6] << 8 | ChannelData[j][k * 8 + 7]) << 16;
                                 if (!have_address[2])
@@ -396,7 +396,7 @@ namespace VFD_Soft
                                 for (int l = 0; l < 8; l += 2)
                                 {
                                     data_sum = VfdStatus_ChannelData[j / 4][k * 8 + l] << 8 | VfdStatus_ChannelData[j / 4][k * 8 + l + 1];
-                                    Global.fun.usigned_to_signed(4, ref data_sum);
+                                    Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref data_sum);
                                     Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                                 }
                             }
@@ -419,7 +419,7 @@ namespace VFD_Soft
                                 for (int l = 0; l < 8; l += 2)
                                 {
                                     data_sum = VfdStatus_ChannelData[j / 4][k * 8 + l] << 8 | VfdStatus_ChannelData[j / 4][k * 8 + l + 1];
-                                    Global.fun.usigned_to_signed(4, ref data_sum);
+                                    Global.fun.usigned_to_signed((byte)Data_Type.SIGNED_16_bits, ref data_sum);
                                     Global.streamwriter.Write(Convert.ToString(data_sum) + ",");
                                 }
                             }

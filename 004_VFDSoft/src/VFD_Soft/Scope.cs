@@ -524,12 +524,12 @@ namespace VFD_Soft
                     // item lists are shorter than those of channels 0 and 2. The same
                     // SelectedIndex can therefore name a different parameter in Address_cbo1 or
                     // Address_cbo3 than in Address_cbo0 or Address_cbo2.
-                    if (Global.sMntrPrAtr[i].DataType < 0x5)
+                    if (Global.sMntrPrAtr[i].DataType < (byte)Data_Type.UNSIGNED_32_bits)
                     {
                         Address_cbo1.Items.Add(Global.sMntrPrAtr[i].ParameterDescription);
                     }
                     Address_cbo2.Items.Add(Global.sMntrPrAtr[i].ParameterDescription);
-                    if (Global.sMntrPrAtr[i].DataType < 0x5)
+                    if (Global.sMntrPrAtr[i].DataType < (byte)Data_Type.UNSIGNED_32_bits)
                     {
                         Address_cbo3.Items.Add(Global.sMntrPrAtr[i].ParameterDescription);
                     }
