@@ -374,10 +374,8 @@ namespace VFD_Soft
             // resource_release disposes every slot.
             for (int i = 0; i < 16; i++)
             {
-                Led led = this.Controls.Find("led_" + (i + 1), true).FirstOrDefault() as Led;
-                ledArray[i] = led;
-                Led led_ = this.Controls.Find("led_0" + (i + 1), true).FirstOrDefault() as Led;
-                ledArray[i + 16] = led_;
+                ledArray[i] = this.Controls.Find("led_" + (i + 1), true).FirstOrDefault() as Led;
+                ledArray[i + 16] = this.Controls.Find("led_0" + (i + 1), true).FirstOrDefault() as Led;
             }
             // Every slot of the 2000-entry frame arrays is allocated here; they hold null until
             // this loop runs. The Modbus-side buffers are 802 bytes, two more than the 800-byte
@@ -526,12 +524,12 @@ namespace VFD_Soft
                     // item lists are shorter than those of channels 0 and 2. The same
                     // SelectedIndex can therefore name a different parameter in Address_cbo1 or
                     // Address_cbo3 than in Address_cbo0 or Address_cbo2.
-                    if (Global.sMntrPrAtr[i].DataType < 0x5)
+                    if (Global.sMntrPrAtr[i].DataType < (byte)Data_Type.UNSIGNED_32_bits)
                     {
                         Address_cbo1.Items.Add(Global.sMntrPrAtr[i].ParameterDescription);
                     }
                     Address_cbo2.Items.Add(Global.sMntrPrAtr[i].ParameterDescription);
-                    if (Global.sMntrPrAtr[i].DataType < 0x5)
+                    if (Global.sMntrPrAtr[i].DataType < (byte)Data_Type.UNSIGNED_32_bits)
                     {
                         Address_cbo3.Items.Add(Global.sMntrPrAtr[i].ParameterDescription);
                     }

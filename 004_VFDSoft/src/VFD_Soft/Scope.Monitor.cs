@@ -92,12 +92,10 @@ namespace VFD_Soft
                     }
                     #endregion Read Bytes
 
-                    int braw_len_tmp_disable_scope_data_temp = braw_len_tmp_disable_scope_data;
-
                     // Any reply at least one frame long is treated as scope data mixed with the
                     // acknowledgement. It is kept in remain_scope_data and parsed after the main
                     // block.
-                    if ((braw_len_tmp_disable_scope_data_temp % (802)) == 0 || braw_len_tmp_disable_scope_data_temp >= (802))
+                    if ((braw_len_tmp_disable_scope_data % (802)) == 0 || braw_len_tmp_disable_scope_data >= (802))
                     {
                         // Byte 0 is skipped and the acknowledgement is checked from byte 1. If it
                         // verifies, the first ModbusAckLen bytes are dropped. Otherwise the whole
@@ -106,14 +104,14 @@ namespace VFD_Soft
                         Array.Copy(tmp_disable_scope_data, 1, checktmp, 0, ModbusAckLen - 1);
                         if (Global.fun.CheckResponse(checktmp))
                         {
-                            int temp = braw_len_tmp_disable_scope_data_temp - ModbusAckLen;
-                            remain_scope_data = new byte[temp];
-                            Array.Copy(tmp_disable_scope_data, ModbusAckLen, remain_scope_data, 0, temp);
+                            int remain_len = braw_len_tmp_disable_scope_data - ModbusAckLen;
+                            remain_scope_data = new byte[remain_len];
+                            Array.Copy(tmp_disable_scope_data, ModbusAckLen, remain_scope_data, 0, remain_len);
                         }
                         else
                         {
-                            remain_scope_data = new byte[braw_len_tmp_disable_scope_data_temp];
-                            Array.Copy(tmp_disable_scope_data, 0, remain_scope_data, 0, braw_len_tmp_disable_scope_data_temp);
+                            remain_scope_data = new byte[braw_len_tmp_disable_scope_data];
+                            Array.Copy(tmp_disable_scope_data, 0, remain_scope_data, 0, braw_len_tmp_disable_scope_data);
                         }
                         spare_data_enable = true;
                     }
@@ -121,7 +119,7 @@ namespace VFD_Soft
                     {
                         // Byte 0 counts the bytes that follow it, so a 26-byte reply starts with
                         // 25. Replies no longer than the acknowledgement are also decoded here.
-                        if (((braw_len_tmp_disable_scope_data_temp - 1) == tmp_disable_scope_data[0]) || braw_len_tmp_disable_scope_data_temp <= ModbusAckLen)
+                        if (((braw_len_tmp_disable_scope_data - 1) == tmp_disable_scope_data[0]) || braw_len_tmp_disable_scope_data <= ModbusAckLen)
                         {
                             if ((tmp_disable_scope_data[1] == 255 && tmp_disable_scope_data[2] == 3) || (tmp_disable_scope_data[1] == 255 && tmp_disable_scope_data[2] == 6))
                             {
@@ -212,8 +210,8 @@ namespace VFD_Soft
                     Array.Copy(tmp_Rx, temp_point, scope_data_buffer, 0, braw_len);
                 }
 
-                int tmp_32byte = braw_len / 802;
-                for (int loop = 0; loop < tmp_32byte; loop++)
+                int frame_cnt = braw_len / 802;
+                for (int loop = 0; loop < frame_cnt; loop++)
                 {
                     Array.Copy(scope_data_buffer, loop * 802, ScopeData_Modbus_tmp[DoMonitor_Modbus_Count], 0, 802);
 
@@ -223,11 +221,11 @@ namespace VFD_Soft
                         // become 0, types 3 and 4 become 1, and all others become 2.
                         for (int count_data_type = 0; count_data_type < 4; count_data_type++)
                         {
-                            if (ch_data_type[count_data_type] == 1 || ch_data_type[count_data_type] == 2)
+                            if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_8_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_8_bits)
                             {
                                 tmp_data_type[scope_count][count_data_type] = 0;
                             }
-                            else if (ch_data_type[count_data_type] == 3 || ch_data_type[count_data_type] == 4)
+                            else if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_16_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_16_bits)
                             {
                                 tmp_data_type[scope_count][count_data_type] = 1;
                             }
@@ -297,9 +295,9 @@ namespace VFD_Soft
                         }
                     }
                     int spare_braw_len = remain_scope_data.Length - temp_point;
-                    int tmp_32byte_spare = spare_braw_len / 802;
+                    int spare_frame_cnt = spare_braw_len / 802;
 
-                    for (int loop = 0; loop < tmp_32byte_spare; loop++)
+                    for (int loop = 0; loop < spare_frame_cnt; loop++)
                     {
                         Array.Copy(remain_scope_data, temp_point + loop * 802, ScopeData_Modbus_tmp[DoMonitor_Modbus_Count], 0, 802);
 
@@ -307,11 +305,11 @@ namespace VFD_Soft
                         {
                             for (int count_data_type = 0; count_data_type < 4; count_data_type++)
                             {
-                                if (ch_data_type[count_data_type] == 1 || ch_data_type[count_data_type] == 2)
+                                if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_8_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_8_bits)
                                 {
                                     tmp_data_type[scope_count][count_data_type] = 0;
                                 }
-                                else if (ch_data_type[count_data_type] == 3 || ch_data_type[count_data_type] == 4)
+                                else if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_16_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_16_bits)
                                 {
                                     tmp_data_type[scope_count][count_data_type] = 1;
                                 }
@@ -352,7 +350,7 @@ namespace VFD_Soft
                         {
                             crcerr_cnt++;
                         }
-                    }    //for (int loop = 0; loop < tmp_32byte_spare; loop++)
+                    }    //for (int loop = 0; loop < spare_frame_cnt; loop++)
                 }  //if (spare_data_enable) 
                 // Clear the receive error count under the watchdog lock to show that data arrived.
                 bool lockTaken = false;
@@ -449,11 +447,11 @@ namespace VFD_Soft
 
             for (int count_data_type = 0; count_data_type < 4; count_data_type++)
             {
-                if (ch_data_type[count_data_type] == 1 || ch_data_type[count_data_type] == 2)
+                if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_8_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_8_bits)
                 {
                     tmp_data_type[scope_count][count_data_type] = 0;
                 }
-                else if (ch_data_type[count_data_type] == 3 || ch_data_type[count_data_type] == 4)
+                else if (ch_data_type[count_data_type] == (byte)Data_Type.UNSIGNED_16_bits || ch_data_type[count_data_type] == (byte)Data_Type.SIGNED_16_bits)
                 {
                     tmp_data_type[scope_count][count_data_type] = 1;
                 }
@@ -775,9 +773,7 @@ namespace VFD_Soft
                         // all.
                         if (rData.Length == 23)
                         {
-                            byte[] data_temp = rData;
-
-                            frm1.A2116_to_A211F_Process(data_temp);
+                            frm1.A2116_to_A211F_Process(rData);
                         }
                     }
                 }
@@ -909,10 +905,10 @@ namespace VFD_Soft
                         // Bits 0-1 of the drive status feed the first two traces, and bits 3-4
                         // feed the last two. Each trace sits at its offset, or at offset plus gain
                         // when its condition holds.
-                        byte Fwd_Cmd = (byte)((Global.VFD_status) & (0x3));
+                        byte Run_State = (byte)((Global.VFD_status) & (0x3));
                         byte Run_Dir = (byte)(((Global.VFD_status) & (0x18)) >> 3);
 
-                        if (Fwd_Cmd == 2 || Fwd_Cmd == 3)
+                        if (Run_State == 2 || Run_State == 3)
                         {
                             tmp_vfdstatus_WaveData[0, loop_4 * 25 + loop_25] = vfdstatus_valuegain + PlotData_offset[5];
                         }
@@ -920,7 +916,7 @@ namespace VFD_Soft
                         {
                             tmp_vfdstatus_WaveData[0, loop_4 * 25 + loop_25] = PlotData_offset[5];
                         }
-                        if (Fwd_Cmd == 1 || Fwd_Cmd == 3)
+                        if (Run_State == 1 || Run_State == 3)
                         {
 
                             tmp_vfdstatus_WaveData[1, loop_4 * 25 + loop_25] = vfdstatus_valuegain + PlotData_offset[6];
@@ -969,7 +965,7 @@ namespace VFD_Soft
                     }
 
                     /*Cal Data Here*/
-                    int loop_200 = 4;
+                    int ch_count = 4;
                     int z_index = 0;
 
                     for (int loop_4 = 0; loop_4 < 4; loop_4++)
@@ -984,17 +980,17 @@ namespace VFD_Soft
                             plotpointsizewithone = 800;
                             for (; z_index < plotpoints;)
                             {
-                                for (int loop_1 = 0; loop_1 < loop_200; loop_1 += 2)
+                                for (int loop_1 = 0; loop_1 < ch_count; loop_1 += 2)
                                 {
                                     // Types 5 and above join a channel pair into one 32-bit value,
                                     // low word first. For example, bytes 12 34 00 01 give
                                     // 0x00011234. The second channel of the pair is then plotted
                                     // as 0.
-                                    if (ch_data_type[loop_1] >= 5) // L
+                                    if (ch_data_type[loop_1] >= (byte)Data_Type.UNSIGNED_32_bits) // L
                                     {
                                         tmp_WaveData[loop_1, loop_4 * plotpoints + z_index] = ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2] << 8 | ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2 + 1] | ((ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2 + 2] << 8 | ChannelData[loop_4 + (drawcount * 4)][z_index * plotpointsizewithone + loop_1 * 2 + 3]) << 16);
 
-                                        if (ch_data_type[loop_1] == 6)
+                                        if (ch_data_type[loop_1] == (byte)Data_Type.SIGNED_32_bits)
                                         {
                                             Global.fun.Data_Type_Handler(ch_data_type[loop_1], ref tmp_WaveData[loop_1, loop_4 * plotpoints + z_index]);
                                         }
@@ -1022,13 +1018,13 @@ namespace VFD_Soft
                             {
                                 // Rows 5..8 take the four status traces from the first point of
                                 // status row drawcount.
-                                for (int loop_1 = 0; loop_1 < loop_200; loop_1 += 2)
+                                for (int loop_1 = 0; loop_1 < ch_count; loop_1 += 2)
                                 {
                                     tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index] = VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2] << 8 | VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2 + 1];
-                                    Global.fun.Data_Type_Handler(4, ref tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index]);
+                                    Global.fun.Data_Type_Handler((byte)Data_Type.SIGNED_16_bits, ref tmp_WaveData[loop_1 + 5, loop_4 * plotpoints + z_index]);
 
                                     tmp_WaveData[loop_1 + 5 + 1, loop_4 * plotpoints + z_index] = VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2 + 2] << 8 | VfdStatus_ChannelData[drawcount][z_index * plotpointsizewithone + loop_1 * 2 + 3];
-                                    Global.fun.Data_Type_Handler(4, ref tmp_WaveData[loop_1 + 5 + 1, loop_4 * plotpoints + z_index]);
+                                    Global.fun.Data_Type_Handler((byte)Data_Type.SIGNED_16_bits, ref tmp_WaveData[loop_1 + 5 + 1, loop_4 * plotpoints + z_index]);
                                 }
 
                             }
@@ -1064,11 +1060,11 @@ namespace VFD_Soft
                 double tmp_value = 0;
                 for (int loop_1 = 0; loop_1 < 4; loop_1 += 2)
                 {
-                    if (ch_data_type[loop_1] >= 5) // L
+                    if (ch_data_type[loop_1] >= (byte)Data_Type.UNSIGNED_32_bits) // L
                     {
                         // Column 3 is the newest of the four points and supplies the live values.
                         tmp_value = tmp_WaveData[loop_1, 3];
-                        if (ch_data_type[loop_1] == 6)
+                        if (ch_data_type[loop_1] == (byte)Data_Type.SIGNED_32_bits)
                         {
                             Global.fun.Data_Type_Handler(ch_data_type[loop_1], ref tmp_value);
                         }
@@ -1092,7 +1088,7 @@ namespace VFD_Soft
                     // Remove offset and gain from the status traces to show them as levels. A
                     // trace at gain plus offset shows 1, and one at the offset shows 0.
                     tmp_value = (tmp_WaveData[loop_1 + 1, 0] - PlotData_offset[loop_1 + 1]) / vfdstatus_valuegain;
-                    Global.fun.Data_Type_Handler(4, ref tmp_value);
+                    Global.fun.Data_Type_Handler((byte)Data_Type.SIGNED_16_bits, ref tmp_value);
                     values_pack[loop_1] = tmp_value.ToString();
                 }
                 #endregion

@@ -30,11 +30,11 @@ namespace VFD_Soft
             {
                 if (e.TabPage.Name == tabPage2.Name && Address_cbo0.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
+                    tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                     // Max and Min throw on an empty sequence, and the average divides by the
                     // length, so nothing is computed without history. The "#0.##" format shows at
                     // most two decimals, for example 3.14159 shows 3.14.
-                    if (((Plot)waveformGraph1.waveformPlot1).HistoryCount > 0)
+                    if (waveformGraph1.waveformPlot1.HistoryCount > 0)
                     {
                         ch1_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch1_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -47,8 +47,8 @@ namespace VFD_Soft
                 }
                 else if (e.TabPage.Name == tabPage3.Name && Address_cbo1.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
-                    if (((Plot)waveformGraph1.waveformPlot2).HistoryCount > 0)
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
+                    if (waveformGraph1.waveformPlot2.HistoryCount > 0)
                     {
                         ch2_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch2_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -61,8 +61,8 @@ namespace VFD_Soft
                 }
                 else if (e.TabPage.Name == tabPage4.Name && Address_cbo2.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
-                    if (((Plot)waveformGraph1.waveformPlot3).HistoryCount > 0)
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
+                    if (waveformGraph1.waveformPlot3.HistoryCount > 0)
                     {
                         ch3_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch3_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -75,8 +75,8 @@ namespace VFD_Soft
                 }
                 else if (e.TabPage.Name == tabPage5.Name && Address_cbo3.SelectedIndex != 0)
                 {
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
-                    if (((Plot)waveformGraph1.waveformPlot4).HistoryCount > 0)
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
+                    if (waveformGraph1.waveformPlot4.HistoryCount > 0)
                     {
                         ch4_max_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Max());
                         ch4_min_tb.Text = String.Format("{0:#0.##}", tmp_History_Data.Min());
@@ -194,13 +194,12 @@ namespace VFD_Soft
             if (!frm1.monitor)
             {
                 SetHexDecimalType();
-                string[] s = new string[8];
+                string[] values_pack = new string[8];
                 // Converts the cursor's X position to time as X * 200 / 1,000,000 * times_mutiple;
                 // for example X = 5000 with times_mutiple = 1 gives 1.0, which is shown with at
                 // most two decimals and thousands separators.
-                var temp = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
-                time_Cursor1 = temp;
-                time_sec_tb.Text = string.Format("{0:#,0.##}", temp);
+                time_Cursor1 = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
+                time_sec_tb.Text = string.Format("{0:#,0.##}", time_Cursor1);
                 delta_time_sec_tb.Text = string.Format("{0:#,0.##}", (time_Cursor2 - time_Cursor1));
                 // Equal cursor times would make the reciprocal a division by zero, so the text
                 // "INF" is shown instead. Otherwise, for example, a 0.5 difference shows 2.
@@ -212,70 +211,70 @@ namespace VFD_Soft
                 //以下計算可用的參考值及Y軸的delta值
 
                 // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
-                var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
-                var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
-                tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
+                var xCursor1 = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
+                var xCursor2 = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
+                tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                 // Cursor 2 past the data and cursor 1 inside: the missing cursor counts as 0, so
                 // each delta is 0 minus the value at cursor 1.
-                if (xCursorH > tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                if (xCursor2 > tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     // Plots 6 to 9 are read only when they hold history; an empty plot leaves its
                     // readout text as it was. A raw 0 is shown as "0" rather than being scaled.
                     // Any other value becomes (raw - offset) / gain, for example (150 - 100) / 10
                     // = 5. Offset slots 5 to 8 belong to plots 6 to 9.
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -283,18 +282,18 @@ namespace VFD_Soft
                         }
                     }
                 }
-                else if (xCursorV > tmp_History_Data.Length && xCursorH < tmp_History_Data.Length)
+                else if (xCursor1 > tmp_History_Data.Length && xCursor2 < tmp_History_Data.Length)
                 {
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
                     value_0.Text = "0";
                     value_1.Text = "0";
                     value_2.Text = "0";
@@ -304,65 +303,65 @@ namespace VFD_Soft
                     value_6.Text = "0";
                     value_7.Text = "0";
                 }
-                else if (xCursorH < tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                else if (xCursor2 < tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorV]);
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor1]);
 
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorV]);
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor1]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
-                        if (!(tmp_History_Data[xCursorV] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
+                        if (!(tmp_History_Data[xCursor1] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorV] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor1] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -387,15 +386,15 @@ namespace VFD_Soft
                 }
                 // The readouts are gathered only after every branch has set them, so SetValueText
                 // always receives the texts for the current cursor positions.
-                s[0] = value_0.Text;
-                s[1] = value_1.Text;
-                s[2] = value_2.Text;
-                s[3] = value_3.Text;
-                s[4] = value_4.Text;
-                s[5] = value_5.Text;
-                s[6] = value_6.Text;
-                s[7] = value_7.Text;
-                SetValueText(s);
+                values_pack[0] = value_0.Text;
+                values_pack[1] = value_1.Text;
+                values_pack[2] = value_2.Text;
+                values_pack[3] = value_3.Text;
+                values_pack[4] = value_4.Text;
+                values_pack[5] = value_5.Text;
+                values_pack[6] = value_6.Text;
+                values_pack[7] = value_7.Text;
+                SetValueText(values_pack);
             }
         }
 
@@ -407,10 +406,9 @@ namespace VFD_Soft
             if (!frm1.monitor)
             {
                 SetHexDecimalType();
-                string[] s = new string[8];
-                var temp = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
-                time_Cursor2 = temp;
-                time_sec_tb.Text = string.Format("{0:#,0.##}", temp);
+                string[] values_pack = new string[8];
+                time_Cursor2 = (e.XPosition * 200.0 / 1000000) * times_mutiple; //從滑鼠的位置去換算成時間
+                time_sec_tb.Text = string.Format("{0:#,0.##}", time_Cursor2);
                 delta_time_sec_tb.Text = string.Format("{0:#,0.##}", (time_Cursor2 - time_Cursor1));
                 if (!(time_Cursor2 == time_Cursor1))
                     delta_time_sec_divid1_tb.Text = string.Format("{0:#,0.##}", (1 / (time_Cursor2 - time_Cursor1)));
@@ -420,24 +418,24 @@ namespace VFD_Soft
                 //以下計算可用的參考值及Y軸的delta值
 
                 // A cursor left of x = 0 (after zoom out) has no sample either: it counts as past the data.
-                var xCursorV = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
-                var xCursorH = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
-                tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot1).GetYData();
+                var xCursor1 = waveformGraph1.xyCursor1.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor1.XPosition;
+                var xCursor2 = waveformGraph1.xyCursor2.XPosition < 0 ? int.MaxValue : (int)waveformGraph1.xyCursor2.XPosition;
+                tmp_History_Data = waveformGraph1.waveformPlot1.GetYData();
                 // Same cases as the cursor 1 handler, but here the readouts follow cursor 2. In
                 // every branch each delta is still the value at cursor 2 minus the value at cursor
                 // 1, with an out-of-range cursor counted as 0.
-                if (xCursorH > tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                if (xCursor2 > tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    delta_Y1_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    delta_Y2_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    delta_Y3_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursorV]);
+                    delta_Y4_tb.Text = Convert.ToString(0 - tmp_History_Data[xCursor1]);
                     value_0.Text = "0";
                     value_1.Text = "0";
                     value_2.Text = "0";
@@ -447,64 +445,64 @@ namespace VFD_Soft
                     value_6.Text = "0";
                     value_7.Text = "0";
                 }
-                else if (xCursorV > tmp_History_Data.Length && xCursorH < tmp_History_Data.Length)
+                else if (xCursor1 > tmp_History_Data.Length && xCursor2 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -512,65 +510,65 @@ namespace VFD_Soft
                         }
                     }
                 }
-                else if (xCursorH < tmp_History_Data.Length && xCursorV < tmp_History_Data.Length)
+                else if (xCursor2 < tmp_History_Data.Length && xCursor1 < tmp_History_Data.Length)
                 {
-                    value_0.Text = Convert.ToString(tmp_History_Data[xCursorH]);
+                    value_0.Text = Convert.ToString(tmp_History_Data[xCursor2]);
 
-                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot2).GetYData();
+                    delta_Y1_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot2.GetYData();
 
-                    value_1.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot3).GetYData();
+                    value_1.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y2_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot3.GetYData();
 
-                    value_2.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot4).GetYData();
+                    value_2.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y3_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    tmp_History_Data = waveformGraph1.waveformPlot4.GetYData();
 
-                    value_3.Text = Convert.ToString(tmp_History_Data[xCursorH]);
-                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursorH] - tmp_History_Data[xCursorV]);
-                    if (((Plot)waveformGraph1.waveformPlot6).HistoryCount != 0)
+                    value_3.Text = Convert.ToString(tmp_History_Data[xCursor2]);
+                    delta_Y4_tb.Text = Convert.ToString(tmp_History_Data[xCursor2] - tmp_History_Data[xCursor1]);
+                    if (waveformGraph1.waveformPlot6.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot6).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot6.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_4.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[5]) / vfdstatus_valuegain);
+                            value_4.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[5]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_4.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot7).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot7.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot7).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot7.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_5.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[6]) / vfdstatus_valuegain);
+                            value_5.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[6]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_5.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot8).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot8.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot8).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot8.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_6.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[7]) / vfdstatus_valuegain);
+                            value_6.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[7]) / vfdstatus_valuegain);
                         }
                         else
                         {
                             value_6.Text = "0";
                         }
                     }
-                    if (((Plot)waveformGraph1.waveformPlot9).HistoryCount != 0)
+                    if (waveformGraph1.waveformPlot9.HistoryCount != 0)
                     {
-                        tmp_History_Data = ((XYPlot)waveformGraph1.waveformPlot9).GetYData();
-                        if (!(tmp_History_Data[xCursorH] == 0))
+                        tmp_History_Data = waveformGraph1.waveformPlot9.GetYData();
+                        if (!(tmp_History_Data[xCursor2] == 0))
                         {
-                            value_7.Text = Convert.ToString((tmp_History_Data[xCursorH] - PlotData_offset[8]) / vfdstatus_valuegain);
+                            value_7.Text = Convert.ToString((tmp_History_Data[xCursor2] - PlotData_offset[8]) / vfdstatus_valuegain);
                         }
                         else
                         {
@@ -593,15 +591,15 @@ namespace VFD_Soft
                     value_6.Text = "0";
                     value_7.Text = "0";
                 }
-                s[0] = value_0.Text;
-                s[1] = value_1.Text;
-                s[2] = value_2.Text;
-                s[3] = value_3.Text;
-                s[4] = value_4.Text;
-                s[5] = value_5.Text;
-                s[6] = value_6.Text;
-                s[7] = value_7.Text;
-                SetValueText(s);
+                values_pack[0] = value_0.Text;
+                values_pack[1] = value_1.Text;
+                values_pack[2] = value_2.Text;
+                values_pack[3] = value_3.Text;
+                values_pack[4] = value_4.Text;
+                values_pack[5] = value_5.Text;
+                values_pack[6] = value_6.Text;
+                values_pack[7] = value_7.Text;
+                SetValueText(values_pack);
             }
         }
 
