@@ -302,7 +302,6 @@ namespace VFD_Soft {
                   }
                }
                if ( !com_Fault ) {
-                  SerialPort port1 = new SerialPort ( kpu_com_cbo.Text , 38400 , Parity.None , 8 , StopBits.One ) ;
                   XMODEM_FullDotNET Modem2 = new XMODEM_FullDotNET ( sp , XMODEM_FullDotNET.Variants.XModem1K , kpu_progressbar , kpu_listbox , 26 , 4 ) ;
                   byte[] ByteArray = File.ReadAllBytes ( file_path ) ;
                   // Progress is counted in 128-byte units of the image. For example, a 65536-byte
@@ -310,7 +309,7 @@ namespace VFD_Soft {
                   kpu_progressbar.Minimum = 1 ;
                   kpu_progressbar.Maximum = ByteArray.Length / 128 ;
                   kpu_progressbar.Step = 1 ;
-                  int act = Modem2.Send ( ByteArray ) ;
+                  Modem2.Send ( ByteArray ) ;
                   // Only EndOfFile termination is treated as success. Every other termination
                   // reason shows the error box and clears the log.
                   if ( Modem2.TerminationReason == XMODEM_FullDotNET.TerminationReasonEnum.EndOfFile ) {
