@@ -2,15 +2,15 @@
 // state in memory and its answers to the program's Modbus requests, whatever the line. Requests
 // and replies are PDUs [unit, fc, data...] without CRC or header; SerialLine frames them.
 // The layouts follow the program's own senders and parsers (file:line in VFD_Soft):
-//   fc 08        echo (Com_Port.cs:689-737 probe; Form1.cs:835-841, 932-940)
+//   fc 08        echo (Com_Port.cs probe; Form1.cs)
 //   fc 03        registers, parameter records, group names and sizes, option strings, fault and
-//                warning texts (Form1.cs:860-1033); exception 0x83 past a table's end (928-931)
+//                warning texts (Form1.cs); exception 0x83 past a table's end
 //   fc 06        control word 0x2000, frequency command 0x2001, fault reset 0x2002 (bit 1),
 //                parameter writes; exception 0x86
-//                for a refused write (Form1.cs:966-969)
-//   fc 70/71/72  high-speed mode, scope stream start/stop (Com_Port.cs:947-988, Form1.cs:946-964,
-//                Scope.CursorsAndMonitorLoop.cs, MNTR_Cmd.cs:13-21)
-//   fc 74/75     monitor-channel rows and scope channel assignment (Form1.cs:843-859, 1052-1085)
+//                for a refused write (Form1.cs)
+//   fc 70/71/72  high-speed mode, scope stream start/stop (Com_Port.cs, Form1.cs,
+//                Scope.CursorsAndMonitorLoop.cs, MNTR_Cmd.cs)
+//   fc 74/75     monitor-channel rows and scope channel assignment (Form1.cs)
 // The scope samples are 16-bit words read from the drive's monitor memory (page, byte address),
 // 100 samples of 4 channels every 20 ms (Scope.Monitor.cs).
 using System;
@@ -28,7 +28,7 @@ namespace DriveStandIn
         public ushort Value, Max, Min, Attribute, Default;
         public string[] Options;
 
-        // Attribute bits as the program reads them (Form1.cs:1012-1023, 1867-1890; keypad.cs:808-819).
+        // Attribute bits as the program reads them (Form1.cs; keypad.cs).
         public const ushort RunSettable = 0x0002, ReadOnly = 0x0008, Signed = 0x0080, HasOptions = 0x2000;
         public bool IsSigned => (Attribute & Signed) != 0;
     }
@@ -37,14 +37,14 @@ namespace DriveStandIn
     {
         public string Description;
         public ushort Address;
-        public byte Type;   // 1 U8, 2 I8, 3 U16, 4 I16, 5 U32, 6 I32, 7 float (PublicFunction.cs:192-205)
+        public byte Type;   // 1 U8, 2 I8, 3 U16, 4 I16, 5 U32, 6 I32, 7 float (PublicFunction.cs)
         public Func<double> Value;
     }
 
     class Drive
     {
-        // Board code in 0x2110's high byte: 0x01 is model 0 (GS4, Com_Port.cs:1404-1407), which runs
-        // at 921600 after 0x70 (Com_Port.cs:975-978), a speed a pty can carry. --board sets another.
+        // Board code in 0x2110's high byte: 0x01 is model 0 (GS4, Com_Port.cs), which runs
+        // at 921600 after 0x70 (Com_Port.cs), a speed a pty can carry. --board sets another.
         public static byte BoardCode = 0x01;
         public const int HighSpeedBaud = 921600;
         public const byte Page = 0;
@@ -119,8 +119,8 @@ namespace DriveStandIn
 
         /// <summary>
         /// The drive's own parameter table: ten groups, group 9 long enough for the parameters the
-        /// connect reads for model 0 (P9.42, P9.39, P9.33, P9.00, P9.44, P9.45, Global.cs:287-291) and
-        /// the address block IPConfig reads from P9.48 (Form1.cs:790-804). Attribute bits 8-9 are the
+        /// connect reads for model 0 (P9.42, P9.39, P9.33, P9.00, P9.44, P9.45, Global.cs) and
+        /// the address block IPConfig reads from P9.48 (Form1.cs). Attribute bits 8-9 are the
         /// decimal places.
         /// </summary>
         static List<Parameter>[] Table(string ipAddress, out string[] names)
@@ -187,8 +187,8 @@ namespace DriveStandIn
             g[9][53] = P("Gateway 3-4", "", ip[2] << 8 | 1, 0, 0xFFFF, 0);
             for (int i = 54; i <= 60; i++) g[9][i] = P(i < 58 ? "DNS " + (i < 56 ? "1 " : "2 ") + (i % 2 == 0 ? "1-2" : "3-4") : "IP Data " + (i - 57), "", 0, 0, 0xFFFF, 0);
             // The other families keep the firmware version in P0.06 (DataMapper), the Ethernet access
-            // in P9.74 (1 read-only, Com_Port.cs:1429-1445) and the address block from P9.75
-            // (Form1.cs:806-820).
+            // in P9.74 (1 read-only, Com_Port.cs) and the address block from P9.75
+            // (Form1.cs).
             if (BoardCode != 0x01)
             {
                 g[0].Add(P("Firmware Version", "", 100, 0, 65535, D2 | RO));
@@ -232,7 +232,7 @@ namespace DriveStandIn
                         frameSink = sink;
                         frame.Clear();
                         readyFrames.Clear();
-                        streamFrom = now + 0.05;   // the ack goes alone (Form1.cs:946-964 takes it apart from frames)
+                        streamFrom = now + 0.05;   // the ack goes alone (Form1.cs takes it apart from frames)
                     }
                     return pdu;
                 case 0x72:                                                  // stop the stream; value 1 also leaves high-speed mode
@@ -275,21 +275,21 @@ namespace DriveStandIn
             int groups = Groups.Length;
             if (hi < groups && lo < Groups[hi].Count)
             {
-                if (count == 0x0F) return Record(unit, Groups[hi][lo]);         // Form1.cs:996-1026
+                if (count == 0x0F) return Record(unit, Groups[hi][lo]);         // Form1.cs
                 if (count < 1 || lo + count > Groups[hi].Count) return Exception(unit, 0x03, 0x02);
                 return Registers(unit, Groups[hi].Skip(lo).Take(count).Select(p => p.Value));
             }
-            if (hi == groups + 1 && count == 1 && lo < groups)                  // group size: last index (Form1.cs:989-993)
+            if (hi == groups + 1 && count == 1 && lo < groups)                  // group size: last index (Form1.cs)
                 return Registers(unit, new[] { (ushort)(Groups[lo].Count - 1) });
             if (hi >= 0x50 && hi < 0x50 + groups && lo < Groups[hi - 0x50].Count && (count & 0xFF) == 8)
-                return Option(unit, Groups[hi - 0x50][lo], count >> 8);       // Form1.cs:1027-1033
+                return Option(unit, Groups[hi - 0x50][lo], count >> 8);       // Form1.cs
             if (hi == 0x31 && lo < groups && count == 10) return Bytes(unit, groupNames[lo], 20);
             if (hi == 0x32 && count == 10)                                      // fault texts, 0x83 past the end
                 return lo < faultTexts.Length ? Bytes(unit, faultTexts[lo], 20) : Exception(unit, 0x03, 0x02);
             if (hi == 0x33 && count == 10)
                 return lo < warningTexts.Length ? Bytes(unit, warningTexts[lo], 20) : Exception(unit, 0x03, 0x02);
             if (address == 0x2001 && count == 1)
-                // The parameter load reads its group count here (Form1.cs:1709/1991, decoded at 983).
+                // The parameter load reads its group count here (Form1.cs).
                 return Registers(unit, new[] { (ushort)groups });
             if (address >= 0x2100 && address + count <= 0x2240 && count >= 1 && count <= 32)
                 return Registers(unit, Enumerable.Range(address, count).Select(a => Register((ushort)a)));
@@ -307,7 +307,7 @@ namespace DriveStandIn
 
         byte[] Option(byte unit, Parameter p, int item)
         {
-            // The item index rides in the count's high byte, signed for a signed parameter (Form1.cs:1897).
+            // The item index rides in the count's high byte, signed for a signed parameter (Form1.cs).
             int index = p.IsSigned ? (sbyte)item : item;
             if (p.Options == null || index < 0 || index >= p.Options.Length) return Exception(unit, 0x03, 0x02);
             return Bytes(unit, p.Options[index], 16);
@@ -316,7 +316,7 @@ namespace DriveStandIn
         byte[] MonitorRow(byte unit, ushort row)
         {
             if (row < 1 || row > monitor.Length)
-                return new byte[] { unit, 0x74, 0x00, 0x00, 0xFF };            // end marker (Form1.cs:845-848)
+                return new byte[] { unit, 0x74, 0x00, 0x00, 0xFF };            // end marker (Form1.cs)
             var v = monitor[row - 1];
             var reply = new List<byte> { unit, 0x74, (byte)row, (byte)(v.Address >> 8), (byte)v.Address, Page };
             reply.AddRange(Encoding.ASCII.GetBytes(v.Description.PadRight(25).Substring(0, 25)));
@@ -356,7 +356,7 @@ namespace DriveStandIn
 
         /// <summary>
         /// Control word 0x2000: bits 0-1 1 stop, 2 run, 3 jog; bits 4-5 1 forward, 2 reverse, 3
-        /// change direction (the keypad and scope send 1, 2, 3, 0x10, 0x20; Form1.cs:1102-1160).
+        /// change direction (the keypad and scope send 1, 2, 3, 0x10, 0x20; Form1.cs).
         /// A fault stays until bit 1 of 0x2002 is written (the keypad's STOP/RESET key while stopped).
         /// </summary>
         void Command(ushort word)
@@ -389,7 +389,7 @@ namespace DriveStandIn
         double PowerWatts() => Math.Sqrt(3) * OutputVolts() * current * PowerFactor();
         double PhaseCurrent(int phase) => Math.Sqrt(2) * current * Math.Sin(angle - phase * 2 * Math.PI / 3);
 
-        /// <summary>VFD_status as keypad.cs:258-331 reads it: bits 0-1 run state, bit 2 jog, bits 3-4 direction.</summary>
+        /// <summary>VFD_status as keypad.cs reads it: bits 0-1 run state, bit 2 jog, bits 3-4 direction.</summary>
         int Status()
         {
             int state = outputHz == 0 ? (run ? 2 : 0) : (run ? 3 : 1);
@@ -401,8 +401,8 @@ namespace DriveStandIn
         int DigitalOutputs() => (outputHz != 0 ? 1 : 0) | (run && rampState == 0 && outputHz != 0 ? 2 : 0) | (Fault != 0 ? 4 : 0);
 
         /// <summary>
-        /// Registers 0x2100-0x223F. The program parses 0x2101 (Form1.cs:976-979), 0x2110 (Com_Port.cs:1299)
-        /// and 0x2116-0x211F (Form1.cs:462-513; keypad.cs:170-245); the other blocks it polls
+        /// Registers 0x2100-0x223F. The program parses 0x2101 (Form1.cs), 0x2110 (Com_Port.cs)
+        /// and 0x2116-0x211F (Form1.cs; keypad.cs); the other blocks it polls
         /// (0x2102, 0x2207, 0x2210, 0x2226, 0x2230) carry the values listed here.
         /// </summary>
         ushort Register(ushort address)
@@ -500,7 +500,7 @@ namespace DriveStandIn
         /// Brings the drive up to the present in 200 us steps; a running stream takes one sample each
         /// step. In high-speed mode the drive goes back to normal after 3 s without a request (10 s
         /// while streaming, when the PC asks only now and then): a PC that went away without the
-        /// 0x72 (the menu's Disconnect, Form1.cs:1431-1434) finds the drive as at power-on.
+        /// 0x72 (the menu's Disconnect, Form1.cs) finds the drive as at power-on.
         /// </summary>
         public void Advance()
         {

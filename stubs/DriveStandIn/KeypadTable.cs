@@ -1,5 +1,5 @@
 // Plain stand-in for a keypad (a device) that holds a copy of the drive's parameter table, as
-// VFD_Soft's "Read Keypad Table" (cc01.cs:253-777) reads it over the keypad's own serial line
+// VFD_Soft's "Read Keypad Table" (cc01.cs) reads it over the keypad's own serial line
 // (Modbus RTU, CRC as PublicFunction.GetCRC). Started with --keypad-table; the table is the drive
 // stand-in's parameter table as it stands at start, copied "now".
 //   unit FF  03 2150 x3   file number, version, size          03 2110 x1  bit 13: file copy enabled

@@ -1,7 +1,7 @@
 // The drive stand-in's serial line: Modbus RTU (CRC-16 as PublicFunction.GetCRC, low byte first) or
 // Modbus ASCII (':' hex LRC CR LF, as PublicFunction.GetLRC) at the user's line settings; after the
 // high-speed command 0x70 the line runs at 921600 and every reply starts with one byte that counts
-// the bytes after it (Form1.cs:751-758 drops it, Scope.Monitor.cs checks it). Each reply and each
+// the bytes after it (Form1.cs drops it, Scope.Monitor.cs checks it). Each reply and each
 // 802-byte scope frame (800 sample bytes + CRC) goes out in one write, replies never inside a frame.
 using System;
 using System.Collections.Generic;
@@ -96,7 +96,7 @@ namespace DriveStandIn
             return true;
         }
 
-        // The blocks DoTransfer and the scope poll all the time (Form1.cs:1213-1240, Scope.CursorsAndMonitorLoop.cs): logged only with -v.
+        // The blocks DoTransfer and the scope poll all the time (Form1.cs, Scope.CursorsAndMonitorLoop.cs): logged only with -v.
         internal static readonly int[] Polled = { 0x2116, 0x2210, 0x2211, 0x2102, 0x2207, 0x2226, 0x2230 };
 
         void Answer(byte[] request, bool asciiFramed)
@@ -107,7 +107,7 @@ namespace DriveStandIn
                 return;
             }
             // The 2 ms wait keeps the reply behind Form1.wait_for_ready's reset of receive_complete
-            // (Form1.cs:308, 346); while streaming the scope wants its reply at once (Scope.Monitor.cs).
+            // (Form1.cs); while streaming the scope wants its reply at once (Scope.Monitor.cs).
             if (!drive.Streaming) Thread.Sleep(2);
             lock (drive.Sync)
             {

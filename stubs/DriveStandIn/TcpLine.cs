@@ -2,11 +2,11 @@
 // and the scope stream by UDP. Each request is an MBAP header (transaction id, protocol 0, length
 // of unit + PDU; Form1.Send_Data_Ethernet) and [unit, fc, ...]; each reply copies the transaction
 // id. What the card answers itself (VFD_Soft's callers in brackets):
-//   unit 0, fc 06 regs 50-52   the PC's UDP port and IPv4 address for the stream (Com_Port.cs:451-519)
-//   fc 63 count 1              a parameter record, answered as fc 03 count 0x0F with fc 63 (Form1.cs:354-358, 724-728)
+//   unit 0, fc 06 regs 50-52   the PC's UDP port and IPv4 address for the stream (Com_Port.cs)
+//   fc 63 count 1              a parameter record, answered as fc 03 count 0x0F with fc 63 (Form1.cs)
 //   fc 70                      high-speed mode; the 6-byte ack ends in the mode the card was in,
-//                              1 high speed or 0 low speed (Com_Port.cs:524-541, MNTR_TCP_RoutineTask)
-//   fc 79 (4-byte PDU)         echoed (Com_Port.cs:394, Form1.cs:430-439)
+//                              1 high speed or 0 low speed (Com_Port.cs, MNTR_TCP_RoutineTask)
+//   fc 79 (4-byte PDU)         echoed (Com_Port.cs, Form1.cs)
 // From fc 71 on, every 100 ms the 100 samples of 1 ms (times_mutiple 5, Scope.Record.cs; the
 // drive samples every 200 us, so every fifth sample) go out as one 800-byte frame in five UDP
 // datagrams of 160 bytes to the PC's address and port (Scope.Monitor.cs).
