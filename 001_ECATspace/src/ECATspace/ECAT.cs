@@ -1510,7 +1510,7 @@ namespace ECATspace
                     Configure.EEP_Lock.Max = data.Length;
                     Configure.EEP_Lock.Now = 0;
                     byte writeCheck = 0;
-                    for (Int16 i2 = 0; i2 < data.Length; i2 = (short)(i2 + 2))
+                    for (Int16 i2 = 0; i2 < data.Length; i2 += 2)
                     {
                         // Now counts bytes written, so it reaches Max on the last word.
                         Configure.EEP_Lock.Now = (short)(i2 + 2);
@@ -1603,7 +1603,7 @@ namespace ECATspace
                 else if (EEPUnlockSta == EEP_UnlockSta.EEP_Wrt)
                 {
                     Byte writeCheck = 0;
-                    for (Int16 j = 0; j < data.Length; j = (Int16)(j + 2))
+                    for (Int16 j = 0; j < data.Length; j += 2)
                     {
                         Configure.EEP_Unlock.Now = (Int16)(j + 2);
                         if (WriteEEPROM((Int16)(j / 2), data[j], data[j + 1]) != CommStatus2.PASS)
